@@ -1,0 +1,126 @@
+using System;
+using System.Xml;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Activation;
+using System.ServiceModel.Description;
+using System.Net;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
+using log4net;
+using BRIRONIX.CustomSvcHost;
+
+namespace BRIRONIX.CustomSvcHost
+{
+    public class FaxAgent : ServiceHostFactory
+    {
+        protected override ServiceHost CreateServiceHost(Type serviceType, Uri[] baseAddresses)
+        {
+            ServiceHost serviceHost;
+            
+            if (baseAddresses.Length > 1)
+            {
+                  serviceHost = new ServiceHost(serviceType,baseAddresses[1]);
+            }
+            else
+            {
+                 serviceHost = new ServiceHost(serviceType,baseAddresses[0]);
+            }
+            
+            serviceHost.CloseTimeout = TimeSpan.FromMinutes(3);
+            serviceHost.OpenTimeout = TimeSpan.FromMinutes(3);
+
+            foreach (Uri address in baseAddresses)
+            {
+                
+                if (address.Scheme == "https")
+                {
+                    CustomBinding binding = new CustomBinding();
+                    TextMessageEncodingBindingElement encode = new TextMessageEncodingBindingElement();
+                    XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
+                    quotas.MaxDepth = 64;
+                    quotas.MaxStringContentLength = 51200000;
+                    quotas.MaxArrayLength = 51200000;
+                    quotas.MaxBytesPerRead = 4096;
+                    quotas.MaxNameTableCharCount = 16384;
+                    encode.ReaderQuotas = quotas;
+                    binding.Elements.Add(encode);
+                    binding.CloseTimeout = new System.TimeSpan(0, 3, 0);
+                    binding.OpenTimeout = TimeSpan.FromMinutes(3);
+                    binding.ReceiveTimeout = TimeSpan.FromMinutes(3);
+                    binding.SendTimeout = TimeSpan.FromMinutes(3);
+                    binding.Elements.Add(new ReliableSessionBindingElement());
+                    HttpsTransportBindingElement https = new HttpsTransportBindingElement();
+                    https.AllowCookies = false;
+                    https.AuthenticationScheme = AuthenticationSchemes.Anonymous;
+                    https.MaxReceivedMessageSize = 51200000;
+                    binding.Elements.Add(https);
+                    
+                    serviceHost.AddServiceEndpoint("SelreLio.WebServices.wfFaxAgent", binding,address);
+
+                }
+                else if (address.Scheme == "net.tcp")
+                {
+                    NetTcpBinding netBinding = new NetTcpBinding(SecurityMode.None, true);
+                    netBinding.Name = serviceType.Name;
+                    netBinding.MaxReceivedMessageSize = Int32.MaxValue;
+                    netBinding.CloseTimeout = TimeSpan.FromMinutes(3);
+                    netBinding.SendTimeout = TimeSpan.FromMinutes(3);
+                    netBinding.OpenTimeout = TimeSpan.FromMinutes(3);
+                    netBinding.ReceiveTimeout = TimeSpan.FromMinutes(3);
+                    XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
+                    quotas.MaxDepth = 64;
+                    quotas.MaxStringContentLength = 51200000;
+                    quotas.MaxArrayLength = 51200000;
+                    quotas.MaxBytesPerRead = 4096;
+                    quotas.MaxNameTableCharCount = 16384;
+                    netBinding.ReaderQuotas = quotas;
+                    serviceHost.AddServiceEndpoint("SelreLio.WebServices.wfFaxAgent", netBinding, address);
+                }
+                else
+                {
+                    WSHttpBinding http = new WSHttpBinding(SecurityMode.None, true);
+                    http.Name = serviceType.Name;
+                    http.MaxReceivedMessageSize = 51200000;
+                    http.AllowCookies = false;
+                    http.CloseTimeout = TimeSpan.FromMinutes(3);
+                    http.SendTimeout = TimeSpan.FromMinutes(3);
+                    http.OpenTimeout = TimeSpan.FromMinutes(3);
+                    http.ReceiveTimeout = TimeSpan.FromMinutes(3);
+                    XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
+                    quotas.MaxDepth = 64;
+                    quotas.MaxStringContentLength = 51200000;
+                    quotas.MaxArrayLength = 51200000;
+                    quotas.MaxBytesPerRead = 4096;
+                    quotas.MaxNameTableCharCount = 16384;
+                    http.ReaderQuotas = quotas;
+                    serviceHost.AddServiceEndpoint("SelreLio.WebServices.wfFaxAgent", http, address);
+                }
+            }
+
+            foreach (ServiceEndpoint endpoint in serviceHost.Description.Endpoints)
+            {
+                BindingElementCollection elementCollection = endpoint.Binding.CreateBindingElements();
+                ReliableSessionBindingElement reliableSessionBindingElement = elementCollection.Find<ReliableSessionBindingElement>();
+                //set the max connection here
+                if (reliableSessionBindingElement != null)
+                {
+                    reliableSessionBindingElement.MaxPendingChannels = 128;
+
+                    
+                    CustomBinding binding = new CustomBinding(elementCollection);
+                    binding.CloseTimeout = endpoint.Binding.CloseTimeout;
+                    binding.OpenTimeout = endpoint.Binding.OpenTimeout;
+                    binding.ReceiveTimeout = endpoint.Binding.ReceiveTimeout;
+                    binding.SendTimeout = endpoint.Binding.SendTimeout;
+                    binding.Name = endpoint.Binding.Name;
+                    binding.Namespace = endpoint.Binding.Namespace;
+
+                    endpoint.Binding = binding;
+                }
+            }
+
+            return serviceHost;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using BRIRONIX.DL.Lib;
+
+namespace BRIRONIX.DL.Lib.SP
+{
+    /// <summary>
+    /// Gets SP names and parameters for : fxsp_Msg_Owner_upd
+    /// </summary>
+    public static class SP_fxsp_Msg_Owner_upd
+    {
+        /// <summary>
+        /// Gets SP name: fxsp_Msg_Owner_upd
+        /// </summary>
+        public static string SP_Name { get { return "fxsp_Msg_Owner_upd"; } }
+        
+        #region Parameters
+        /// <summary>
+        /// Gets Parameter name for Param 'xUserID'
+        /// </summary>
+        public static string pUserID { get { return "@xUserID"; } }
+        /// <summary>
+        /// Gets Parameter name for Param 'xMessageID'
+        /// </summary>
+        public static string pMessageID { get { return "@xMessageID"; } }
+        /// <summary>
+        /// Gets Parameter name for Param 'xUserMsgID'
+        /// </summary>
+        public static string pUserMsgID { get { return "@xUserMsgID"; } }
+        /// <summary>
+        /// Gets Parameter name for Param 'xUpdateType'
+        /// </summary>
+        public static string pUpdateType { get { return "@xUpdateType"; } }
+        #endregion /// Parameters
+    }
+}

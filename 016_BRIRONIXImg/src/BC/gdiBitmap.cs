@@ -1,0 +1,116 @@
+namespace BRIRONIX.Img.BC
+{
+    using System;
+    using System.IO;
+    using System.Drawing;
+    using System.Drawing.Imaging;
+    using System.Runtime.InteropServices;
+
+    public class GdiBitmap
+    {
+        private BITMAPINFOHEADER bmi;
+        private IntPtr hbitmap;
+        private IntPtr bitmap;
+        private IntPtr scan0;
+
+        [DllImport("kernel32.dll", ExactSpelling=true)]
+        internal static extern IntPtr GlobalLock(IntPtr handle);
+        [DllImport("kernel32.dll", ExactSpelling=true)]
+        internal static extern IntPtr GlobalFree(IntPtr handle);
+
+        public GdiBitmap(IntPtr hbitmap)
+        {
+            this.hbitmap = hbitmap;
+            this.bitmap = GlobalLock(hbitmap);
+            this.bmi = new BITMAPINFOHEADER();
+            this.scan0 = this.GetScan0(this.bitmap);
+        }
+
+        ~GdiBitmap()
+        {
+            if (this.hbitmap != IntPtr.Zero)
+            {
+                GlobalFree(this.hbitmap);
+                this.hbitmap = IntPtr.Zero;
+            }
+        }
+
+        protected IntPtr GetScan0(IntPtr bitmap)
+        {
+            Marshal.PtrToStructure(bitmap, this.bmi);
+            // Rows are padded to whole 32-bit words. For example, width 101 at 24 bits gives 2424
+            // bits, rounded up to 2432, so each row is 304 bytes.
+            int num = (((this.bmi.biWidth * this.bmi.biBitCount) + 0x1f) & -32) >> 3;
+            if (this.bmi.biSizeImage == 0)
+            {
+                // A zero image size is allowed in the header, so it is derived from the row size
+                // and the height.
+                this.bmi.biSizeImage = num * this.bmi.biHeight;
+            }
+            int biClrUsed = this.bmi.biClrUsed;
+            if ((biClrUsed == 0) && (this.bmi.biBitCount <= 8))
+            {
+                // Bitmaps of 8 bits or fewer with no colour count carry a full palette of
+                // 2^bitCount entries.
+                biClrUsed = 1 << (this.bmi.biBitCount & 0x1f);
+            }
+            // This skips the header and the 4-byte palette entries, then moves to the last stored
+            // row. Rows are stored bottom-up, so that row is the top of the image.
+            biClrUsed = (biClrUsed * 4) + this.bmi.biSize + (this.bmi.biSizeImage - num);
+            return new IntPtr(bitmap.ToInt64() + biClrUsed);
+        }
+
+        public void Save(string filename)
+        {
+            ImageFormat bmp = ImageFormat.Png;
+            string extension = Path.GetExtension(filename);
+            if (extension != null)
+            {
+                // The match is case-sensitive. Any other extension keeps PNG.
+                switch (extension)
+                {
+                    case ".bmp":
+                        bmp = ImageFormat.Bmp;
+                        break;
+
+                    case ".gif":
+                        bmp = ImageFormat.Gif;
+                        break;
+
+                    case ".jpg":
+                        bmp = ImageFormat.Jpeg;
+                        break;
+
+                    case ".png":
+                        bmp = ImageFormat.Png;
+                        break;
+
+                    case ".tif":
+                        bmp = ImageFormat.Tiff;
+                        break;
+                }
+            }
+            this.Save(filename, bmp, PixelFormat.Format24bppRgb);
+        }
+
+        public void Save(string filename, ImageFormat fmt, PixelFormat pixelFormat)
+        {
+            // Once the finalizer has freed the memory, this method saves nothing.
+            if (this.hbitmap != IntPtr.Zero)
+            {
+                int stride = (((this.bmi.biWidth * this.bmi.biBitCount) + 0x1f) & -32) >> 3;
+                // The negative stride walks upward from scan0, so the image comes out upright.
+                Bitmap bitmap2 = new Bitmap(this.bmi.biWidth, this.bmi.biHeight, -stride, pixelFormat, this.scan0);
+                if ((this.bmi.biXPelsPerMeter != 0) && (this.bmi.biYPelsPerMeter != 0))
+                {
+                    // Pixels per metre are divided by about 39.37 inches per metre to get DPI. For
+                    // example, 3937 becomes 100.
+                    float num2 = (float) Math.Round((double) (this.bmi.biXPelsPerMeter / 39.366665f));
+                    float num3 = (float) Math.Round((double) (this.bmi.biYPelsPerMeter / 39.366665f));
+                    bitmap2.SetResolution(num2, num3);
+                }
+                bitmap2.Save(filename, fmt);
+            }
+        }
+    }
+}
