@@ -23,8 +23,7 @@ namespace BRIRONIX {
         }
 
         /// <summary>
-        /// Kept separately from InnerException: no constructor passes it to the base class, so base
-        /// InnerException stays null.
+        /// The underlying error, also handed to the base class as InnerException.
         /// </summary>
         public Exception ExceptionObj {
             get { return this._ExceptionObj; }
@@ -64,7 +63,9 @@ namespace BRIRONIX {
         /// <param name="errorCode">Integer representing error code</param>
         /// <param name="description">Lenghty description of the error</param>
         public GARTEVIOException(int errorCode, string description, Exception exceptionObj)
-            : this(errorCode, description) {
+            : base(description, exceptionObj) {
+            this._ErrorCode = errorCode;
+            this._Description = description;
             this._ExceptionObj = exceptionObj;
         }
 

@@ -91,12 +91,12 @@ namespace BRIRONIX.Broadcast
                 if (_listener !=null)
                 {
                     // Disconnect applies only to a connected socket. A plain receiving client is
-                    // normally unconnected, so this is usually skipped.
+                    // normally unconnected, so this is usually skipped. Close alone ends a
+                    // pending Receive; Shutdown fails on an unconnected datagram socket.
                     if (_listener.Client.Connected)
                     {
                      _listener.Client.Disconnect(false);
                     }
-                    _listener.Client.Shutdown(SocketShutdown.Both);
                     _listener.Close();
                     // Clearing the field lets a repeated StopListener or Dispose call pass by
                     // without touching a closed client.

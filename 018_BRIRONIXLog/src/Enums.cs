@@ -69,7 +69,38 @@ namespace BRIRONIX.Log
         FAX_AGENT_GROUP,
         DISPATCHER_SVC,
         RENDERING_SVC,
-        MESSAGE_OCR
+        MESSAGE_OCR,
+        // The names below are those the business and web layers log under.
+        AddrBook, Address, AddressBook, AddressBookAddress, AddressBookContact, AddressBookGroup,
+        AddressBookGroupAddress, AddressDb, AlriZo_BL_Cfg, Approval, ApprovalDb, Auth, Authen, BL,
+        BL_BlackList, BL_Contact, BL_EmailMap, BL_ExtPrifle, BL_GeneralConfig, BL_Msg, BL_Printer,
+        BL_PurgeProfile, BL_SyncObject, BL_Sys, BL_SysSeqValue, BL_Template, BL_Track,
+        BL_TrackValue, BL_User, BL_Version, BP, BarCode, BlEntryDb, BlPubDb, BlackList, ChannelDb,
+        ChannelGroup, ChannelGrp, Config, Configuration, Contact, ContactAddress, ContactDb,
+        ContactGroup, Data, DataLayer, Delegation, DelgProfileDb, DeliveryTemplate, Developer,
+        DialingRule, DialingRuleDb, DirWebService, DirectoryService, DmnDocFolderDb, DocStorage,
+        DocSummary, Document, DocumentFolder, DocumentStore, Domain, DomainAddrBookDb,
+        DomainCustomRule, DomainSetting, EXCEPTION, EmailMapping, EmailRelatedErr, Entity,
+        ExtProdileDb, FAXRuleDialing, Fax3Blb, FaxAgent, FaxAgentDb, FaxAgentGRP, FaxChannel,
+        FileFolder, Folder, FolderDocument, FunctionQuery, GENERIC, General, Group, GroupBizLogic,
+        GroupRender, GroupRenderJob, Group_AddrBook, Group_Address, Group_Contact, Group_GroupName,
+        GwFilter, Helo, IbrDb, InboundRoute, IsService, LicCode,
+        MDL_FAX_CONFIG_AGENT_CHANNEL_GROUP_MAINTENANCE, MDL_FAX_CONFIG_AGENT_CHANNEL_MAINTENANCE,
+        MDL_FAX_CONFIG_AGENT_GROUP_MAINTENANCE, MDL_FAX_CONFIG_AGENT_MAINTENANCE,
+        MDL_FAX_CONFIG_LICENSE_CHANNEL, MDL_FAX_CONFIG_PRESET_MAINTENANCE, MapDb, Message,
+        MessageContent, MessageHistory, MessageTrack, MsgApproval, MsgComponent, MsgPage,
+        MsgRetrieval, MsgSchedule, MsgSummary, Msg_BarCode_Create, Msg_Content_Create,
+        Msg_Doc_Create, Msg_Notify_Transact_Create, Msg_OB_TransactCreate,
+        Msg_OB_TransactTemplCompt, Msg_OwnerCreate, Msg_Status_XmitUpd, Msg_TrackRec_Create, None,
+        Notification, Notify_OB_Shadow_Create, OBDocument, OBNotify, OBRecipient, OBResult,
+        OBRouteAttempt, OCR, ObrAttemptDb, ObrDb, OcrDb, OutboundRoute, OutboundRouteAttempt,
+        OutboundRouteRule, Owner, Printer, PrinterDb, ProcUnitGrpDb, Purge, PurgeProfileDb,
+        RenderJob, ReplyGrid, Retrieval, RouteRule, Route_Inbound, Route_OB_Attempt,
+        Route_Outbound, SYNCHRONIZATION, Storage, Subscriber, SysSerialDb, System, Task_Execute,
+        TempDb, Template, TrackConfig, TrackConfigDb, TrackDictDb, TrackDictionary,
+        TrackDictionaryEntry, TrackRecDb, TrackRecord, TrackValDb, Transaction, TransactionTrack,
+        Transmission, UT, UploadDocument, User, UserGroup, WEBSERVICE, XmitDetailsDb,
+        XsactDetailsDb, XsactLog_Outbound
     }
 
     /// <summary>
@@ -99,6 +130,11 @@ namespace BRIRONIX.Log
         EXPORT,
         AUTHENTICATE,
         LOGOFF,
-        WEB
+        WEB,
+        // The names below are those the business and web layers log at.
+        Alert, AppError, Application, CRITICAL, Critical, DataError, Debug, ERROR, Emergency,
+        Error, Exception, Fatal, High, INFO, Info, Information, Informational, Log, Low, MAJOR,
+        MINOR, Major, Med, Medium, None, Normal, Notice, Notify, RUN, Regular, RunTimeError,
+        SEVERE, Serious, Severe, Simple, Trace, Trivial, Unknown, Verbouse, Warn, Warning
     }
 }

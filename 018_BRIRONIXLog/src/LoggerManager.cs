@@ -4,10 +4,8 @@ using System.Diagnostics;
 using System.Reflection;
 using BRIRONIX.DL;
 using BRIRONIX.DL.DC;
-using BRIRONIX.DL.VO;
 using BRIRONIX.DL.Lib;
 using BRIRONIX.DL.Lib.SP;
-using BRIRONIX.Exception;
 
 namespace BRIRONIX.Log
 {
@@ -98,10 +96,8 @@ namespace BRIRONIX.Log
             }
             catch (System.Exception exc)
             {
-                // A failure while storing the error is logged against the original exception and
-                // not the one being rethrown, so the database failure itself appears only in the
-                // rethrown exception.
-                log.Error("[LogError]Exception thrown. ", ex);
+                // A failure while storing the error is logged with the database failure itself.
+                log.Error("[LogError]Exception thrown. ", exc);
                 throw exc;
             }
         }
@@ -133,7 +129,7 @@ namespace BRIRONIX.Log
             }
             catch (System.Exception exc)
             {
-                log.Error("[LogError]Exception thrown. ", ex);
+                log.Error("[LogError]Exception thrown. ", exc);
                 throw exc;
             }
         }
@@ -161,9 +157,25 @@ namespace BRIRONIX.Log
             }
             catch (System.Exception exc)
             {
-                log.Error("[LogError]Exception thrown. ", ex);
+                log.Error("[LogError]Exception thrown. ", exc);
                 throw exc;
             }
+        }
+
+        /// <summary>
+        /// Logs an exception of the general group at level Error.
+        /// </summary>
+        public static void LogError(DbConnectionString connStr, System.Exception ex)
+        {
+            LogError(connStr, ex, ErrorGroup.GENERIC);
+        }
+
+        /// <summary>
+        /// Logs an exception of the given group at level Error.
+        /// </summary>
+        public static void LogError(DbConnectionString connStr, System.Exception ex, ErrorGroup errGroup)
+        {
+            LogError(connStr, ex, errGroup, ErrorLevel.Error);
         }
 
         /// <summary>
@@ -189,7 +201,7 @@ namespace BRIRONIX.Log
             }
             catch (System.Exception exc)
             {
-                log.Error(string.Format("[LogError]Exception thrown. {0}.", ex.Description), ex);
+                log.Error(string.Format("[LogError]Exception thrown. {0}.", ex.Description), exc);
                 throw exc;
             }
         }

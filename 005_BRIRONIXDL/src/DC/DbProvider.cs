@@ -208,7 +208,7 @@ namespace BRIRONIX.DL.DC
                     {
                         // As for SQL Server, the type inferred here is replaced by the mapped
                         // OracleType set below.
-                        oraParam = ((System.Data.OracleClient.OracleCommand)cmd).Parameters.AddWithValue(param.Name, param.Value);
+                        oraParam = ((System.Data.OracleClient.OracleCommand)cmd).Parameters.Add(param.Name, param.Value);
                         oraParam.Direction = param.Direction;
                         if (param.Size > 0)
                         {

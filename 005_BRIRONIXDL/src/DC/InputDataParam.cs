@@ -48,6 +48,13 @@ namespace BRIRONIX.DL.DC
     {
         public OutputDataParameter
         (
+            string	paramName
+        ) : base(paramName, null, ParameterDirection.Output)
+        {
+        }
+
+        public OutputDataParameter
+        (
             string	paramName,
             object	paramValue
         ) : base(paramName, paramValue, ParameterDirection.Output)
