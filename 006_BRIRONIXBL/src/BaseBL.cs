@@ -1,7 +1,6 @@
 using BRIRONIX.DL.DC;
 
 using BRIRONIX.Log;
-using BRIRONIX.Exception;
 
 namespace BRIRONIX.BL
 {

@@ -4,6 +4,7 @@ using BRIRONIX.Entity;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib;
+using SP = BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Log;
 
 namespace BRIRONIX.BL.Cfg

@@ -6,7 +6,6 @@ using BRIRONIX.DL.DC;
 using static BRIRONIX.DL.Lib.SP.SP_fxsp_Printer;
 
 using BRIRONIX.Log;
-using BRIRONIX.Log.Lib;
 using BRIRONIX.Entity.Cfg;
 
 namespace BRIRONIX.BL.Cfg

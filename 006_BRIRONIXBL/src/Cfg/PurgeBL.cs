@@ -6,7 +6,6 @@ using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Cfg;
 
 using BRIRONIX.Log;
-using BRIRONIX.Log.Lib;
 
 namespace BRIRONIX.BL.Cfg
 {

@@ -1,7 +1,7 @@
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib;
+using SP = BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Entity.Cfg;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
 using System;
 using System.Data;

@@ -6,9 +6,7 @@ using System.Data;
 using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.Query;
-using BRIRONIX.Entity.Auth;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Dir.DB;
 using BRIRONIX.Entity.Sdk;
 using BRIRONIX.Log;
 

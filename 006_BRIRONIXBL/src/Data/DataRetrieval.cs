@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
-using ScrBLProvider = BRIRONIX.BL.Provider.ProviderBL;
+using ScrBLProvider = BRIRONIX.BL.ProviderBL;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.Query;
 using System.Collections;

@@ -2,7 +2,6 @@ using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
 using System;
 using System.Collections.Generic;

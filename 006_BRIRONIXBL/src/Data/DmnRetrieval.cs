@@ -5,7 +5,6 @@ using BRIRONIX.DL.Lib.Function;
 using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
 using System;
 using System.Collections.Generic;

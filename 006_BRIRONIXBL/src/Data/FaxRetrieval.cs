@@ -18,7 +18,6 @@ using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Sdk;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
 
 namespace BRIRONIX.BL.Data

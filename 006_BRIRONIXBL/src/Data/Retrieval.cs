@@ -2,7 +2,6 @@ using System.Data;
 using System.Globalization;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.SP;
-using BRIRONIX.Entity.Models;
 using BRIRONIX.Log;
 using System;
 using System.Collections.Specialized;

@@ -1,8 +1,6 @@
 using System;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.SP;
-using BRIRONIX.Entity.CommonEntity;
-using BRIRONIX.Exception.Lib;
 using BRIRONIX.Log;
 using BRIRONIX.Entity.Dir;
 using System.Data;
@@ -10,6 +8,8 @@ using BRIRONIX.BL.IF.Dir;
 
 namespace BRIRONIX.BL.Dir
 {
+    using Log = BRIRONIX.Log;
+
     /// <summary>
     /// Each public method follows one pattern: build the parameter set for one stored procedure,
     /// run it, read the output result ID into _ResultID, log any failure with an error group and a

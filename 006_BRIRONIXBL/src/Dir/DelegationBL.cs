@@ -6,6 +6,8 @@ using System;
 
 namespace BRIRONIX.BL.Dir
 {
+    using Log = BRIRONIX.Log;
+
     /// <summary>
     /// 任務授權 <para />
     /// Business Logic

@@ -6,6 +6,8 @@ using System;
 
 namespace BRIRONIX.BL.Dir
 {
+    using Log = BRIRONIX.Log;
+
     /// <summary>
     /// 部門管理 <para />
     /// Business Logic

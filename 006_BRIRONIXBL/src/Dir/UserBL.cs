@@ -6,6 +6,8 @@ using BRIRONIX.Log;
 
 namespace BRIRONIX.BL.Dir
 {
+    using Log = BRIRONIX.Log;
+
     /// <summary>
     /// This class provides business logic functions for User.
     /// </summary>

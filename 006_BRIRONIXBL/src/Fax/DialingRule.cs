@@ -1,14 +1,12 @@
 using System;
 using System.Data;
 using Dapper;
-using BRIRONIX.BL.Base;
 using BRIRONIX.BL.IF.Fax;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib;
 using BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Log;
-using BRIRONIX.Entity.Base;
 
 namespace BRIRONIX.BL.Fax
 {

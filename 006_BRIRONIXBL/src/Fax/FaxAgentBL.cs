@@ -7,7 +7,6 @@ using BRIRONIX.Entity.Fax;
 using BRIRONIX.DL;
 using BRIRONIX.Log;
 using BRIRONIX.DL.DC;
-using BRIRONIX.Exception;
 using BRIRONIX.DL.Lib.SP;
 using BRIRONIX.DL.Lib.Query;
 
@@ -319,7 +318,7 @@ namespace BRIRONIX.BL.Fax
         /// Stores the prefix and suffix for each dialing form, each up to 50 characters. These
         /// errors are logged under the channel error group rather than the agent group.
         /// </summary>
-        public void UpdateDialRule(DialingRule obj)
+        public void UpdateDialRule(BRIRONIX.Entity.Fax.DialingRule obj)
         {
             try
             {

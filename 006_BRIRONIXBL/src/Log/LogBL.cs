@@ -6,7 +6,6 @@ using BRIRONIX.BL.IF.Log;
 using BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Log;
 using BRIRONIX.Entity.Log;
-using BRIRONIX.Entity.Util;
 using BRIRONIX.Entity;
 
 namespace BRIRONIX.BL.Log

@@ -10,6 +10,7 @@ using BRIRONIX.Entity.Msg;
 using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.Entity.Job;
 using BRIRONIX.Entity.Cfg;
+using AddressType = BRIRONIX.Entity.Sdk.AddressType;
 
 namespace BRIRONIX.BL.Msg
 {

@@ -6,7 +6,6 @@ using BRIRONIX.BL.IF.Msg;
 using BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Log;
 using BRIRONIX.Entity.Job;
-using BRIRONIX.Entity.Util;
 
 namespace BRIRONIX.BL.Msg
 {

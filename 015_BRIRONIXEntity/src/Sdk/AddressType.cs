@@ -9,7 +9,7 @@ namespace BRIRONIX.Entity.Sdk
     public enum AddressType
     {
         /// <summary>
-        /// The wire values skip 8 and 11. Each Value must match its number, and new members must
+        /// The wire values skip 8. Each Value must match its number, and new members must
         /// not reuse an existing one.
         /// </summary>
         [EnumMember(Value = "1")]
@@ -30,6 +30,11 @@ namespace BRIRONIX.Entity.Sdk
         RawFax = 9,
         [EnumMember(Value = "10")]
         Phone = 10,
+        /// <summary>
+        /// A user of this system, delivered to the user's inbox rather than sent out.
+        /// </summary>
+        [EnumMember(Value = "11")]
+        Internal = 11,
         [EnumMember(Value = "12")]
         CSID = 12
     }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Dapper;
 using System.Data;
 
-using BRIRONIX.Util;
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Sdk;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BRIRONIX.DL;
-using BRIRONIX.Util;
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Msg;
 using BRIRONIX.Entity.Cfg;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Dapper;
 
-using BRIRONIX.Util;
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Doc;
 using BRIRONIX.DL;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BRIRONIX.Util;
 using BRIRONIX.DL;
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Sdk;
