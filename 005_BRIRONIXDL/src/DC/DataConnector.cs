@@ -98,7 +98,10 @@ namespace BRIRONIX.DL.DC
 
         public object ExecuteScalar(CommandType cmdType, string cmdText, DataParameterCollection dataParams)
         {
-            return PrepareCommand(cmdType, cmdText, dataParams).ExecuteScalar();
+            object ret = PrepareCommand(cmdType, cmdText, dataParams).ExecuteScalar();
+            // Callers of DbUtil.ExecuteFunction read the function's return value from dataParams.
+            PopParameters(dataParams);
+            return ret;
         }
 
         public int ExecuteNonQuery(CommandType cmdType, string cmdText)
@@ -108,7 +111,10 @@ namespace BRIRONIX.DL.DC
 
         public int ExecuteNonQuery(CommandType cmdType, string cmdText, DataParameterCollection dataParams)
         {
-            return PrepareCommand(cmdType, cmdText, dataParams).ExecuteNonQuery();
+            int ret = PrepareCommand(cmdType, cmdText, dataParams).ExecuteNonQuery();
+            // Callers of DbUtil.ExecuteSP read output parameters (result and new IDs) from dataParams.
+            PopParameters(dataParams);
+            return ret;
         }
 
         /// <summary>
