@@ -155,7 +155,7 @@ namespace BRIRONIX.BL.Data
         }
 
         /// <summary>
-        /// This method uses Dapper directly rather than DBUtil. The anonymous member name typeID
+        /// This method uses Dapper directly rather than DBUtil. The anonymous member name xParam
         /// must match the parameter name inside the two _DP query texts, or Dapper will not bind
         /// it.
         /// </summary>
@@ -172,7 +172,7 @@ namespace BRIRONIX.BL.Data
                     // AsList materialises the full result before the connection closes. The
                     // command timeout comes from the connection settings, so a slow query fails
                     // here with a SqlException that is logged and rethrown.
-                    objects = conn.Query<IBRoute>(allowLoopback ? Sql_Route_Rule.Sql_Get_IBRouteList_DP : Sql_Route_Rule.Sql_Get_IBRouteList_2_DP, new { typeID = multicast }, commandTimeout: _ConnStr.CommandTimeOut, commandType: CommandType.Text).AsList<IBRoute>();
+                    objects = conn.Query<IBRoute>(allowLoopback ? Sql_Route_Rule.Sql_Get_IBRouteList_DP : Sql_Route_Rule.Sql_Get_IBRouteList_2_DP, new { xParam = multicast }, commandTimeout: _ConnStr.CommandTimeOut, commandType: CommandType.Text).AsList<IBRoute>();
 
                     // The using block already disposes the connection. These explicit calls repeat
                     // that work, and calling Dispose twice on SqlConnection has no further effect.
