@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using BRIRONIX.BL;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Doc;
@@ -18,6 +19,16 @@ namespace BackEnd.Tests
         static BusinessLayerTests()
         {
             log4net.Config.BasicConfigurator.Configure(Log);
+        }
+
+        /// <summary>
+        /// Logged events of the calling test only (tests of other classes may log at the same time).
+        /// </summary>
+        private static LoggingEvent[] EventsOfThisThread()
+        {
+            string name = Thread.CurrentThread.Name;
+            string thread = string.IsNullOrEmpty(name) ? Thread.CurrentThread.ManagedThreadId.ToString() : name;
+            return Log.GetEvents().Where(e => e.ThreadName == thread).ToArray();
         }
 
         [Fact]
@@ -46,7 +57,7 @@ namespace BackEnd.Tests
 
             Assert.ThrowsAny<SqlException>(() => docBL.Create(doc));
 
-            LoggingEvent[] events = Log.GetEvents();
+            LoggingEvent[] events = EventsOfThisThread();
             // The business layer logs the procedure's failure; no action trail is written, since the
             // procedure never returned a result ID.
             Assert.Contains(events, e => e.RenderedMessage == "[LogError]" && e.ExceptionObject is SqlException);
@@ -60,7 +71,7 @@ namespace BackEnd.Tests
 
             Assert.ThrowsAny<Exception>(() => usrRetr.GetLoggedUser("  "));
 
-            Assert.Contains(Log.GetEvents(), e => e.RenderedMessage == "[LogError]"
+            Assert.Contains(EventsOfThisThread(), e => e.RenderedMessage == "[LogError]"
                 && e.ExceptionObject != null && e.ExceptionObject.Message == "Invalid username!");
         }
     }
