@@ -83,9 +83,12 @@ namespace BRIRONIX.Img.Img2PDF
 
                                     XGraphics gfx = XGraphics.FromPdfPage(page);
 
-                                    using (Image sImage = ImgConvert.ScaleImage(srcImage))
+                                    // ScaleImage hands back srcImage itself, which the outer using disposes.
+                                    Image sImage = ImgConvert.ScaleImage(srcImage);
+                                    using (MemoryStream imgStream = new MemoryStream())
                                     {
-                                        using (XImage img = XImage.FromGdiPlusImage(sImage))
+                                        sImage.Save(imgStream, ImageFormat.Png);
+                                        using (XImage img = XImage.FromStream(imgStream))
                                         {
                                             gfx.DrawImage(img, 0, 0, page.Width, page.Height);
                                         }
