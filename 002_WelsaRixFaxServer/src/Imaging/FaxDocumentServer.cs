@@ -141,10 +141,9 @@ namespace WelsaRix.FaxServer.Imaging {
 
 		#region Constructor
 		public FaxDocumentServer() {
-			Type type = Type.GetTypeFromCLSID(new Guid("12FAB15C-0983-4C0F-84EB-3401BF9D0B62"));
-			// The conversion server is created as a COM object from its class ID; all properties
-			// above forward to it.
-			_docServer = (ODCSRV)Activator.CreateInstance(type);
+			// The conversion server is created from its class (class ID 12FAB15C-0983-4C0F-84EB-3401BF9D0B62);
+			// all properties above forward to it.
+			_docServer = new ODCSRV();
 			_docServer.outputFileType = 5;
 		}
 		#endregion

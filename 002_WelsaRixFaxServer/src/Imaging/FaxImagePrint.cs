@@ -490,7 +490,7 @@ namespace WelsaRix.FaxServer.Imaging
 						{
 							// The job header is written once, before any page, and carries the
 							// raster resolution taken from dpi.
-							string strCommand = String.Format("\x1BE\x1B&l0O\x1B*t{0}R", dpi);
+							string strCommand = String.Format("\x1B" + "E\x1B&l0O\x1B*t{0}R", dpi);
 							WritePrinterString(hPrinter, strCommand);
 
 							for (int i = 0; i < pageCount; i++)
@@ -499,7 +499,7 @@ namespace WelsaRix.FaxServer.Imaging
 							}
 
 							// A matching reset closes the job before the spooler document ends.
-							WritePrinterString(hPrinter, "\x1BE");
+							WritePrinterString(hPrinter, "\x1B" + "E");
 							EndDocPrinter(hPrinter);
 						}
 

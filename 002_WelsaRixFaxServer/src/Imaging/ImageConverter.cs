@@ -62,6 +62,12 @@ namespace WelsaRix.FaxServer.Imaging
 		Dpi400	= 6
 	}
 
+	//Page sizes of the document server; no size is named by the code
+	public enum PageTypes
+	{
+		Default = 0
+	}
+
 	public class ImageConverter
 	{
 		public const int FaxPixelWidth = 1728;
