@@ -12,11 +12,20 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
+    /// <summary>
+    /// The fax server configures log4net anew when it starts; tests that read the log run apart from it.
+    /// </summary>
+    [CollectionDefinition("log4net", DisableParallelization = true)]
+    public class Log4netCollection
+    {
+    }
+
+    [Collection("log4net")]
     public class BusinessLayerTests
     {
         private static readonly MemoryAppender Log = new MemoryAppender();
 
-        static BusinessLayerTests()
+        public BusinessLayerTests()
         {
             log4net.Config.BasicConfigurator.Configure(Log);
         }
