@@ -4,6 +4,8 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Collections.Generic;
 
+using BRIRONIX.DocumentFactory;
+
 namespace BRIRONIX.Img.Util
 {
 	/// <summary>
@@ -94,22 +96,11 @@ namespace BRIRONIX.Img.Util
 
 			try
 			{
-				Encoder saveEncoder = Encoder.SaveFlag;
-				EncoderParameters encodeParams = new EncoderParameters(2);
-
-                // The GDI+ multi-frame order is: Save with MultiFrame for the first page, SaveAdd
-                // with FrameDimensionPage for each later page, then Flush. Changing this order
-                // breaks the output file.
-                encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.MultiFrame);
-                encodeParams.Param[1] = new EncoderParameter(Encoder.Compression, (long)compression);
-
-				Bitmap savedB = null;
-				ImageCodecInfo savafterange = GetEncoderInfo("image/tiff");
-
+                // The GDI+ multi-frame order (Save with MultiFrame for the first page, SaveAdd
+                // with FrameDimensionPage for each later page, then Flush) is TiffFrameWriter's.
 				FrameDimension _FrameDi = new FrameDimension(_Image.FrameDimensionsList[0]);
 				
-				int savedframe = 0;
-
+				using (TiffFrameWriter writer = new TiffFrameWriter(stream, compression))
 				for (int i = 0; i < _PageCount; i++) 
 				{
 					bool rm = true;
@@ -131,30 +122,11 @@ namespace BRIRONIX.Img.Util
 					{
 						//Create a new instance of the Bitmap Class
 						_Image.SelectActiveFrame(_FrameDi, i);
-						Bitmap tempb = _Image.Clone() as Bitmap;
-
-						if (savedframe == 0) 
-						{
-							savedB = tempb.Clone() as Bitmap;
-							savedB.Save(stream, savafterange, encodeParams);
-						}
-						else 
-						{
-							encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.FrameDimensionPage);
-							savedB.SaveAdd(tempb, encodeParams);
-						}
-						tempb.Dispose();
-						savedframe++;
+						writer.AddFrame(_Image);
 					}
 					catch (Exception)
 					{}
 				}
-
-				encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.Flush);
-
-				// If no page was written, savedB is still null here and this call throws.
-				savedB.SaveAdd(encodeParams);
-				savedB.Dispose();
 			}
 			catch (Exception e)
 			{
@@ -174,19 +146,9 @@ namespace BRIRONIX.Img.Util
 		{
 			try
 			{
-				Encoder saveEncoder = Encoder.SaveFlag;
-
-                EncoderParameters encodeParams = new EncoderParameters(2);
-                encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.MultiFrame);
-                encodeParams.Param[1] = new EncoderParameter(Encoder.Compression, (long)compression);
-
-				Bitmap savedB = null;
-				ImageCodecInfo savafterange = GetEncoderInfo("image/tiff");
-
 				FrameDimension _FrameDi = new FrameDimension(_Image.FrameDimensionsList[0]);
 				
-				int savedframe = 0;
-
+				using (TiffFrameWriter writer = new TiffFrameWriter(outputFileName, compression))
 				for (int i = 0; i < _PageCount; i++) 
 				{
 					bool rm = true;
@@ -206,29 +168,11 @@ namespace BRIRONIX.Img.Util
 					{
 						//Create a new instance of the Bitmap Class
 						_Image.SelectActiveFrame(_FrameDi, i);
-						Bitmap tempb = _Image.Clone() as Bitmap;
-
-						if (savedframe == 0) 
-						{
-							savedB = tempb.Clone() as Bitmap;
-							savedB.Save(outputFileName, savafterange, encodeParams);
-						}
-						else 
-						{
-							encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.FrameDimensionPage);
-							savedB.SaveAdd(tempb, encodeParams);
-						}
-						tempb.Dispose();
-						savedframe++;
+						writer.AddFrame(_Image);
 					}
 					catch (Exception)
 					{}
 				}
-
-				encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.Flush);
-
-				savedB.SaveAdd(encodeParams);
-				savedB.Dispose();
 			}
 			catch (Exception e)
 			{
@@ -250,17 +194,7 @@ namespace BRIRONIX.Img.Util
 
 			try
 			{
-				Encoder saveEncoder = Encoder.SaveFlag;
-
-                EncoderParameters encodeParams = new EncoderParameters(2);
-                encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.MultiFrame);
-                encodeParams.Param[1] = new EncoderParameter(Encoder.Compression, (long)compression);
-
-				Bitmap savedB = null;
-				int savedframe = 0;
-
-				ImageCodecInfo savafterange = GetEncoderInfo("image/tiff");
-
+				using (TiffFrameWriter writer = new TiffFrameWriter(stream, compression))
 				foreach (Stream sTemp in frameList)
 				{
 					Bitmap tempImg = (Bitmap)Image.FromStream(sTemp);
@@ -271,28 +205,8 @@ namespace BRIRONIX.Img.Util
 					for (int x = 0; x < tempPages; x++)
 					{
 						tempImg.SelectActiveFrame(_FrameDi, x);
-						Bitmap tempb = tempImg.Clone() as Bitmap;
-
-						if ((x == 0) && (savedframe == 0)) 
-						{
-							savedB = tempb.Clone() as Bitmap;
-							savedB.Save(stream, savafterange, encodeParams);
-						}
-						else 
-						{
-							encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.FrameDimensionPage);
-							savedB.SaveAdd(tempb, encodeParams);
-						}
+						writer.AddFrame(tempImg);
 					}
-
-					// Flush comes only after the last stream's frames. savedframe counts streams
-					// here, not frames.
-					if (frameList.Count - 1 == savedframe ) 
-					{
-						encodeParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.Flush);
-						savedB.SaveAdd(encodeParams);
-					}
-					savedframe++;
 				}
 
 			}

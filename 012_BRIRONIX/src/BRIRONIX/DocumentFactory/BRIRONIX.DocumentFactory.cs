@@ -98,36 +98,24 @@ namespace BRIRONIX.DocumentFactory
         {
 
             var imgListCount = imgList.Count;
-            Encoder saveFlagEncoder = Encoder.SaveFlag;
-            Encoder compressionEncoder = Encoder.Compression;
-            ImageCodecInfo codecInfo = ImageCodecInfo.GetImageEncoders().First(i => i.MimeType == "image/tiff");
-            EncoderParameters parameters = new EncoderParameters(2);
-
-            // for the first frame set the compression type
-            parameters.Param[0] = new EncoderParameter(saveFlagEncoder, (long)EncoderValue.MultiFrame);
-            parameters.Param[1] = new EncoderParameter(compressionEncoder, (long)compressType);
             Bitmap prevImage = new Bitmap(imgList[0]);
             // 204 x 196 dpi is standard fax fine resolution and is applied to every written page.
             prevImage.SetResolution(204f, 196f);
-            prevImage.Save(tempFileSavePath, codecInfo, parameters);
 
-            // for next frames in the image
-            parameters.Param[0] = new EncoderParameter(saveFlagEncoder, (long)EncoderValue.FrameDimensionPage);
-
-            for (int i = 1; i < imgList.Count; i++)
+            // The writer saves the first frame with MultiFrame and the next ones as pages; its
+            // Dispose flushes and closes the file.
+            using (TiffFrameWriter writer = new TiffFrameWriter(tempFileSavePath, compressType))
             {
-                using (Bitmap thisImage = new Bitmap(imgList[i]))
+                writer.AddFrame(prevImage);
+                for (int i = 1; i < imgList.Count; i++)
                 {
-                    thisImage.SetResolution(204f, 196f);
-                    prevImage.SaveAdd(thisImage, parameters);
+                    using (Bitmap thisImage = new Bitmap(imgList[i]))
+                    {
+                        thisImage.SetResolution(204f, 196f);
+                        writer.AddFrame(thisImage);
+                    }
                 }
             }
-
-            // Flush and close the file
-            parameters.Param[0] = new EncoderParameter(saveFlagEncoder, (long)EncoderValue.Flush);
-            // The Flush call completes the multipage file; until then it stays open for more
-            // frames.
-            prevImage.SaveAdd(parameters);
             return imgListCount;
 
         }

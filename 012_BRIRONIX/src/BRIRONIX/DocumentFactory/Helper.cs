@@ -34,7 +34,7 @@ namespace BRIRONIX.DocumentFactory
             {
                 if (pdf.AcroForm != null)
                 {
-                    ReplaceTokens(pdf.AcroForm.Fields, tokenList, ref isTokenFound);
+                    ReplaceTokens(pdf.AcroForm.Elements.GetArray(PdfAcroForm.Keys.Fields), null, tokenList, ref isTokenFound);
                     pdf.AcroForm.Elements.SetBoolean("/NeedAppearances", true);
                 }
 
@@ -84,16 +84,22 @@ namespace BRIRONIX.DocumentFactory
             }
         }
 
-        private static void ReplaceTokens(PdfAcroField.PdfAcroFieldCollection fields, List<KeyValuePair<string, string>> tokenList, ref bool isTokenFound)
+        /// <summary>
+        /// Walks the field tree as plain dictionaries (the typed fields would need fonts); a kid
+        /// takes its parent's field type when it has none.
+        /// </summary>
+        private static void ReplaceTokens(PdfArray fields, string parentType, List<KeyValuePair<string, string>> tokenList, ref bool isTokenFound)
         {
-            for (int i = 0; i < fields.Count; i++)
+            for (int i = 0; i < fields.Elements.Count; i++)
             {
-                PdfAcroField field = fields[i];
-                if (field.HasKids)
+                PdfDictionary field = fields.Elements.GetDictionary(i);
+                string fieldType = field.Elements.ContainsKey(PdfAcroField.Keys.FT) ? field.Elements.GetName(PdfAcroField.Keys.FT) : parentType;
+                if (fieldType != "/Tx")
                 {
-                    ReplaceTokens(field.Fields, tokenList, ref isTokenFound);
+                    continue;
                 }
-                else if (field is PdfTextField)
+
+                if (field.Elements.ContainsKey(PdfAcroField.Keys.V))
                 {
                     string text = field.Elements.GetString(PdfAcroField.Keys.V);
                     foreach (KeyValuePair<string, string> pair in tokenList)
@@ -101,13 +107,19 @@ namespace BRIRONIX.DocumentFactory
                         text = text.Replace(pair.Key, pair.Value);
                     }
                     field.Elements.SetString(PdfAcroField.Keys.V, text);
-                    // The stored appearance still shows the token: without it viewers draw the value.
-                    field.Elements.Remove("/AP");
 
                     if (text.Contains(PageCountToken))
                     {
                         isTokenFound = true;
                     }
+                }
+                // The stored appearance still shows the token: without it viewers draw the value.
+                field.Elements.Remove("/AP");
+
+                PdfArray kids = field.Elements.GetArray(PdfAcroField.Keys.Kids);
+                if (kids != null)
+                {
+                    ReplaceTokens(kids, fieldType, tokenList, ref isTokenFound);
                 }
             }
         }
