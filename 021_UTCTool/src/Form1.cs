@@ -418,12 +418,12 @@ namespace UTCTool
                 DataParameterCollection colParameter = new DataParameterCollection(arrParameter);
                 progressBar1.Minimum = 0;
                 // The maximum equals the number of scripts, so the value after script i is i.
-                progressBar1.Maximum = 70;
+                progressBar1.Maximum = 22;
                 progressBar1.Value = 0;
-                // Scripts are read from properties named sql_Update1 to sql_Update70 and run in
+                // Scripts are read from properties named sql_Update1 to sql_Update22 and run in
                 // that order, once each. Adding a script means raising this bound and the progress
                 // maximum together.
-                for (int i = 1; i < 71; i++)
+                for (int i = 1; i < 23; i++)
                 {
                     string propName = string.Format("sql_Update{0}", i);
                     log.DebugFormat("updating script: {0}", propName);
@@ -444,7 +444,7 @@ namespace UTCTool
                         // This runs after the script has executed, so an exception while building
                         // the label, such as a script without "--" or a line break, is reported as
                         // a failure of a script that was already applied.
-                        string labelName = soldScriptValue.Substring(soldScriptValue.IndexOf("--") + 2, soldScriptValue.IndexOf("\r\n")).Trim();
+                        string labelName = soldScriptValue.Substring(soldScriptValue.IndexOf("--") + 2, soldScriptValue.IndexOf("\r\n") - soldScriptValue.IndexOf("--") - 2).Trim();
                         lblUpdate.Text = labelName;
                         // The scripts run on the UI thread, so pending messages are pumped here to
                         // let the label and progress bar repaint between scripts.
@@ -579,8 +579,8 @@ namespace UTCTool
 
             
             var dbconn = new DbConnectionString(
-                   DataProvider.SqlServer,
-                   ConnectionType.Connection,
+                   DataProvider.SQLSERVER,
+                   ConnectionType.SQLSERVER,
                    dbServer,
                    txtDBName.Text.Trim(),
                    ddlAuthType.SelectedIndex == 0 ? "gartevio_admin" : (ddlAuthType.SelectedIndex == 1 ? string.Empty : txtLogin.Text.Trim()),
