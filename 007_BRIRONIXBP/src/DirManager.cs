@@ -158,7 +158,7 @@ namespace BRIRONIX.BP
                                               addrBook.LoginDomain,
                                               addrBook.LoginUserID,
                                               addrBook.LoginPassword,
-                                              addrBook.ConnectionType == (int)AddrBookConnectionType.ExchangeWS2010Conn ? ExchVersion.EXCHANGE_2010 : ExchVersion.EXCHANGE_2013
+                                              addrBook.ConnectionType == (int)AddrBookConnectionType.ExchangeWS2010Conn ? ExchVersion.Exchange2010 : ExchVersion.Exchange2010_SP1
                                           );
                   ret = exch2010.IsAuthenticated();
                   if (!ret)

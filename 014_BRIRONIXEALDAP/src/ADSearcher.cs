@@ -14,7 +14,7 @@ using BRIRONIX.Entity.AD;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Lib;
-using BRIRONIX.Exception;
+using Domain = System.DirectoryServices.ActiveDirectory.Domain;
 #endregion
 
 namespace BRIRONIX.EA.LDAP
@@ -371,10 +371,10 @@ namespace BRIRONIX.EA.LDAP
                 }
                 else
                 {
-                    // The custom part is wrapped in another pair of parentheses so that a single
-                    // bare part such as "objectClass=user" becomes a valid item:
-                    // "(&(objectClass=user)(memberOf=G))".
-                    customFilter = string.Format("(&({0}){1})",
+                    // A single bare part such as "objectClass=user" is wrapped in parentheses to
+                    // become a valid item: "(&(objectClass=user)(memberOf=G))"; a part already
+                    // wrapped, such as "(&(a)(b))", is taken as it is.
+                    customFilter = string.Format(customFilter.StartsWith("(") ? "(&{0}{1})" : "(&({0}){1})",
                                                 customFilter,
                                                 groupFilter);
                 }

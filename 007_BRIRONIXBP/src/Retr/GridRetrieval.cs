@@ -1997,11 +1997,11 @@ namespace BRIRONIX.BP.Retr
                 }
                 else if (xProfile.ExchangeVersion.Trim().Equals("2007SP1"))
                 {
-                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(xProfile.ExchangeServer, domainName, adminID, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exch2007SP1).GetExchContactListByFolder(exchFolderID); // Exchange 2007 SP1
+                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(xProfile.ExchangeServer, domainName, adminID, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exchange2007_SP1).GetExchContactListByFolder(exchFolderID); // Exchange 2007 SP1
                 }
                 else
                 {
-                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(xProfile.ExchangeServer, domainName, adminID, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exch2010).GetExchContactListByFolder(exchFolderID); // Exchange 2010
+                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(xProfile.ExchangeServer, domainName, adminID, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exchange2010).GetExchContactListByFolder(exchFolderID); // Exchange 2010
                 }
 
                 dt = UserHelper.BindECListToDt(dt, ecList, xRenderEmailAsAttachmentFormat, getFaxAddrOnly, filterAddrType);

@@ -67,7 +67,7 @@ namespace BRIRONIX.EA.ES
             {
                 // A new connection string is built on every read, so a change to FilePath takes
                 // effect on the next call.
-                DbConnectionString ret = new DbConnectionString(DataProvider.OleDb, ConnectionType.OleDb, _FilePath);
+                DbConnectionString ret = new DbConnectionString(DataProvider.OLEDB, ConnectionType.ACCESS, _FilePath);
                 return ret;
             }
         }
@@ -146,7 +146,7 @@ namespace BRIRONIX.EA.ES
             {
                 // The ODBC text driver treats the folder as the database and each file in it as a
                 // table, so only the directory is passed.
-                DbConnectionString conStr = new DbConnectionString(DataProvider.Odbc, ConnectionType.ODBC
+                DbConnectionString conStr = new DbConnectionString(DataProvider.ODBC, ConnectionType.TEXT
                     , Path.GetDirectoryName(_FilePath))
                 {
                     ExtendedProperties = string.Format("asc,csv,tab,txt")
@@ -307,7 +307,7 @@ namespace BRIRONIX.EA.ES
                         _Query = _Query.Replace(_Filters.GetKey(i).Trim(), "?");
                     }
                 }
-                ret = DbUtil.ReadData(DataProvider.Odbc, _ConnectionString, _Query, pCol, dtStructure);
+                ret = DbUtil.ReadData(DataProvider.ODBC, _ConnectionString, _Query, pCol, dtStructure);
             }
             catch (Exception ex)
             {
@@ -321,7 +321,7 @@ namespace BRIRONIX.EA.ES
             bool ret = true;
             try
             {
-                DbUtil.TestConnection(DataProvider.Odbc, _ConnectionString);
+                DbUtil.TestConnection(DataProvider.ODBC, _ConnectionString);
             }
             catch (Exception ex)
             {
@@ -386,7 +386,7 @@ namespace BRIRONIX.EA.ES
                         pCol.Add(new InputDataParameter(_Filters.GetKey(i), _Filters.Get(i), DbType.String, 255));
                     }
                 }
-                ret = DbUtil.ReadData(DataProvider.OleDb, _ConnectionString, _Query, pCol, dtStructure);
+                ret = DbUtil.ReadData(DataProvider.OLEDB, _ConnectionString, _Query, pCol, dtStructure);
             }
             catch (Exception ex)
             {
@@ -400,7 +400,7 @@ namespace BRIRONIX.EA.ES
             bool ret = true;
             try
             {
-                DbUtil.TestConnection(DataProvider.OleDb, _ConnectionString);
+                DbUtil.TestConnection(DataProvider.OLEDB, _ConnectionString);
             }
             catch (Exception ex)
             {

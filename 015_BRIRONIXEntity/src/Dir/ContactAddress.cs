@@ -218,5 +218,13 @@ namespace BRIRONIX.Entity.Dir {
             get { return _CompanyName; }
             set { _CompanyName = value; }
         }
+
+        /// <summary>
+        /// AddressTypeID values: 1 e-mail, 2 a telephone-line (fax) number.
+        /// </summary>
+        public enum AddressTypes {
+            Email = 1,
+            TelCo = 2
+        }
     }
 }

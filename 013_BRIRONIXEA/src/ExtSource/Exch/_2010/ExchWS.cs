@@ -36,9 +36,9 @@ namespace BRIRONIX.EA.ExtSource.Exch._2010
             _Domain = domain;
             _UserName = username;
             _Password = password;
-            // Any ExchVersion other than _2010 or _2007SP1 maps to Exchange2010_SP1.
-            _Version = version == ExchVersion._2010 ? ExchangeVersion.Exchange2010 :
-                version == ExchVersion._2007SP1 ? ExchangeVersion.Exchange2007_SP1 : ExchangeVersion.Exchange2010_SP1;
+            // Any ExchVersion other than Exchange2010 or Exchange2007_SP1 maps to Exchange2010_SP1.
+            _Version = version == ExchVersion.Exchange2010 ? ExchangeVersion.Exchange2010 :
+                version == ExchVersion.Exchange2007_SP1 ? ExchangeVersion.Exchange2007_SP1 : ExchangeVersion.Exchange2010_SP1;
         }
 
         private void Connect()
