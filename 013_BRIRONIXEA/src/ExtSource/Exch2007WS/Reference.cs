@@ -33,7 +33,7 @@ namespace BRIRONIX.EA.ExtSource.Exch2007WS
         [SoapHeader("RequestServerVersionValue")]
         [SoapDocumentMethod(EwsNamespace.Messages + "/FindFolder", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("FindFolderResponse", Namespace = EwsNamespace.Messages)]
-        public FindFolderResponseType FindFolder([XmlElement(Namespace = EwsNamespace.Messages)] FindFolderType FindFolder1)
+        public FindFolderResponseType FindFolder([XmlElement("FindFolder", Namespace = EwsNamespace.Messages)] FindFolderType FindFolder1)
         {
             object[] results = this.Invoke("FindFolder", new object[] { FindFolder1 });
             return ((FindFolderResponseType)(results[0]));
@@ -42,7 +42,7 @@ namespace BRIRONIX.EA.ExtSource.Exch2007WS
         [SoapHeader("RequestServerVersionValue")]
         [SoapDocumentMethod(EwsNamespace.Messages + "/FindItem", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("FindItemResponse", Namespace = EwsNamespace.Messages)]
-        public FindItemResponseType FindItem([XmlElement(Namespace = EwsNamespace.Messages)] FindItemType FindItem1)
+        public FindItemResponseType FindItem([XmlElement("FindItem", Namespace = EwsNamespace.Messages)] FindItemType FindItem1)
         {
             object[] results = this.Invoke("FindItem", new object[] { FindItem1 });
             return ((FindItemResponseType)(results[0]));
@@ -51,7 +51,7 @@ namespace BRIRONIX.EA.ExtSource.Exch2007WS
         [SoapHeader("RequestServerVersionValue")]
         [SoapDocumentMethod(EwsNamespace.Messages + "/GetFolder", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("GetFolderResponse", Namespace = EwsNamespace.Messages)]
-        public GetFolderResponseType GetFolder([XmlElement(Namespace = EwsNamespace.Messages)] GetFolderType GetFolder1)
+        public GetFolderResponseType GetFolder([XmlElement("GetFolder", Namespace = EwsNamespace.Messages)] GetFolderType GetFolder1)
         {
             object[] results = this.Invoke("GetFolder", new object[] { GetFolder1 });
             return ((GetFolderResponseType)(results[0]));
