@@ -1195,10 +1195,6 @@ namespace BRIRONIX.DL.DC
             return returnData;
         }
 
-        /// <summary>
-        /// Unlike the overload above, Connection is not null-checked before State is read in the
-        /// finally block.
-        /// </summary>
         public static void TestConnection(DbConnectionString connStr)
         {
             using (DataConnector objConn = new DataConnector(connStr.ProviderType, connStr.ConnectionString))
@@ -1220,7 +1216,7 @@ namespace BRIRONIX.DL.DC
                 }
                 finally
                 {
-                    if (objConn.Connection.State == ConnectionState.Open)
+                    if (objConn.Connection != null && objConn.Connection.State == ConnectionState.Open)
                     {
                         objConn.CloseConnection();
                     }
@@ -1277,7 +1273,7 @@ namespace BRIRONIX.DL.DC
                         }
                         objConn.DataReader.Dispose();
                     }
-                    if (objConn.Connection.State == ConnectionState.Open) 
+                    if (objConn.Connection != null && objConn.Connection.State == ConnectionState.Open) 
                     {
                         objConn.CloseConnection();
                     }
