@@ -42,6 +42,45 @@ namespace BackEnd.Tests
             return port;
         }
 
+        /// <summary>
+        /// Under Mono the web-service client swaps the configuration system of the domain it runs
+        /// in, and the test domain's own config file is read no more; the proxy runs in a domain
+        /// of its own, given "url" and handing back "result".
+        /// </summary>
+        private static string[] InOwnDomain(CrossAppDomainDelegate run, string url)
+        {
+            AppDomain domain = AppDomain.CreateDomain("ews", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("url", url);
+                domain.DoCallBack(run);
+                return (string[])domain.GetData("result");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ReadExch2007Folder()
+        {
+            var exch = new Exch2007WS((string)AppDomain.CurrentDomain.GetData("url"), "ACME", "admin", "pw");
+            var result = new List<string>();
+            foreach (var c in exch.GetExchContactListByFolder("FOLDER-1"))
+            {
+                result.Add(string.Join("|", c.DisplayName, c.LastName, c.SyncObjectID, c.IsExchContact));
+                result.AddRange(c.AddressList.Select(a => string.Format("{0} {1} {2}", a.AddressTypeID, a.CanonicalAddress, a.DisplayAddress)));
+            }
+            result.Insert(0, "HasError=" + exch.HasError + exch.ErrorInfo);
+            AppDomain.CurrentDomain.SetData("result", result.ToArray());
+        }
+
+        private static void TestExch2007Connection()
+        {
+            var exch = new Exch2007WS((string)AppDomain.CurrentDomain.GetData("url"), "ACME", "admin", "pw");
+            AppDomain.CurrentDomain.SetData("result", new[] { exch.TestConnection().ToString(), exch.ErrorInfo });
+        }
+
         [Fact]
         public void Exchange2007ContactsComeBackThroughTheProxy()
         {
@@ -62,22 +101,15 @@ namespace BackEnd.Tests
                     ctx.Response.Close();
                 });
 
-                var exch = new Exch2007WS(string.Format("127.0.0.1:{0}", port), "ACME", "admin", "pw");
-                List<BRIRONIX.EA.Exch.ExchContact> contacts = exch.GetExchContactListByFolder("FOLDER-1");
+                string[] result = InOwnDomain(ReadExch2007Folder, string.Format("127.0.0.1:{0}", port));
                 Assert.True(server.Wait(10000));
 
-                Assert.False(exch.HasError, exch.ErrorInfo);
                 Assert.Contains("<FindItem ", request);
                 Assert.Contains("Id=\"FOLDER-1\"", request);
                 Assert.Contains("Exchange2007_SP1", request);
-                // The distribution list is skipped; the invalid X.500 e-mail gives way to the next.
-                var c = Assert.Single(contacts);
-                Assert.True(c.IsExchContact);
-                Assert.Equal("Ann Lee", c.DisplayName);
-                Assert.Equal("Lee", c.LastName);
-                Assert.Equal("AAMkC1", c.SyncObjectID);
-                Assert.Equal(new[] { "1 ann@acme.com ann@acme.com", "2 +6561234567 +65 6123 4567" },
-                    c.AddressList.Select(a => string.Format("{0} {1} {2}", a.AddressTypeID, a.CanonicalAddress, a.DisplayAddress)).ToArray());
+                // One contact: the distribution list is skipped, and the invalid X.500 e-mail gives
+                // way to the next one.
+                Assert.Equal(new[] { "HasError=False", "Ann Lee|Lee|AAMkC1|True", "1 ann@acme.com ann@acme.com", "2 +6561234567 +65 6123 4567" }, result);
             }
             finally
             {
@@ -98,9 +130,9 @@ namespace BackEnd.Tests
             Assert.False(exch2003.TestExchangeConnection());
             Assert.NotEmpty(exch2003.ErrorInfo);
 
-            var exch2007 = new Exch2007WS(url, "ACME", "admin", "pw");
-            Assert.False(exch2007.TestConnection());
-            Assert.NotEmpty(exch2007.ErrorInfo);
+            string[] exch2007 = InOwnDomain(TestExch2007Connection, url);
+            Assert.Equal("False", exch2007[0]);
+            Assert.NotEmpty(exch2007[1]);
 
             var exch2010 = new ExchWS(url, "ACME", "admin", "pw", ExchVersion.Exchange2010_SP1);
             Assert.False(exch2010.IsAuthenticated());
