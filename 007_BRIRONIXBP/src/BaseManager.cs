@@ -1,9 +1,6 @@
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity;
-using BRIRONIX.Entity.Common;
-using BRIRONIX.Exception;
 using log4net;
-using DES_Ctl = BRIRONIX.Secure.DES_Ctl;
 using BRIRONIX.Secure;
 
 namespace BRIRONIX.BP

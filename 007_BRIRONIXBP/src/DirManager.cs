@@ -7,16 +7,11 @@ namespace BRIRONIX.BP
   using BRIRONIX.Entity.Doc;
   using BRIRONIX.Entity.Dir;
   using BRIRONIX.Log;
-  using BRIRONIX.Entity.Dir.Escl;
-  using BRIRONIX.Exception;
-  using BRIRONIX.BL.UT.Secure;
   using BRIRONIX.BL.UT.Doc;
   using BRIRONIX.BL.UT;
   using BRIRONIX.Entity.Msg;
   using BRIRONIX.Entity.Cfg;
   using BRIRONIX.Entity.Uti;
-  using BRIRONIX.Entity.Report;
-  using BRIRONIX.Entity.Dir.Advanced;
   using System.Collections.Generic;
   using System;
   using BRIRONIX.BP.Helper;

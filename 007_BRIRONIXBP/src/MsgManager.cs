@@ -23,7 +23,6 @@ using BRIRONIX.Entity.Doc;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Job;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Exception;
 using BRIRONIX.Img.Util;
 using BRIRONIX.Log;
 using BRIRONIX.Network.IO;

@@ -19,11 +19,8 @@ using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Doc;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Entity.Msg.Param;
 using BRIRONIX.Entity.Sdk;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
-using BRIRONIX.Network.NTF;
 
 using ContactAddress = BRIRONIX.Entity.Dir.ContactAddress;
 using UserConfig = BRIRONIX.Entity.Cfg.UserConfig;

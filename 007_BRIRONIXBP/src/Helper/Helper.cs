@@ -16,40 +16,18 @@ namespace BRIRONIX.BP.Helper
     using System.Net;
     using System.Net.Sockets;
 
-    using BRIRONIX.DL.Dom;
     using BRIRONIX.Entity.Cfg;
     using BRIRONIX.DL.DC;
-    using BRIRONIX.DL.DAC;
-    using BRIRONIX.DL.SP;
-    using BRIRONIX.Entity.Org;
     using BRIRONIX.Entity.Uti;
     using BRIRONIX.Entity.Doc;
-    using BRIRONIX.BL.Ima;
     using BRIRONIX.BL.Doc;
     using BRIRONIX.BL.Cfg;
-    using BRIRONIX.FM.Doc;
     using BRIRONIX.Img;
     using BRIRONIX.Log;
     using BRIRONIX.Network.IO;
-    using BRIRONIX.BL.Ctr;
-    using BRIRONIX.DL.Act;
-    using BRIRONIX.DL.AR;
-    using BRIRONIX.Entity.Con;
     using BRIRONIX.EA.LDAP;
-    using BRIRONIX.BL.EA;
-    using BRIRONIX.Secure.MR;
-    using BRIRONIX.BL.Crd;
     using BRIRONIX.Secure;
-    using BRIRONIX.DL.FC;
     using BRIRONIX.EA.ExtSource;
-    using BRIRONIX.BL.Uti;
-    using BRIRONIX.DL.UT;
-    using BRIRONIX.DL.ST;
-    using BRIRONIX.DL.PP;
-    using BRIRONIX.Entity.LDAP;
-    using BRIRONIX.Entity.Cam;
-    using BRIRONIX.BL.Cam;
-    using BRIRONIX.BL.AR;
 
     internal static class Helper
     {

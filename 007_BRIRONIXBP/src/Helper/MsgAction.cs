@@ -4,10 +4,8 @@ using System.Linq;
 using System.Data;
 
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Entity.Enum;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Cfg;
-using BRIRONIX.Entity.Rpt;
 using BRIRONIX.Log;
 using BRIRONIX.Entity.Dir;
 using BRIRONIX.DL.DC;
@@ -17,7 +15,6 @@ using BRIRONIX.BL.IF.Msg;
 using BRIRONIX.BL.IF.Data;
 using BRIRONIX.BP.IF.Msg;
 using BRIRONIX.BL.UT.Xport;
-using BRIRONIX.BL.UT.Conv;
 using BRIRONIX.BL.UT.Merge;
 using BRIRONIX.BL.UT.Enums;
 using BRIRONIX.Entity;

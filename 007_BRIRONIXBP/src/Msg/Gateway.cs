@@ -5,29 +5,19 @@ using System.Security;
 using System.IO;
 
 using BRIRONIX.BL;
-using BRIRONIX.BL.IF.Admi;
 using BRIRONIX.BL.IF.Cfg;
 using BRIRONIX.BL.IF.Data;
-using BRIRONIX.BL.IF.Disp;
-using BRIRONIX.BL.LiveSend;
 using BRIRONIX.BL.UT;
 using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BP;
 using BRIRONIX.BP.IF.Msg;
-using BRIRONIX.BP.IF.MT;
-using BRIRONIX.BP.Task.Internal;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity;
-using BRIRONIX.Entity.Admi;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Exception;
-using BRIRONIX.Exception.Util;
 using BRIRONIX.Log;
 using BRIRONIX.Secure;
 using BRIRONIX.Entity.Doc;
-using BRIRONIX.BL.UT.Mail;
-using BRIRONIX.BL.IF.User;
 
 namespace BRIRONIX.BP.Msg
 {

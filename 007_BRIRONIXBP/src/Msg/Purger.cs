@@ -5,16 +5,9 @@ using System.Diagnostics.CodeAnalysis;
 
 using BRIRONIX.BL;
 using BRIRONIX.Log;
-using BRIRONIX.BL.IF.Admi;
 using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Exception;
-using BRIRONIX.BP.Task.Internal.BP;
-using BRIRONIX.Entity.Stat;
-using BRIRONIX.BP.Task.InternalRpt.BP;
-using BRIRONIX.BP.Task.Internal.Auth;
-using BRIRONIX.BL.IF.Stat;
 using BRIRONIX.BL.UT;
 
 namespace BRIRONIX.BP.Msg

@@ -7,12 +7,10 @@ using System.Reflection;
 using BRIRONIX.BL;
 using BRIRONIX.BL.Data;
 using BRIRONIX.BL.IF.Data;
-using BRIRONIX.BL.UT.Comm;
 using BRIRONIX.BL.UT.Doc;
 using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BL.UT.Val;
 using BRIRONIX.BL.UT.Xport;
-using BRIRONIX.BL.UT.Xport.WC;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Dir;
@@ -23,7 +21,6 @@ using BRIRONIX.Entity.Msg;
 using BRIRONIX.Entity.Uti;
 using BRIRONIX.EA.Exch;
 using BRIRONIX.EA.ExtSource;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
 using BRIRONIX.Network.IO;
 using BRIRONIX.Secure;
@@ -1343,7 +1340,7 @@ namespace BRIRONIX.BP.Retr
 
         public string GetGARTEVIOExceptionVersionInfo()
         {
-            Assembly ex = Assembly.GetAssembly(typeof(BRIRONIX.Exception.GARTEVIOException));
+            Assembly ex = Assembly.GetAssembly(typeof(BRIRONIX.GARTEVIOException));
             return ex.GetName().Version.ToString();
         }
 
@@ -1367,7 +1364,7 @@ namespace BRIRONIX.BP.Retr
 
         public string GetGARTEVIOSecureVersionInfo()
         {
-            Assembly secure = Assembly.GetAssembly(typeof(BRIRONIX.Secure.ObjSecure));
+            Assembly secure = Assembly.GetAssembly(typeof(BRIRONIX.Secure.InfoSecure));
             return secure.GetName().Version.ToString();
         }
 

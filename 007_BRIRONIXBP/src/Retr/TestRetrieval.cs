@@ -1,8 +1,4 @@
 using System;
-using BRIRONIX.BP.Core;
-using BRIRONIX.DL.EL.BM;
-using BRIRONIX.Entity.Core.BM;
-using BRIRONIX.Entity.EL.BM;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Dir;

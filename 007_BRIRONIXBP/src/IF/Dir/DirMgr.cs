@@ -4,7 +4,6 @@ using System.Data;
 using BRIRONIX.Entity.Msg;
 using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Cfg;
-using BRIRONIX.Entity.Enum;
 using BRIRONIX.Entity.Doc;
 using BRIRONIX.Entity.Log;
 using BRIRONIX.Entity.Fax;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Entity.Enum;
 
 namespace BRIRONIX.BP.IF.Msg
 {

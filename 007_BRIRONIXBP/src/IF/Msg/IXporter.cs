@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using BRIRONIX.Entity.Enum;
 
 namespace BRIRONIX.BP.IF.Msg
 {
