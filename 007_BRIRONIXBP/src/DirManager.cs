@@ -1600,7 +1600,7 @@ namespace BRIRONIX.BP
           int secType = 0;
           // Only an activity trail log sets its type code and replaces secUserID with the current
           // user. Every other type is logged with type 0 and the secUserID given by the caller.
-          if (logType == Entity.Log.LogType.ActivityTrail)
+          if (logType == Entity.Log.LogType.UserViewMsg)
           {
               secType = Convert.ToInt32(logType);
               secUserID = this._UserID.ToString();

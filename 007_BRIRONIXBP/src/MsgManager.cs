@@ -231,7 +231,7 @@ namespace BRIRONIX.BP
 
         //RENDERING CREATE
         IRenderBL renderBL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
-        Render render = GetIBRenderObj(xsact.DocumentID, fileSize, pgCount, pgPath, storageID);
+        Entity.Msg.Render render = GetIBRenderObj(xsact.DocumentID, fileSize, pgCount, pgPath, storageID);
         renderBL.CreateIB(render);
 
         xmit = this.GetIBXmitObj(xsact, job, serverIP, agentID);
@@ -367,9 +367,9 @@ namespace BRIRONIX.BP
       };
     }
 
-    private Render GetIBRenderObj(long docID, int fileSize, int pgCount, string fullPath, int storageID)
+    private Entity.Msg.Render GetIBRenderObj(long docID, int fileSize, int pgCount, string fullPath, int storageID)
     {
-      return new Render
+      return new Entity.Msg.Render
       {
         SourceID = docID,
         OpSizeBytes = fileSize,
@@ -1677,7 +1677,7 @@ namespace BRIRONIX.BP
       {
         _MsgBL = ProviderBL.CreateMsgProvider(_UserID, _IPAddress, _ConnStr);
 
-        Render render = GetRenderObj(job);
+        Entity.Msg.Render render = GetRenderObj(job);
         IRenderBL renderBL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
         // A re-render updates the existing render record, and a first render creates one.
         if (job.IsReRender)
@@ -1787,9 +1787,9 @@ namespace BRIRONIX.BP
       }
     }
 
-    private Render GetRenderObj(WFRenderJob job)
+    private Entity.Msg.Render GetRenderObj(WFRenderJob job)
     {
-      return new Render
+      return new Entity.Msg.Render
       {
         RenderJobID = job.JobID,
         OpSizeBytes = job.FileSize,

@@ -9,7 +9,6 @@ using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.Entity.Auth;
 using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Dir.DB;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.Log;
 
 namespace BRIRONIX.BL.Data

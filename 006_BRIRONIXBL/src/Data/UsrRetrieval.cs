@@ -6,7 +6,6 @@ using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.DL.Lib.SP;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.Entity.Uti;
 using BRIRONIX.Log;
 using System;

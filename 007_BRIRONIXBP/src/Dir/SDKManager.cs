@@ -27,6 +27,7 @@ using UserConfig = BRIRONIX.Entity.Cfg.UserConfig;
 
 namespace BRIRONIX.BP.Dir
 {
+    using AddressType = BRIRONIX.Entity.Sdk.AddressType;
     public class SDKManager : ISDKManager
     {
         private long _UserID;

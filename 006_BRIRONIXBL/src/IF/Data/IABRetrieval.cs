@@ -5,7 +5,6 @@ using System.Data;
 using BRIRONIX.Util;
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.DL;
 
 namespace BRIRONIX.BL.IF.Data

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Uti;
 

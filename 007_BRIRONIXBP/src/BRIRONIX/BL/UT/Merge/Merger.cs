@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using log4net;
 
 using BRIRONIX.BL.UT.Enums;
+using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BP;
 using BRIRONIX.BP.Object;
 using BRIRONIX.BL;
