@@ -41,7 +41,7 @@ namespace BRIRONIX.BP
     public DirManager(long userID, string ipAddr)
       : base(userID, ipAddr)
     {
-      _User = BRIRONIX.BL.UT.Helper.Retrieval.GetUserByID(userID, _ConnStr);
+      _User = Retrieval.GetUserByID(userID, _ConnStr);
       // An unknown user ID stops construction, so _User is never null in instances built by these
       // constructors. The parameterless constructor leaves it null.
       if (_User == null)
@@ -56,7 +56,7 @@ namespace BRIRONIX.BP
     public DirManager(long userID, string ipAddr, DbConnectionString connStr)
       : base(userID, ipAddr, connStr)
     {
-      _User = BRIRONIX.BL.UT.Helper.Retrieval.GetUserByID(userID, connStr);
+      _User = Retrieval.GetUserByID(userID, connStr);
       if (_User == null)
         throw new GARTEVIOException( 5000001,"Invalid user ID!");
       _RoleID = _User.RoleID;
@@ -115,45 +115,45 @@ namespace BRIRONIX.BP
           // A connection type with no case here leaves ret true and errorMsg empty.
           switch (addrBook.ConnectionType)
           {
-            case (int)AddrBookConnectionType.OleDbConn:
+            case (int)BL.IF.AddressBookRef.OLE_DB:
               // import connection : oledb
               OleDb oleDb = new OleDb(addrBook.ConnectionString, string.Empty, new NameValueCollection());
               ret = oleDb.TestConnection();
               if (!ret)
                 errorMsg = oleDb.ErrorInfo;
               break;
-            case (int)AddrBookConnectionType.OdbcConn:
+            case (int)BL.IF.AddressBookRef.ODBC:
               // import connection : ODBC
               Odbc odbc = new Odbc(addrBook.ConnectionString, string.Empty, new NameValueCollection());
               ret = odbc.TestConnection();
               if (!ret)
                 errorMsg = odbc.ErrorInfo;
               break;
-            case (int)AddrBookConnectionType.ExchangeOleDb2003Conn:
-            case (int)AddrBookConnectionType.ExchangeWS2007Conn:
-            case (int)AddrBookConnectionType.ExchangeWS2010Conn:
-            case (int)AddrBookConnectionType.ExchangeWS2013Conn:
+            case (int)BL.IF.AddressBookRef.EXCHANGE_2003:
+            case (int)BL.IF.AddressBookRef.EXCHANGE_2007:
+            case (int)BL.IF.AddressBookRef.EXCHANGE_2010:
+            case (int)BL.IF.AddressBookRef.EXCHANGE_2013:
               switch (addrBook.ConnectionType)
               {
-                case (int)AddrBookConnectionType.ExchangeOleDb2003Conn:
+                case (int)BL.IF.AddressBookRef.EXCHANGE_2003:
                   ExchangeSearch exch2003 = new ExchangeSearch(new WebDAVConnection(addrBook.ServerAddress, addrBook.LoginDomain, addrBook.LoginUserID, addrBook.LoginPassword, addrBook.FBAEnabled));
                   ret = exch2003.TestExchangeConnection();
                   if (!ret)
                     errorMsg = exch2003.ErrorInfo;
                   break;
-                case (int)AddrBookConnectionType.ExchangeWS2007Conn:
+                case (int)BL.IF.AddressBookRef.EXCHANGE_2007:
                   Exch2007WS exch2007 = new Exch2007WS(addrBook.ServerAddress, addrBook.LoginDomain, addrBook.LoginUserID, addrBook.LoginPassword);
                   ret = exch2007.TestConnection();
                   if (!ret)
                     errorMsg = exch2007.ErrorInfo;
                   break;
-                case (int)AddrBookConnectionType.ExchangeWS2010Conn:
-                case (int)AddrBookConnectionType.ExchangeWS2013Conn:
+                case (int)BL.IF.AddressBookRef.EXCHANGE_2010:
+                case (int)BL.IF.AddressBookRef.EXCHANGE_2013:
                   ExchWS exch2010 = new ExchWS(addrBook.ServerAddress,
                                               addrBook.LoginDomain,
                                               addrBook.LoginUserID,
                                               addrBook.LoginPassword,
-                                              addrBook.ConnectionType == (int)AddrBookConnectionType.ExchangeWS2010Conn ? ExchVersion.Exchange2010 : ExchVersion.Exchange2010_SP1
+                                              addrBook.ConnectionType == (int)BL.IF.AddressBookRef.EXCHANGE_2010 ? ExchVersion.Exchange2010 : ExchVersion.Exchange2010_SP1
                                           );
                   ret = exch2010.IsAuthenticated();
                   if (!ret)
@@ -544,7 +544,7 @@ namespace BRIRONIX.BP
     /// <returns>Returns data table containing contact information with add user result.</returns>
     public virtual DataTable ImportContact(ImportContact importInfo)
     {
-      ((ImportInfo)importInfo).ImportType = ImportTypes.ImportNoStore;
+      ((ImportInfo)importInfo).ImportType = ImportTypes.Contact;
       DataTable retTable = new DataTable();
 
       try
@@ -627,31 +627,31 @@ namespace BRIRONIX.BP
               // contact.ContactID is still 0 at this point. SaveContactAddress sets the real ID
               // later.
               if (!string.IsNullOrWhiteSpace(dr["Email"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["Email"].ToString().Trim(), (int)AddrType.Email, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["Email"].ToString().Trim(), (int)AddressType.email, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["Fax"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["Fax"].ToString().Trim(), (int)AddrType.Fax, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["Fax"].ToString().Trim(), (int)AddressType.fax, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["Http"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["Http"].ToString().Trim(), (int)AddrType.Http, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["Http"].ToString().Trim(), (int)AddressType.http, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["Ftp"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["Ftp"].ToString().Trim(), (int)AddrType.Ftp, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["Ftp"].ToString().Trim(), (int)AddressType.ftp, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["File"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["File"].ToString().Trim(), (int)AddrType.File, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["File"].ToString().Trim(), (int)AddressType.file, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["Printer"].ToString().Trim()))
               {
-                ContactAddress printerAddress = ImportAddress(dr["Printer"].ToString().Trim(), (int)AddrType.Printer, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID);
+                ContactAddress printerAddress = ImportAddress(dr["Printer"].ToString().Trim(), (int)AddressType.printer, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID);
                 // Only printer imports can give null, when no printer matches the address or the
                 // parser rejects it. The other types always yield an address for non-blank input.
                 if (printerAddress != null)
                   addressList.Add(printerAddress);
               }
               if (!string.IsNullOrWhiteSpace(dr["Mobile"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["Mobile"].ToString().Trim(), (int)AddrType.Mobile, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["Mobile"].ToString().Trim(), (int)AddressType.mobile, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["FaxRaw"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["FaxRaw"].ToString().Trim(), (int)AddrType.RawFax, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["FaxRaw"].ToString().Trim(), (int)AddressType.faxraw, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["Phone"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["Phone"].ToString().Trim(), (int)AddrType.Phone, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["Phone"].ToString().Trim(), (int)AddressType.phone, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
               if (!string.IsNullOrWhiteSpace(dr["CSID/CallerID"].ToString().Trim()))
-                addressList.Add(ImportAddress(dr["CSID/CallerID"].ToString().Trim(), (int)AddrType.RawPhone, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
+                addressList.Add(ImportAddress(dr["CSID/CallerID"].ToString().Trim(), (int)AddressType.csidorcallerid, importInfo, contact.ContactID, string.Empty, user.DomainID, preferAddrTypeID));
 
               contact.AddressList = addressList;
 
@@ -782,22 +782,22 @@ namespace BRIRONIX.BP
         string dispAddress = address;
         switch (addressType)
         {
-          case (int)AddrType.Email:
+          case (int)AddressType.email:
             addrParser = new EmailParser(address, string.IsNullOrWhiteSpace(attachFormat) ? importInfo.AttachFormat : attachFormat);
             break;
-          case (int)AddrType.Fax:
-          case (int)AddrType.Mobile:
-          case (int)AddrType.Phone:
+          case (int)AddressType.fax:
+          case (int)AddressType.mobile:
+          case (int)AddressType.phone:
             addrParser = new TelcoParser(address);
             break;
-          case (int)AddrType.Http:
-          case (int)AddrType.Ftp:
+          case (int)AddressType.http:
+          case (int)AddressType.ftp:
             addrParser = new UrlParser(address, string.IsNullOrWhiteSpace(attachFormat) ? importInfo.AttachFormat : attachFormat);
             break;
-          case (int)AddrType.File:
+          case (int)AddressType.file:
             addrParser = new FileParser(address, string.IsNullOrWhiteSpace(attachFormat) ? importInfo.AttachFormat : attachFormat);
             break;
-          case (int)AddrType.Printer:
+          case (int)AddressType.printer:
             int printerID = BRIRONIX.BL.ProviderBL.CreateCfgRetrProvider(_ConnStr).GetPrinterID(address, domainID);
             // A printer ID of 0 means the domain has no printer with this address, so the row gets
             // no printer address.
@@ -846,12 +846,12 @@ namespace BRIRONIX.BP
         BRIRONIX.BL.IF.Doc.IDocumentBL docBL = BRIRONIX.BL.ProviderBL.CreateDocProvider(_UserID, _IPAddress, _Culture, _ConnStr);
         // Only OpenOffice documents are flagged for merge. Their Content is stored as an HTML body
         // file, not as FileBytes.
-        doc.IsMerge = doc.DocTypeID == (int)DocType.OpenOfficeDocument;
+        doc.IsMerge = doc.DocTypeID == (int)DocTypes.CoverPage;
         BRIRONIX.BL.IF.Data.IDocRetrieval docRetr = BRIRONIX.BL.ProviderBL.CreateDocRetrProvider(_ConnStr);
         if (isNew)
         {
           // get storage for upload documents
-          string storageID = BRIRONIX.BL.UT.Helper.Retrieval.GetConfigValue(_UserID, "101.UPLOAD.DOCUMENT", _ConnStr);
+          string storageID = Retrieval.GetConfigValue(_UserID, "101.UPLOAD.DOCUMENT", _ConnStr);
           if (string.IsNullOrWhiteSpace(storageID))
             throw new GARTEVIOException( 1004106,"Storage for uploading document is setup!");
           // A non-numeric storage value makes Convert.ToInt32 throw, and that is reported through
@@ -873,7 +873,7 @@ namespace BRIRONIX.BP
             doc.SizeBytes = existDoc.SizeBytes;
         }
 
-        if (doc.DocTypeID == (int)DocType.OpenOfficeDocument)
+        if (doc.DocTypeID == (int)DocTypes.CoverPage)
         {
           if (doc.StorageID > 0)
           {
@@ -960,8 +960,8 @@ namespace BRIRONIX.BP
         // Both quotas are read as whole numbers and multiplied by 1000, so they are compared in
         // bytes; a setting of 500 becomes 500,000 bytes. A missing or non-numeric value makes
         // Convert.ToInt32 throw, and the exception passes straight to the caller.
-        int userQuota = Convert.ToInt32(BRIRONIX.BL.UT.Helper.Retrieval.GetConfigValue(_UserID, "DOC.CTRL.USER.UPLOAD.QUOTA", _ConnStr)) * 1000;
-        int domainQuota = Convert.ToInt32(BRIRONIX.BL.UT.Helper.Retrieval.GetConfigValue(_User.DomainID, "DOC.CTRL.DOMAIN.UPLOAD.QUOTA", _ConnStr)) * 1000;
+        int userQuota = Convert.ToInt32(Retrieval.GetConfigValue(_UserID, "DOC.CTRL.USER.UPLOAD.QUOTA", _ConnStr)) * 1000;
+        int domainQuota = Convert.ToInt32(Retrieval.GetConfigValue(_User.DomainID, "DOC.CTRL.DOMAIN.UPLOAD.QUOTA", _ConnStr)) * 1000;
 
         // A user quota of zero turns the whole check off, even when a domain quota is set, because
         // the domain branch sits inside this test.
@@ -1561,31 +1561,31 @@ namespace BRIRONIX.BP
       string addrTypeStr = string.Empty;
       switch (addrTypeID)
       {
-        case (int)AddrType.Email:
+        case (int)AddressType.email:
           addrTypeStr = "email";
           break;
-        case (int)AddrType.Fax:
+        case (int)AddressType.fax:
           addrTypeStr = "fax";
           break;
-        case (int)AddrType.Http:
+        case (int)AddressType.http:
           addrTypeStr = "http";
           break;
-        case (int)AddrType.Ftp:
+        case (int)AddressType.ftp:
           addrTypeStr = "ftp";
           break;
-        case (int)AddrType.File:
+        case (int)AddressType.file:
           addrTypeStr = "file";
           break;
-        case (int)AddrType.Printer:
+        case (int)AddressType.printer:
           addrTypeStr = "printer";
           break;
-        case (int)AddrType.Mobile:
+        case (int)AddressType.mobile:
           addrTypeStr = "mobile";
           break;
-        case (int)AddrType.RawFax:
+        case (int)AddressType.faxraw:
           addrTypeStr = "raw fax";
           break;
-        case (int)AddrType.Phone:
+        case (int)AddressType.phone:
           addrTypeStr = "phone";
           break;
       }

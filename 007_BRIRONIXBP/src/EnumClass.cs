@@ -77,7 +77,9 @@ namespace BRIRONIX.BP
 		Disapprove = 13,
 		Purge = 7,
 		RetryNotify = 17,
-		RetryFailedNotify = 18
+		RetryFailedNotify = 18,
+		Copy = 8,
+		MarkDestroy = 14
 	}
 
 	internal enum SendFromType

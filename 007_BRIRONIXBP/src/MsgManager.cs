@@ -470,7 +470,7 @@ namespace BRIRONIX.BP
             foreach (IBRoute route in routeList)
             {
               long destID = Convert.ToInt64(route.DestExprID);
-              if (route.DestTypeID == (int)AddressType.internalfolder)
+              if (route.DestTypeID == (int)AddressType.internaluser)
               {
                 this.CreateMsgOwnership(_IB.Xsact, _IB.IntUserList, destID, _IB.Xmit.TransmitStatus);
               }
@@ -797,7 +797,7 @@ namespace BRIRONIX.BP
           if (sendType == SendType.Forward || sendType == SendType.ForwardReceive)
           {
             MsgAction i = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
-            i.UpdateMsgOwner(ob.SourceMessageID, true, (int)SentStatus.Sent);
+            i.UpdateMsgOwner(ob.SourceMessageID, true, (int)ViewType.Sent);
           }
         }
         #endregion
@@ -978,7 +978,7 @@ namespace BRIRONIX.BP
         {
           if (doc.IsMerge)
           {
-            parser.FileMergerType = (doc.FileExt.ToUpperInvariant().Equals(".HTML")||doc.FileExt.ToUpperInvariant().Equals(".HTM")) ? FileMergeType.Msg_Merger_HTML : doc.FileExt.ToUpperInvariant().Equals(".TXT") ? FileMergeType.Msg_Merger_Text : doc.FileExt.ToUpperInvariant().Equals(".PDF") ? FileMergeType.Msg_Merger_PDF : FileMergeType.Msg_Merger_Word;
+            parser.FileMergerType = (doc.FileExt.ToUpperInvariant().Equals(".HTML")||doc.FileExt.ToUpperInvariant().Equals(".HTM")) ? FileMergeType.HTML : doc.FileExt.ToUpperInvariant().Equals(".TXT") ? FileMergeType.PLAINTEXT : doc.FileExt.ToUpperInvariant().Equals(".PDF") ? FileMergeType.PDF : FileMergeType.DOCX;
             DocHelper.MergeCoverPage(parser, doc, seq, xsactObj.TransactID, _ConnStr);
             seq++;
           }
@@ -1016,7 +1016,7 @@ namespace BRIRONIX.BP
       return new Transact
       {
         UserID = _IsDelegated ? _DelegatorID : _UserID,
-        TransactAsTypeID = recp.RecvType == RecvType.Normal ? (int)ActionTrailSetting.ActionIDList.AsTypeTO : (recp.RecvType == RecvType.CC ? (int)ActionTrailSetting.ActionIDList.AsTypeCC : (int)ActionTrailSetting.ActionIDList.AsTypeBC),
+        TransactAsTypeID = recp.RecvType == RecvType.To ? (int)ActionTrailSetting.ActionIDList.AsTypeTO : (recp.RecvType == RecvType.CC ? (int)ActionTrailSetting.ActionIDList.AsTypeCC : (int)ActionTrailSetting.ActionIDList.AsTypeBC),
         RecpName = recp.Name,
         RecpCompName = recp.CompanyName,
         DisplayAddr = recp.DisplayAddr,
@@ -1521,7 +1521,7 @@ namespace BRIRONIX.BP
           {
             // If merging fails, the unmerged template text is stored, so the component is still
             // created.
-            merged = Merger.MergeInputs(comp.Data, tokenForClass, FileMergeType.Msg_Merger_Text, _ConnStr);
+            merged = Merger.MergeInputs(comp.Data, tokenForClass, FileMergeType.PLAINTEXT, _ConnStr);
             comp.Data = merged;
           }
           catch (System.Exception ex)
@@ -1585,7 +1585,7 @@ namespace BRIRONIX.BP
           {
             // "204x196" gives high resolution and every other value normal. PageType and
             // OutputFileType must name enum members, or Enum.Parse throws.
-            retVal.FaxReso = renMsgJob.OutputReso.Equals("204x196") ? RenderResolution.High : RenderResolution.Normal;
+            retVal.FaxReso = renMsgJob.OutputReso.Equals("204x196") ? RenderResolution.FINE : RenderResolution.STANDARD;
             retVal.PageType = (RenderPaperSize)Enum.Parse(typeof(RenderPaperSize), renMsgJob.PageType);
             retVal.RenderType = (RenderOutputType)Enum.Parse(typeof(RenderOutputType), renMsgJob.OutputFileType);
             retVal.SkipBlank = renMsgJob.SkipBlank;
@@ -1935,7 +1935,7 @@ namespace BRIRONIX.BP
         {
           // Retry resends failed transactions, Resend resends all, Send continues after rendering;
           // otherwise the choice is between message-level and single notify retries.
-          EvokeType eType = msgType == MsgTypes.Retry ? EvokeType.ResendFailedXsact : (msgType == MsgTypes.Resend ? EvokeType.ResendAllXsact : (msgType == MsgTypes.Send ? EvokeType.ContinueRender : (isMsg ? EvokeType.RetryMsgNotify : EvokeType.RetryNotify)));
+          EvokeType eType = msgType == MsgTypes.Retry ? EvokeType.Retry : (msgType == MsgTypes.Resend ? EvokeType.Resend : (msgType == MsgTypes.Send ? EvokeType.Normal : (isMsg ? EvokeType.RetryNotifyByMsg : EvokeType.RetryNotifyByXsact)));
           List<Transact> actionIBList = MsgHelper.GetXsactListByEvoke(id, eType, _ConnStr);
           if (actionIBList.Count > 0)
           {
@@ -2015,7 +2015,7 @@ namespace BRIRONIX.BP
           if (xsact.Status == 20)
           {
             //sender (send/resend)
-            SendPermission perm = new SendPermission(this._UserID, msgType == MsgTypes.Send ? SendType.Normal : SendType.ReSend, _ConnStr);
+            SendPermission perm = new SendPermission(this._UserID, msgType == MsgTypes.Send ? SendType.Normal : SendType.Resend, _ConnStr);
             if (!perm.On)
             {
               //send sender notification and stop processing

@@ -36,7 +36,7 @@ namespace BRIRONIX.BP
         {
             string culture = string.Empty;
 
-            return CreateProvider<IF.Dir.IUserManager, UserManager>(new Object[] { userID, ipAddr, 0, connStr });
+            return CreateProvider<IF.Dir.IUserManager, UserManager>(new object[] { userID, ipAddr, 0, connStr });
         }
         #endregion		
 
@@ -63,7 +63,7 @@ namespace BRIRONIX.BP
         {
             string culture = string.Empty;
 
-            return CreateProvider<IF.Retr.IObjRetrieval, Retr.ObjRetrieval>(new Object[] { userID, basic, connStr });
+            return CreateProvider<IF.Retr.IObjRetrieval, Retr.ObjRetrieval>(new object[] { userID, basic, connStr });
         }
         #endregion
 		
@@ -81,7 +81,7 @@ namespace BRIRONIX.BP
         {
             string culture = string.Empty;
 
-            return CreateProvider<IF.Retr.IXmlRetrieval, Retr.XmlRetrieval>(new Object[] { userID, delgProID });
+            return CreateProvider<IF.Retr.IXmlRetrieval, Retr.XmlRetrieval>(new object[] { userID, delgProID });
         }
         #endregion
 
@@ -138,7 +138,7 @@ namespace BRIRONIX.BP
         #region Xporter
         public static IF.Msg.IXporter CreateXporter(DbConnectionString connStr)
         {
-            return CreateProvider<IF.Msg.IXporter, BRIRONIX.BP.Msg.Xporter>(new Object[] { connStr });
+            return CreateProvider<IF.Msg.IXporter, BRIRONIX.BP.Msg.Xporter>(new object[] { connStr });
         }
 
         public static IF.Msg.IXporter CreateXporter(long userID, long xsactID, long xmitID, string fileName, string ipAddr, DbConnectionString connStr)
@@ -157,7 +157,7 @@ namespace BRIRONIX.BP
         #region ADSync
         public static IF.Dir.IADSync CreateADSync(string ipAddr)
         {
-            return CreateProvider<IF.Dir.IADSync, Dir.ADSync>(new Object[] { ipAddr });
+            return CreateProvider<IF.Dir.IADSync, Dir.ADSync>(new object[] { ipAddr });
         }
         #endregion
 		
@@ -171,7 +171,7 @@ namespace BRIRONIX.BP
         #region Private Methods
         private static T CreateProvider<T, U>() where T : class where U : class
         {
-            Object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true);
+            object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true);
 
             if (obj == null)
                 throw new Exception("Could not create instance.");
@@ -191,7 +191,7 @@ namespace BRIRONIX.BP
             if (string.IsNullOrWhiteSpace(culture))
                 culture = "en-US";
 
-            Object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
+            object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
                 , BindingFlags.CreateInstance, null, args, new CultureInfo(culture), null);
 
             if (obj == null)
@@ -212,7 +212,7 @@ namespace BRIRONIX.BP
             if (string.IsNullOrWhiteSpace(culture))
                 culture = "en-US";
 
-            Object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
+            object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
                 , BindingFlags.CreateInstance, null, args, new CultureInfo(culture), null);
 
             if (obj == null)
@@ -230,7 +230,7 @@ namespace BRIRONIX.BP
         {
             object[] args = { ipAddr };
 
-            Object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
+            object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
                 , BindingFlags.CreateInstance, null, args, new CultureInfo("en-US"), null);
 
             if (obj == null)
@@ -246,7 +246,7 @@ namespace BRIRONIX.BP
 
         private static T CreateProvider<T, U>(object[] args) where T : class where U : class
         {
-            Object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
+            object obj = Assembly.GetExecutingAssembly().CreateInstance(typeof(U).FullName, true
                 , BindingFlags.CreateInstance, null, args, new CultureInfo("en-US"), null);
 
             if (obj == null)

@@ -247,7 +247,7 @@ namespace BRIRONIX.BP
         /// <returns>the sync users list</returns>
         public static List<Entity.Dir.User> GetSyncUserList(Int64 domainID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.IDirectoryRetrieval dirRetr = BL.ProviderBL.CreateABRetrProvider(connStr);
+            BL.IF.Data.IABRetrieval dirRetr = BL.ProviderBL.CreateABRetrProvider(connStr);
             return BL.ProviderBL.CreateUsrRetrProvider(connStr).GetSyncUserList(domainID);
         }
 
@@ -258,7 +258,7 @@ namespace BRIRONIX.BP
         /// <returns>the domain name</returns>
         public static string GetDomainName(Int64 domainID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.IDomainRetrieval dmnRetr = BL.ProviderBL.CreateDmnRetrProvider(connStr);
+            BL.IF.Data.IDmnRetrieval dmnRetr = BL.ProviderBL.CreateDmnRetrProvider(connStr);
             return dmnRetr.GetDomainNameByID(domainID);
         }
 
@@ -269,7 +269,7 @@ namespace BRIRONIX.BP
         /// <returns>the inbound route entity object</returns>
         public static Entity.Fax.IBRoute GetIBRouteBySyncObjID(string syncObjectID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.ISnRRetrieval snrRetr = BL.ProviderBL.CreateFaxRetrProvider(connStr);
+            BL.IF.Data.IFaxRetrieval snrRetr = BL.ProviderBL.CreateFaxRetrProvider(connStr);
             return snrRetr.GetInboundRouteBySyncObj(syncObjectID);
         }
 
@@ -281,7 +281,7 @@ namespace BRIRONIX.BP
         /// <returns>the address list</returns>
         public static List<Entity.Dir.ContactAddress> GetAddrListByContactGrp(Int64 contactID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.IDirectoryRetrieval dirRetr = BL.ProviderBL.CreateABRetrProvider(connStr);
+            BL.IF.Data.IABRetrieval dirRetr = BL.ProviderBL.CreateABRetrProvider(connStr);
             return dirRetr.GetContactGrpListByID(contactID);
         }
 
@@ -292,7 +292,7 @@ namespace BRIRONIX.BP
         /// <returns>the address list</returns>
         public static List<Entity.Dir.ContactAddress> GetMsgAddrListByContactGrp(Int64 contactID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.IDirectoryRetrieval dirRetr = BL.ProviderBL.CreateABRetrProvider(connStr);
+            BL.IF.Data.IABRetrieval dirRetr = BL.ProviderBL.CreateABRetrProvider(connStr);
             return dirRetr.GetMsgContactGrpByID(contactID);
         }
 

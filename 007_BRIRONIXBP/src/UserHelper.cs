@@ -18,6 +18,11 @@ namespace BRIRONIX.BP
         /// Key for reset user password.
         /// </summary>
         public static string resetPwdKey = "00000000-0000-0000-0000-000000000000";
+
+        /// <summary>
+        /// Key of the fax agents' licence codes.
+        /// </summary>
+        public static string LicKey = "LICENSE-KEY-PLACEHOLDER";
         #endregion
 
         #region Fax/Doc
@@ -43,7 +48,7 @@ namespace BRIRONIX.BP
             BL.IF.Data.IMsgRetrieval msgRetr = BL.ProviderBL.CreateMsgRetrProvider(connStr);
             // Only components for the printer address type are loaded. The template ID must be
             // numeric, or Convert.ToInt64 throws.
-            System.Collections.Generic.List<Entity.Cfg.RawComponent> reportComp = Retrieval.GetRawComponentList(Convert.ToInt64(tmpID), (int)BL.IF.Cfg.AddrTypeRef.PRINTER, connStr);
+            System.Collections.Generic.List<Entity.Cfg.RawComponent> reportComp = Retrieval.GetRawComponentList(Convert.ToInt64(tmpID), (int)AddressType.printer, connStr);
 
             // As in IsTifError, a message ID resolves to its first transaction.
             Int64 xsactID = (isMsg ? msgRetr.GetXsactIDByMsgAndSeq(id, 1) : id);
@@ -86,7 +91,7 @@ namespace BRIRONIX.BP
         /// <returns>the file id</returns>
         public static Int64 GetDocumentID(DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Cfg.ICfgRetrieval cfgRetr = BL.ProviderBL.CreateCfgRetrProvider(connStr);
+            BL.IF.Data.ICfgRetrieval cfgRetr = BL.ProviderBL.CreateCfgRetrProvider(connStr);
             // Each call draws a new value from the system sequence and returns it unchanged.
             Int64 seqBase = cfgRetr.GetSysSeqValue(8, 1);
 
@@ -221,7 +226,7 @@ namespace BRIRONIX.BP
         /// <returns>the user log in password</returns>
         public static string GetUserPassword(Int64 userID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.IUserRetrieval usrRetr = BL.ProviderBL.CreateUsrRetrProvider(connStr);
+            BL.IF.Data.IUsrRetrieval usrRetr = BL.ProviderBL.CreateUsrRetrProvider(connStr);
             return usrRetr.GetUserPwd(userID);
         }
 
@@ -358,7 +363,7 @@ namespace BRIRONIX.BP
                         }
 
                         // In fax-only mode, only telco and physical fax rows are kept.
-                        if (getFaxAddrOnly && !dr["xAddressTypeID"].ToString().Trim().Equals(((Int32)BL.IF.Cfg.AddrTypeRef.TELCO).ToString()) && !dr["xAddressTypeID"].ToString().Trim().Equals(((Int32)BL.IF.Cfg.AddrTypeRef.PHYSICAL_FAX).ToString()))
+                        if (getFaxAddrOnly && !dr["xAddressTypeID"].ToString().Trim().Equals(((Int32)AddressType.fax).ToString()) && !dr["xAddressTypeID"].ToString().Trim().Equals(((Int32)AddressType.faxraw).ToString()))
                         {
                             invalidDR.Add(dr);
                             continue;
@@ -379,24 +384,24 @@ namespace BRIRONIX.BP
                         int currentAddrTypeID = Convert.ToInt32(dr["xAddressTypeID"].ToString().Trim());
                         switch (currentAddrTypeID)
                         {
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.EMAIL:
+                            case (Int32)AddressType.email:
                                 drItem = new BL.UT.Parser.EmailParser(dr["xAddress"].ToString().Trim());
                                 break;
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.TELCO:
+                            case (Int32)AddressType.fax:
                                 drItem = new BL.UT.Parser.TelcoParser(dr["xAddress"].ToString().Trim());
                                 break;
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.DOC_URL:
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.FAX_URL:
+                            case (Int32)AddressType.http:
+                            case (Int32)AddressType.ftp:
                                 drItem = new BL.UT.Parser.UrlParser(dr["xAddress"].ToString().Trim());
                                 break;
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.FILE:
+                            case (Int32)AddressType.file:
                                 drItem = new BL.UT.Parser.FileParser(dr["xAddress"].ToString().Trim());
                                 break;
                             // Printer and physical fax addresses have no parser. Their raw text is
                             // used below for both the display and canonical forms.
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.PRINTER:
+                            case (Int32)AddressType.printer:
                                 break;
-                            case (Int32)BL.IF.Cfg.AddrTypeRef.PHYSICAL_FAX:
+                            case (Int32)AddressType.faxraw:
                                 break;
                             // Address types not listed here are dropped.
                             default:
@@ -412,11 +417,11 @@ namespace BRIRONIX.BP
                         {
                             // drItem is null for printer and physical fax, which is why those two
                             // types take the trimmed raw address instead.
-                            dr["xDisplayAddress"] = (new int[] { (Int32)BL.IF.Cfg.AddrTypeRef.PRINTER,
-                                                                                    (Int32)BL.IF.Cfg.AddrTypeRef.PHYSICAL_FAX}).Contains(currentAddrTypeID) ?
+                            dr["xDisplayAddress"] = (new int[] { (Int32)AddressType.printer,
+                                                                                    (Int32)AddressType.faxraw}).Contains(currentAddrTypeID) ?
                                                                 dr["xAddress"].ToString().Trim() : drItem.DisplayAddr;
-                            dr["xCanonicalAddress"] = (new int[] { (Int32)BL.IF.Cfg.AddrTypeRef.PRINTER,
-                                                                                    (Int32)BL.IF.Cfg.AddrTypeRef.PHYSICAL_FAX}).Contains(currentAddrTypeID) ?
+                            dr["xCanonicalAddress"] = (new int[] { (Int32)AddressType.printer,
+                                                                                    (Int32)AddressType.faxraw}).Contains(currentAddrTypeID) ?
                                                                 dr["xAddress"].ToString().Trim() : drItem.CanonicalAddr;
                             dr["xSeq"] = seq;
                             seq++;
@@ -490,7 +495,7 @@ namespace BRIRONIX.BP
                 foreach (Entity.Dir.ContactAddress address in ec.AddressList)
                 {
                     // With getFaxAddrOnly set, only telco and physical fax addresses are kept.
-                    if (getFaxAddrOnly && address.AddressTypeID != Convert.ToInt32(BL.IF.Cfg.AddrTypeRef.TELCO) && address.AddressTypeID != Convert.ToInt32(BL.IF.Cfg.AddrTypeRef.PHYSICAL_FAX))
+                    if (getFaxAddrOnly && address.AddressTypeID != Convert.ToInt32(AddressType.fax) && address.AddressTypeID != Convert.ToInt32(AddressType.faxraw))
                     {
                         continue;
                     }
@@ -513,12 +518,12 @@ namespace BRIRONIX.BP
                     // A non-email address takes the contact's first email, canonicalized with the
                     // configured format, as its notify address. That also turns both receipt flags
                     // on.
-                    if (address.AddressTypeID != (Int32)BL.IF.Cfg.AddrTypeRef.EMAIL)
+                    if (address.AddressTypeID != (Int32)AddressType.email)
                     {
                         string email = string.Empty;
                         foreach (Entity.Dir.ContactAddress backup in ec.AddressList)
                         {
-                            if (backup.AddressTypeID == (Int32)BL.IF.Cfg.AddrTypeRef.EMAIL)
+                            if (backup.AddressTypeID == (Int32)AddressType.email)
                             {
                                 email = (new BL.UT.Parser.EmailParser(backup.DisplayAddress, emailFmt)).CanonicalAddr;
                                 break;

@@ -318,7 +318,7 @@ namespace BRIRONIX.BP
             {
                 // The inner method has already logged a GARTEVIOException, so the catch below logs
                 // the same error a second time.
-                MoveMsgListToFolder(msgList, (int)MessageFolders.Trash);
+                MoveMsgListToFolder(msgList, (int)MsgFolders.Trash);
             }
             catch (GARTEVIOException gartevioEx)
             {
@@ -542,7 +542,7 @@ namespace BRIRONIX.BP
                 MsgAction action = new MsgAction(_UserID, _DelegatorID, _IsDelegated, _IPAddress, _Culture, _ConnStr);
                 // A single message goes through MoveMsg rather than MoveMsgList. On failure it
                 // reports the folder-move code, not MoveMsgTrash.
-                action.MoveMsg(msg, (int)MessageFolders.Trash);
+                action.MoveMsg(msg, (int)MsgFolders.Trash);
             }
             catch (GARTEVIOException gartevioEx)
             {
@@ -1326,7 +1326,7 @@ namespace BRIRONIX.BP
                 Xporter xporter = new Xporter(_ConnStr);
                 // The email goes from the approver (AssignToUserID) to the requester (FromUserID),
                 // about app.MessageID.
-                xporter.SendAdhocEmail(app.AssignToUserID, app.FromUserID, approved ? AdhocType.APPROVED : AdhocType.DISAPPROVED, app.MessageID, true);
+                xporter.SendAdhocEmail(app.AssignToUserID, app.FromUserID, approved ? AdhocType.APPROVEDMESSAGE : AdhocType.DISAPPROVEDMESSAGE, app.MessageID, true);
             }
             catch (System.Exception ex)
             {
@@ -1556,13 +1556,13 @@ namespace BRIRONIX.BP
                 IAddrBookBL abBL = ProviderBL.CreateAddrBookProvider(_UserID, _IPAddress, _Culture, _ConnStr);
 
                 //for ExchangeLDAP
-                if (addrBook.ConnectionType > (int)ConnectionType.LDAP)
+                if (addrBook.ConnectionType > (int)BL.IF.AddressBookRef.ODBC)
                 {
                     // generate new Exchange LDAP Connection String
                     ExchConnStrParser parser;
                     // Only the FBA variant passes FBAEnabled. The other Exchange types use the
                     // constructor without it.
-                    if (addrBook.ConnectionType == (int)ConnectionType.Exchange_FBA)
+                    if (addrBook.ConnectionType == (int)BL.IF.AddressBookRef.EXCHANGE_2003)
                     {
                         parser = new ExchConnStrParser(addrBook.ServerAddress
                             , addrBook.FBAEnabled

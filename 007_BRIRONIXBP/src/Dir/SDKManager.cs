@@ -6,6 +6,8 @@ using System.IO;
 using BRIRONIX.BL;
 using BRIRONIX.BL.Data;
 using BRIRONIX.BL.IF.Data;
+using BRIRONIX.BL.IF.Fax;
+using BRIRONIX.BL.IF.Msg;
 using BRIRONIX.BL.UT;
 using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BL.UT.Val;
@@ -313,7 +315,7 @@ namespace BRIRONIX.BP.Dir
                         FileName = doc.Name,
                         IsMerge = doc.IsMerge,
                         Sequence = newDocList.Count + 1,
-                        DocType = doc.IsMerge ? DocTypes.ExtMergeFile : DocTypes.File,
+                        DocType = doc.IsMerge ? DocTypes.ExtMergeFile : DocTypes.StandardDoc,
                         Remove1stPage = doc.RemoveFirstPage
                     };
                     if ((doc.Bytes == null) || (doc.Bytes.Length == 0))
@@ -390,7 +392,7 @@ namespace BRIRONIX.BP.Dir
                     FileName = documentName[i].Trim(),
                     IsMerge = documentIsMerge[i],
                     Sequence = newDocList.Count + 1,
-                    DocType = documentIsMerge[i] ? DocTypes.ExtMergeFile : DocTypes.File
+                    DocType = documentIsMerge[i] ? DocTypes.ExtMergeFile : DocTypes.StandardDoc
                 };
 
                 if ((documentBytes[i] == null) || ((documentBytes[i] as byte[]).Length == 0))
@@ -475,7 +477,7 @@ namespace BRIRONIX.BP.Dir
                         EmailParser email = new EmailParser(r.NotifyAddress.Trim());
                         recp.NotifyList.Add(new OBNotify()
                         {
-                            AddressTypeID = (int)AddressTypes.Email,
+                            AddressTypeID = (int)AddressType.Email,
                             DisplayAddress = email.DisplayAddr,
                             CanonicalAddress = email.CanonicalAddr
                         });
@@ -498,7 +500,7 @@ namespace BRIRONIX.BP.Dir
                 {
                     Name = recpName[i].Trim(),
                     DisplayAddr = recpAddress[i].Trim(),
-                    AddressType = recpRawFax[i] ? (int)AddressTypes.Rawfax : (int)AddressTypes.Fax,
+                    AddressType = recpRawFax[i] ? (int)AddressType.RawFax : (int)AddressType.Fax,
                     CanonicalAddr = recpRawFax[i] ? recpAddress[i].Trim() : fparser.CanonicalAddr
                 };
                 if (recpCompName != null)
@@ -510,7 +512,7 @@ namespace BRIRONIX.BP.Dir
                     EmailParser email = new EmailParser(recpNotifyAddr[i].Trim());
                     recp.NotifyList.Add(new OBNotify()
                     {
-                        AddressTypeID = (int)AddressTypes.Email,
+                        AddressTypeID = (int)AddressType.Email,
                         DisplayAddress = email.DisplayAddr,
                         CanonicalAddress = email.CanonicalAddr
                     });
@@ -838,20 +840,20 @@ namespace BRIRONIX.BP.Dir
                 switch (actionID)
                 {
                     case 1:
-                        if (msgDetails.FolderID == (long)DefaultFolderID.OUTBOX)
+                        if (msgDetails.FolderID == (long)MsgFolders.Outbox)
                         {
                             throw new GARTEVIOException(5001003, "Message in process!");
                         }
                         msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, _UserID, false);
                         MsgAction ma_pv = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
-                        ma_pv.MoveMsgList(new List<Owner>() { msgOwner }, (int)DefaultFolderID.TRASH);
+                        ma_pv.MoveMsgList(new List<Owner>() { msgOwner }, (int)MsgFolders.Trash);
                         break;
                     case 2:
                         MsgManager msgMgr = new MsgManager(_IPAddress, _ConnStr);
                         msgMgr.ContinueTransmission(msgID, true, MsgTypes.Retry, false);
                         break;
                     case 3:
-                        if (msgDetails.FolderID == (long)DefaultFolderID.OUTBOX)
+                        if (msgDetails.FolderID == (long)MsgFolders.Outbox)
                         {
                             msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, msgDetails.UserID, false);
                             MsgAction ma_cc = new MsgAction(msgDetails.UserID, _IPAddress, "en-US", _ConnStr);
@@ -921,29 +923,29 @@ namespace BRIRONIX.BP.Dir
                 switch (folder.Trim().ToUpperInvariant())
                 {
                     case "INBOX":
-                        folderID = (int)DefaultFolderID.INBOX;
+                        folderID = (int)MsgFolders.Inbox;
                         break;
                     case "OUTBOX":
-                        folderID = (int)DefaultFolderID.OUTBOX;
+                        folderID = (int)MsgFolders.Outbox;
                         break;
                     case "SENT":
-                        folderID = (int)DefaultFolderID.SENT;
+                        folderID = (int)MsgFolders.Sent;
                         break;
                     case "FAILED":
-                        folderID = (int)DefaultFolderID.FAILED;
+                        folderID = (int)MsgFolders.Failed;
                         break;
                     case "CANCELLED":
-                        folderID = (int)DefaultFolderID.CANCELLED;
+                        folderID = (int)MsgFolders.Cancelled;
                         break;
                     case "HOLD":
-                        folderID = (int)DefaultFolderID.HOLD;
+                        folderID = (int)MsgFolders.Hold;
                         break;
                     case "TRASH":
-                        folderID = (int)DefaultFolderID.TRASH;
+                        folderID = (int)MsgFolders.Trash;
                         break;
                     case "UNROUTED":
                     case "UNASSIGNED":
-                        folderID = (int)DefaultFolderID.UNASSIGNED;
+                        folderID = (int)MsgFolders.Unrouted;
                         break;
                     default:
                         folderID = ProviderBL.CreateDocRetrProvider(_ConnStr).GetPFolderByUser(_UserID, folder).FolderID;
@@ -1139,7 +1141,7 @@ namespace BRIRONIX.BP.Dir
             {
                 throw new GARTEVIOException(5001002, "Message not found!");
             }
-            if (msgDetails.FolderID == (long)DefaultFolderID.OUTBOX)
+            if (msgDetails.FolderID == (long)MsgFolders.Outbox)
             {
                 throw new GARTEVIOException(5001003, "Message in process!");
             }
@@ -1371,34 +1373,34 @@ namespace BRIRONIX.BP.Dir
             switch (addrType)
             {
                 case AddressType.CSID:
-                    addrTypeID = (int)AddressTypes.CSID;
+                    addrTypeID = (int)AddressType.CSID;
                     break;
                 case AddressType.Email:
-                    addrTypeID = (int)AddressTypes.Email;
+                    addrTypeID = (int)AddressType.Email;
                     break;
                 case AddressType.Fax:
-                    addrTypeID = (int)AddressTypes.Fax;
+                    addrTypeID = (int)AddressType.Fax;
                     break;
                 case AddressType.File:
-                    addrTypeID = (int)AddressTypes.File;
+                    addrTypeID = (int)AddressType.File;
                     break;
                 case AddressType.Ftp:
-                    addrTypeID = (int)AddressTypes.Ftp;
+                    addrTypeID = (int)AddressType.Ftp;
                     break;
                 case AddressType.Http:
-                    addrTypeID = (int)AddressTypes.Http;
+                    addrTypeID = (int)AddressType.Http;
                     break;
                 case AddressType.Mobile:
-                    addrTypeID = (int)AddressTypes.Mobile;
+                    addrTypeID = (int)AddressType.Mobile;
                     break;
                 case AddressType.Phone:
-                    addrTypeID = (int)AddressTypes.Phone;
+                    addrTypeID = (int)AddressType.Phone;
                     break;
                 case AddressType.Printer:
-                    addrTypeID = (int)AddressTypes.Printer;
+                    addrTypeID = (int)AddressType.Printer;
                     break;
-                case AddressType.Rawfax:
-                    addrTypeID = (int)AddressTypes.Rawfax;
+                case AddressType.RawFax:
+                    addrTypeID = (int)AddressType.RawFax;
                     break;
             }
             return addrTypeID;
@@ -1624,7 +1626,7 @@ namespace BRIRONIX.BP.Dir
             string[] cpList = null;
             try
             {
-                System.Collections.IDictionary cpSources = DataRetrieval.GetUserDataSources(_UserID, RetrieveTypes.CoverPage);
+                System.Collections.IDictionary cpSources = DataRetrieval.GetUserDataSources(_UserID, RetrieveTypes.UserCoverPages);
                 cpList = new string[cpSources.Count];
                 int i = 0;
                 foreach (System.Collections.DictionaryEntry e in cpSources)
@@ -2412,34 +2414,34 @@ namespace BRIRONIX.BP.Dir
             string def = string.Empty;
             switch (addrTypeID)
             {
-                case (int)AddressTypes.Email:
+                case (int)AddressType.Email:
                     def = "Email";
                     break;
-                case (int)AddressTypes.Fax:
+                case (int)AddressType.Fax:
                     def = "Fax";
                     break;
-                case (int)AddressTypes.Http:
+                case (int)AddressType.Http:
                     def = "Http";
                     break;
-                case (int)AddressTypes.Ftp:
+                case (int)AddressType.Ftp:
                     def = "Ftp";
                     break;
-                case (int)AddressTypes.File:
+                case (int)AddressType.File:
                     def = "File";
                     break;
-                case (int)AddressTypes.Printer:
+                case (int)AddressType.Printer:
                     def = "Printer";
                     break;
-                case (int)AddressTypes.Mobile:
+                case (int)AddressType.Mobile:
                     def = "Mobile";
                     break;
-                case (int)AddressTypes.Rawfax:
+                case (int)AddressType.RawFax:
                     def = "Raw Fax";
                     break;
-                case (int)AddressTypes.Phone:
+                case (int)AddressType.Phone:
                     def = "Phone";
                     break;
-                case (int)AddressTypes.CSID:
+                case (int)AddressType.CSID:
                     def = "CSID";
                     break;
             }

@@ -39,7 +39,7 @@ namespace BRIRONIX.BP.Helper
             this._IPAddress = ipAddr; this._Culture = culture;
             // When delegated, the loaded user is the delegator, while _UserID stays the person
             // acting. Later code passes both values on.
-            this._User = BRIRONIX.BP.Helper.Retrieval.GetUserByID(this._IsDelegated ?
+            this._User = BRIRONIX.BP.Retrieval.GetUserByID(this._IsDelegated ?
                 delegatorID : userID, connStr);
             this._ConnStr = connStr;
         }
@@ -53,7 +53,7 @@ namespace BRIRONIX.BP.Helper
         {
             this._UserID = userID;
             this._IPAddress = ipAddr; this._Culture = culture;
-            this._User = BRIRONIX.BP.Helper.Retrieval.GetUserByID(userID, connStr);
+            this._User = BRIRONIX.BP.Retrieval.GetUserByID(userID, connStr);
             this._ConnStr = connStr;
         }
 
@@ -204,7 +204,7 @@ namespace BRIRONIX.BP.Helper
                     case ActionType.ForwardToUser:
                         foreach (long userID in userList)
                         {
-                            User user = BRIRONIX.BP.Helper.Retrieval.GetUserByID(userID, this._ConnStr);
+                            User user = BRIRONIX.BP.Retrieval.GetUserByID(userID, this._ConnStr);
                             // A plain user receives the forward directly. Any other user type is
                             // treated as a group and expanded so each member gets a separate
                             // forward.
@@ -257,7 +257,7 @@ namespace BRIRONIX.BP.Helper
                         // indexing it throws IndexOutOfRangeException.
                         int updatedStatus = string.IsNullOrWhiteSpace(results[1]) ? 0 : Convert.ToInt32(results[1].Trim());
 
-                        if (updatedStatus == (int)XsactStatus.APPROVALREQUIRED)
+                        if (updatedStatus == (int)MessageStatus.APPROVALREQUIRED)
                         {
                             long approvalReqID = string.IsNullOrWhiteSpace(results[0]) ? 0 :
                                 Convert.ToInt64(results[0].Trim());
@@ -455,7 +455,7 @@ namespace BRIRONIX.BP.Helper
         {
             foreach (long userID in userList)
             {
-                User user = BRIRONIX.BP.Helper.Retrieval.GetUserByID(userID, this._ConnStr);
+                User user = BRIRONIX.BP.Retrieval.GetUserByID(userID, this._ConnStr);
                 if (user.UserType == (int)UserGroupType.USER)
                 {
                     msgBL.ExeMsgAction((int)ActionType.Assign, msg.MessageID, this._IsDelegated ?
@@ -545,7 +545,7 @@ namespace BRIRONIX.BP.Helper
 
                         // For a single xsact, transmission continues only when the resume produced
                         // APPROVALREQUIRED. Other statuses are left to the back end.
-                        if (newStatus == (int)XsactStatus.APPROVALREQUIRED)
+                        if (newStatus == (int)MessageStatus.APPROVALREQUIRED)
                         {
                             msgMan.ContinueTransmission(xsactID, false, MsgTypes.Send, false);
                         }
@@ -685,7 +685,7 @@ namespace BRIRONIX.BP.Helper
                             int newStatus = (int)result;
                             // result is the value returned by ExeXsactAction. Its cast depends on
                             // the action: a DataTable for Cancel, an int for Resume.
-                            if (newStatus == (int)XsactStatus.APPROVALREQUIRED)
+                            if (newStatus == (int)MessageStatus.APPROVALREQUIRED)
                             {
                                 MsgManager msgMan = new MsgManager(this._UserID, this._User, this._Culture,
                                     this._IPAddress, this._ConnStr);
@@ -716,7 +716,7 @@ namespace BRIRONIX.BP.Helper
 
                 foreach (long xmitID in xmitList)
                 {
-                    if (addrTypeID == (int)CommAddrType.FAX)
+                    if (addrTypeID == (int)AddressType.fax)
                     {
                         string faxNum = string.Empty; string serverIP = string.Empty;
                         int agentID = -1; string boardID = string.Empty;
@@ -739,27 +739,27 @@ namespace BRIRONIX.BP.Helper
                         }
                         if (isQueue)
                         {
-                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetResType.RESETFORCE : 
-                                (int)ResetResType.RESET, faxNum, agentID, 
+                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetType.ForceReset : 
+                                (int)ResetType.NormalReset, faxNum, agentID, 
                                 serverIP, boardID, portID);
                         }
                         else
                         {
-                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetResType.RESETFORCE : 
-                                (int)ResetResType.RESET, faxNum, agentID, serverIP, boardID, portID);
+                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetType.ForceReset : 
+                                (int)ResetType.NormalReset, faxNum, agentID, serverIP, boardID, portID);
                         }
                     }
                     else
                     {
                         if (isQueue)
                         {
-                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetResType.RESETFORCE : 
-                                (int)ResetResType.RESET, addrTypeID);
+                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetType.ForceReset : 
+                                (int)ResetType.NormalReset, addrTypeID);
                         }
                         else
                         {
-                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetResType.RESETFORCE : 
-                                (int)ResetResType.RESET, addrTypeID);
+                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetType.ForceReset : 
+                                (int)ResetType.NormalReset, addrTypeID);
                         }
                     }
                 }
@@ -780,20 +780,20 @@ namespace BRIRONIX.BP.Helper
 
                 foreach (long xmitID in xmitList)
                 {
-                    if (addrTypeID == (int)CommAddrType.FAX)
+                    if (addrTypeID == (int)AddressType.fax)
                     {
                         // A reschedule never reroutes, so fax entries always pass empty strings
                         // and -1 for the routing fields.
                         if (isQueue)
                         {
-                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetResType.RESCHEDULEFORCE
-                                : (int)ResetResType.RESCHEDULE, string.Empty, -1, string.Empty,
+                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetType.ForceReschedule
+                                : (int)ResetType.NormalReschedule, string.Empty, -1, string.Empty,
                                 string.Empty, -1);
                         }
                         else
                         {
-                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetResType.RESCHEDULEFORCE :
-                                (int)ResetResType.RESCHEDULE, string.Empty, -1, string.Empty,
+                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetType.ForceReschedule :
+                                (int)ResetType.NormalReschedule, string.Empty, -1, string.Empty,
                                 string.Empty, -1);
                         }
                     }
@@ -801,14 +801,14 @@ namespace BRIRONIX.BP.Helper
                     {
                         if (isQueue)
                         {
-                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetResType.RESCHEDULEFORCE :
-                                (int)ResetResType.RESCHEDULE,
+                            msgBL.ResetQueue(xmitID, isForce ? (int)ResetType.ForceReschedule :
+                                (int)ResetType.NormalReschedule,
                                 addrTypeID);
                         }
                         else
                         {
-                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetResType.RESCHEDULEFORCE :
-                                (int)ResetResType.RESCHEDULE,
+                            msgBL.ResetSchedule(xmitID, isForce ? (int)ResetType.ForceReschedule :
+                                (int)ResetType.NormalReschedule,
                                 addrTypeID);
                         }
                     }

@@ -146,7 +146,7 @@ namespace BRIRONIX.BP.Helper
             Token token = new Token("$$", nvc, new System.Globalization.CultureInfo(_Culture), TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(_UserID, "CULTURE.TIME.ZONE", _ConnStr)));
             foreach (DictionaryEntry de in ibTokenSrcList)
             {
-                string mergedToken = Merger.MergeInputs(de.Key.ToString().Trim(), token, FileMergeType.Html, _ConnStr);
+                string mergedToken = Merger.MergeInputs(de.Key.ToString().Trim(), token, FileMergeType.HTML, _ConnStr);
                 string value = mergedToken;
                 // During loopback checking only ROUTE_DIGITS tokens keep their merged value; every
                 // other source is blanked and then dropped further down.
@@ -287,7 +287,7 @@ namespace BRIRONIX.BP.Helper
                 if (obRoute.ServerType == (int)ServerTypes.Device && obRoute.PortID > -1)
                 {
                     //取得撥接號碼
-                    xsact.FaxDialString = GetDialString(xsact.AddressTypeID == (int)FmtAddressTypes.TelCo ? false : true,
+                    xsact.FaxDialString = GetDialString(xsact.AddressTypeID == (int)AddressType.fax ? false : true,
                         xsact.CanonicalAddr, obRoute, xsact.DomainID);
                     if (!string.IsNullOrEmpty(xsact.FaxDialString))
                     {
@@ -739,7 +739,7 @@ namespace BRIRONIX.BP.Helper
         /// <returns>出口路由字串清單</returns>
         private NameValueCollection GetOBTokenList(Transact xsact)
         {
-            IDictionary obTokenSrcList = DataRetrieval.GetGeneralDataSources(_UserID, RetrieveTypes.OBRouteSrc, null);
+            IDictionary obTokenSrcList = DataRetrieval.GetGeneralDataSources(_UserID, RetrieveTypes.OBRouteTypes, null);
             IDictionary nvc = new Hashtable();
             nvc.Add(TokenSet.XSACT, xsact.TransactID.ToString());
             nvc.Add(TokenSet.USER, _UserID.ToString());
@@ -765,7 +765,7 @@ namespace BRIRONIX.BP.Helper
 
                 if (!findCache)
                 {
-                    nvcList.Add(de_key, Merger.MergeInputs(de_key, token, FileMergeType.Html, _ConnStr));
+                    nvcList.Add(de_key, Merger.MergeInputs(de_key, token, FileMergeType.HTML, _ConnStr));
                 }
             }
             return nvcList;

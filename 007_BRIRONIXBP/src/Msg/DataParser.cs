@@ -7,6 +7,7 @@ using BRIRONIX.Entity.Msg;
 using BRIRONIX.BL;
 using BRIRONIX.BL.UT.Merge;
 using BRIRONIX.BL.UT.Enums;
+using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Uti;
 using BRIRONIX.BP.Object;
@@ -143,9 +144,9 @@ namespace BRIRONIX.BP.Msg
                 fixedList.Add(new KeyValuePair<string, string>(pair.Key, fixedValue));
             }
 
-            Helper helper = new Helper();
+            DocumentFactory.Helper helper = new DocumentFactory.Helper();
             bool fileError = false;
-            if (_FileMergeType == FileMergeType.PDF_COVER)
+            if (_FileMergeType == FileMergeType.PDF)
             {
                 List<KeyValuePair<string, string>> editedList = new List<KeyValuePair<string, string>>();
                 foreach (var i in fixedList)
@@ -156,7 +157,7 @@ namespace BRIRONIX.BP.Msg
                 }
                 outputBytes = helper.PDFCoverPage(inputBytes, editedList, ref fileError);
             }
-            else if(_FileMergeType == FileMergeType.WORD_COVER)
+            else if(_FileMergeType == FileMergeType.DOCX)
             {
                 outputBytes = helper.DOCXCoverPage(inputBytes, fixedList, ref fileError);
             }

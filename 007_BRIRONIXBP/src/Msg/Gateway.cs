@@ -244,7 +244,7 @@ namespace BRIRONIX.BP.Msg
             string compName = Retrieval.GetConfigValue(userID, "COMPANY.NAME", this._ConnStr);
             obMsg.SenderCompName = compName;
 
-            ProviderBP bp = ProviderBP.CreateUserManager(userID, ipAddress);
+            IF.Dir.IUserManager bp = ProviderBP.CreateUserManager(userID, ipAddress);
             return bp.SendGatewayMessage(obMsg, documentList, recpList, trackList);
         }
 
@@ -395,7 +395,7 @@ namespace BRIRONIX.BP.Msg
                 }
             }
 
-            ProviderBP bp = ProviderBP.CreateUserManager(userID, ipAddress);
+            IF.Dir.IUserManager bp = ProviderBP.CreateUserManager(userID, ipAddress);
             return bp.SendGatewayMessage(obMsg, documentList, recpList, trackList);
         }
     }

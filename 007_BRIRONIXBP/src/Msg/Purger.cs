@@ -32,7 +32,7 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                IMsgUpdate msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
                 DataTable purgedTable = msgMgr.ExePurge(id, debug);
 
                 foreach (DataRow row in purgedTable.Rows)
@@ -60,7 +60,7 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                IMsgUpdate msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
                 isPurged = Convert.ToBoolean(msgMgr.PurgeErrLogs());
             }
             catch (GARTEVIOException ex)
@@ -82,7 +82,7 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                IMsgUpdate msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
                 isPurged = Convert.ToBoolean(msgMgr.PurgeActionTrail());
             }
             catch (GARTEVIOException ex)

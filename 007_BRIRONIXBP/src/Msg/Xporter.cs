@@ -130,7 +130,7 @@ namespace BRIRONIX.BP.Msg
                     this._ID = xsactID;
 
                     DataParser parser = new DataParser(this._Sender, this._Xsact, this._IsNotify, this._ConnStr);
-                    if (this._Xsact.AddressTypeID == (int)AddressType.Email)
+                    if (this._Xsact.AddressTypeID == (int)AddressType.email)
                         parser.FileMergerType = FileMergeType.SeparateFiles;
                     foreach (RawComponent item in this._ComponentList)
                         item.ParsedData = parser.Parse(item.Data);
@@ -151,7 +151,7 @@ namespace BRIRONIX.BP.Msg
                 // Border texts are collected only when there are components and the address is not
                 // internal. Internal delivery keeps the empty collection created in the field
                 // initializer.
-                if (this._ComponentList.Count > 0 && this._Xsact.AddressTypeID != (int)AddressType.Internal)
+                if (this._ComponentList.Count > 0 && this._Xsact.AddressTypeID != (int)AddressType.internaluser)
                     this.GetBorderTextList(this._Xsact.AddressTypeID);
                 this._IPAddress = ipAddr;
             }
@@ -248,7 +248,7 @@ namespace BRIRONIX.BP.Msg
                     ContactAddress address = Retrieval.GetUserPrimaryEmailNotify(notifyUserID, this._ConnStr);
                     if (address != null)
                     {
-                        this._ComponentList = Retrieval.GetRawComponentList(Convert.ToInt64(tempID), (long)AddressType.Email, this._ConnStr);
+                        this._ComponentList = Retrieval.GetRawComponentList(Convert.ToInt64(tempID), (int)AddressType.email, this._ConnStr);
                         this._CanonicalAddr = address.CanonicalAddress;
                         this._RecipientName = address.DisplayName;
 
@@ -418,7 +418,7 @@ namespace BRIRONIX.BP.Msg
                     this._XmitStatus = (int)MessageStatus.MsgError;
                     // Unlike the other ad-hoc overloads, this one rethrows, so missing relay
                     // configuration reaches the caller.
-                    throw new GARTEVIOException(ApplicationExceptionCodes.SystemConfigurationError, "No SMTP relay server is setup!", new Exception(this._ErrorInfo));
+                    throw new GARTEVIOException(ErrorCodeRef.NoSMTPServer, "No SMTP relay server is setup!", new Exception(this._ErrorInfo));
                 }
 
                 MailPriority mailPriority = MailPriority.Normal;
@@ -1362,7 +1362,7 @@ namespace BRIRONIX.BP.Msg
 
                 log.Debug("[SEND INTERNAL]Receiving message");
                 //Receive internal fax
-                receiver.ReceiveMessage(faxJob, msgBytes, string.Empty, string.Empty, (int)AddressType.Internal, msgID, recpList);
+                receiver.ReceiveMessage(faxJob, msgBytes, string.Empty, string.Empty, (int)AddressType.internaluser, msgID, recpList);
                 log.Debug("[SEND INTERNAL]Message received");
             }
             catch (GARTEVIOException eGARTEVIO)
@@ -1491,23 +1491,23 @@ namespace BRIRONIX.BP.Msg
             string prefix = "fax";
             switch (addrTypeID)
             {
-                case (int)AddressType.Email:
+                case (int)AddressType.email:
                     prefix = "email";
                     break;
-                case (int)AddressType.RemoteFax:
-                case (int)AddressType.RemoteFaxCoVoice:
+                case (int)AddressType.fax:
+                case (int)AddressType.faxraw:
                     prefix = "fax";
                     break;
-                case (int)AddressType.HTTP:
+                case (int)AddressType.http:
                     prefix = "http";
                     break;
-                case (int)AddressType.FTP:
+                case (int)AddressType.ftp:
                     prefix = "ftp";
                     break;
-                case (int)AddressType.FILE:
+                case (int)AddressType.file:
                     prefix = "file";
                     break;
-                case (int)AddressType.PRINT:
+                case (int)AddressType.printer:
                     prefix = "print";
                     break;
             }

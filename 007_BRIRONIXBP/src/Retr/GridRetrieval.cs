@@ -1650,7 +1650,7 @@ namespace BRIRONIX.BP.Retr
 
             try
             {
-                dt = ProviderBL.CreateMsgRetrProvider(_ConnStr).GetReplyGrid(this._UserID, pageNum, pageSize, orderByField, orderByType, ref itemCount);
+                dt = ProviderBL.CreateMsgRetrProvider(_ConnStr).GetReplyGrid(this._UserID, pageNum, pageSize, orderByField, orderByType, out itemCount);
             }
             catch (GARTEVIOException ex)
             {
@@ -1695,11 +1695,11 @@ namespace BRIRONIX.BP.Retr
                     case (int)AddrBookRefType.SQLType:
                         AddrBook ab = ProviderBL.CreateABRetrProvider(this._ConnStr).GetDomainAddrBookByID(Convert.ToInt32(id));
                         User user = Retrieval.GetUserByID(this._UserID, this._ConnStr);
-                        dt = UserHelper.ReadExtSourceData(this._UserID, ab, user.UserName, filter, true, (int)AddrType.All, this._ConnStr);
+                        dt = UserHelper.ReadExtSourceData(this._UserID, ab, user.UserName, filter, true, (int)AddressType.none, this._ConnStr);
                         break;
 
                     case (int)AddrBookRefType.Exchange:
-                        dt = GetExchContactsDt(id, true, (int)AddrType.All);
+                        dt = GetExchContactsDt(id, true, (int)AddressType.none);
                         break;
 
                     case (int)AddrBookRefType.BroadcastCSV:
@@ -2068,7 +2068,7 @@ namespace BRIRONIX.BP.Retr
             try
             {
                 IABRetrieval dalAB = ProviderBL.CreateABRetrProvider(this._ConnStr);
-                if (filterAddrType == (int)AddrType.All)
+                if (filterAddrType == (int)AddressType.none)
                 {
                     dt = dalAB.GetSharedContactAddrDtByUser(_DelegatorID > 0 ? _DelegatorID : _UserID);
                 }
@@ -2095,12 +2095,12 @@ namespace BRIRONIX.BP.Retr
 
         public DataTable GetExtDmnABContactDt(Int32 addrBookID, String filter)
         {
-            return this.GetExtDmnABContactDt(addrBookID, filter, (int)AddrType.All);
+            return this.GetExtDmnABContactDt(addrBookID, filter, (int)AddressType.none);
         }
 
         public DataTable GetExchContactsDt(String exchFolderID)
         {
-            return this.GetExchContactsDt(exchFolderID, (int)AddrType.All);
+            return this.GetExchContactsDt(exchFolderID, (int)AddressType.none);
         }
 
         public DataTable GetMsgContactAddrDt(
@@ -2112,12 +2112,12 @@ namespace BRIRONIX.BP.Retr
             String filter
             )
         {
-            return this.GetMsgContactAddrDt(pageNum, pageSize, orderByField, orderByType, addrBookID, filter, (int)AddrType.All);
+            return this.GetMsgContactAddrDt(pageNum, pageSize, orderByField, orderByType, addrBookID, filter, (int)AddressType.none);
         }
 
         public DataTable GetSharedContactAddrDt()
         {
-            return this.GetSharedContactAddrDt((int)AddrType.All);
+            return this.GetSharedContactAddrDt((int)AddressType.none);
         }
 
         #endregion // end of "overloads for all address types"

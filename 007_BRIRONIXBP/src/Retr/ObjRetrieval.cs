@@ -990,7 +990,7 @@ namespace BRIRONIX.BP.Retr
                 string licCode = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetLicCodeByAgent(agentID);
 
                 //Get existed source dictionary
-                IDictionary ds = DataRetrieval.GetAgentDataSources(_UserID, RetrieveTypes.AgentDataSourceDictLessAll, agentID);
+                IDictionary ds = DataRetrieval.GetAgentDataSources(_UserID, RetrieveTypes.LicensedPorts, agentID);
 
                 var decLicCode = int.TryParse(licCode, out count);
                 if (decLicCode)
@@ -2506,7 +2506,7 @@ namespace BRIRONIX.BP.Retr
                 string abImp = (System.Web.HttpContext.GetGlobalResourceObject("Common", "ABImport") == null ? "Import From CSV" : System.Web.HttpContext.GetGlobalResourceObject("Common", "ABImport").ToString().Trim());
 
                 // Private address book
-                foreach (DictionaryEntry de in DataRetrieval.GetUserDataSources(_UserID, RetrieveTypes.AddrBookPrivate))
+                foreach (DictionaryEntry de in DataRetrieval.GetUserDataSources(_UserID, RetrieveTypes.UserAddrBooks))
                 {
                     abNames.Add(string.Format("{0}|0", de.Key), string.Format("{0} [{1}]", de.Value, abUser));
                 }

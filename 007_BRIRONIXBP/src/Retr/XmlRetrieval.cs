@@ -81,7 +81,7 @@ namespace BRIRONIX.BP.Retr
 
             try
             {
-                strResult = GetXmlTreeView(XmlTypes.MsgFolder);
+                strResult = GetXmlTreeView(XmlTypes.MessageFolders);
             }
             catch (GARTEVIOException ex)
             {
@@ -105,7 +105,7 @@ namespace BRIRONIX.BP.Retr
 
             try
             {
-                strResult = GetXmlTreeView(XmlTypes.AddrBook);
+                strResult = GetXmlTreeView(XmlTypes.AddressBook);
             }
             catch (GARTEVIOException ex)
             {
@@ -127,7 +127,7 @@ namespace BRIRONIX.BP.Retr
 
             try
             {
-                strResult = GetXmlTreeView(XmlTypes.DocFolder);
+                strResult = GetXmlTreeView(XmlTypes.DocumentFolders);
             }
             catch (GARTEVIOException ex)
             {
@@ -171,7 +171,7 @@ namespace BRIRONIX.BP.Retr
 
             try
             {
-                strResult = GetXmlTreeView(XmlTypes.Xsacts);
+                strResult = GetXmlTreeView(XmlTypes.Message);
             }
             catch (GARTEVIOException ex)
             {
@@ -195,8 +195,8 @@ namespace BRIRONIX.BP.Retr
             {
                 // The delegator's folders are loaded with the delegator's user ID, while culture,
                 // config and permissions are still read for _ID.
-                var tvdList = GetTvdList(XmlTypes.MsgFolder, _DelgProfile.UserID);
-                var resultTvList = GetStaticTVDList(XmlTypes.MsgFolder, tvdList, true);
+                var tvdList = GetTvdList(XmlTypes.MessageFolders, _DelgProfile.UserID);
+                var resultTvList = GetStaticTVDList(XmlTypes.MessageFolders, tvdList, true);
 
                 foreach (var taTvd in resultTvList)
                 {
@@ -532,43 +532,43 @@ namespace BRIRONIX.BP.Retr
 
             switch (addrType)
             {
-                case (Int32)MsgAddrTypes.Email:
+                case (Int32)AddressType.email:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeEmail") == null ?
                         "Email" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeEmail").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.Fax:
+                case (Int32)AddressType.fax:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeFax") == null ?
                         "Fax" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeFax").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.Http:
+                case (Int32)AddressType.http:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeHttp") == null ?
                         "Http" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeHttp").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.Ftp:
+                case (Int32)AddressType.ftp:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeFtp") == null ?
                         "Ftp" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeFtp").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.File:
+                case (Int32)AddressType.file:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeFile") == null ?
                         "File" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeFile").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.Printer:
+                case (Int32)AddressType.printer:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypePrinter") == null ?
                         "Printer" : HttpContext.GetGlobalResourceObject("Common", "AddrTypePrinter").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.Mobile:
+                case (Int32)AddressType.mobile:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeMobile") == null ?
                         "Mobile" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeMobile").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.FaxRaw:
+                case (Int32)AddressType.faxraw:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeFaxRaw") == null ?
                         "Raw Fax" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeFaxRaw").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.Phone:
+                case (Int32)AddressType.phone:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypePhone") == null ?
                         "Phone" : HttpContext.GetGlobalResourceObject("Common", "AddrTypePhone").ToString().Trim();
                     break;
-                case (Int32)MsgAddrTypes.InternalUser:
+                case (Int32)AddressType.internaluser:
                     strAddrType = HttpContext.GetGlobalResourceObject("Common", "AddrTypeInternalUser") == null ?
                         "Internal User" : HttpContext.GetGlobalResourceObject("Common", "AddrTypeInternalUser").ToString().Trim();
                     break;
@@ -593,14 +593,14 @@ namespace BRIRONIX.BP.Retr
             var tvdList = GetTvdList(xmlTypes, _ID);
            
             #region "Get Static Data"
-            if (xmlTypes == XmlTypes.AddrBook || 
-                xmlTypes == XmlTypes.MsgFolder ||
-                xmlTypes == XmlTypes.DocFolder )
+            if (xmlTypes == XmlTypes.AddressBook || 
+                xmlTypes == XmlTypes.MessageFolders ||
+                xmlTypes == XmlTypes.DocumentFolders )
             {
                 //Get list of static data
                 tvdList = GetStaticTVDList(xmlTypes, tvdList, false);                     
             }
-            else if (xmlTypes == XmlTypes.Xsacts)
+            else if (xmlTypes == XmlTypes.Message)
             {
                 var msg = MsgHelper.GetMessage(_ID, _ConnStr);
                 var attributes = new NameValueCollection();
@@ -673,20 +673,20 @@ namespace BRIRONIX.BP.Retr
                         // fetches them by callback when expanded.
                         switch (xmlTypes)
                         {
-                            case XmlTypes.MsgFolder:
+                            case XmlTypes.MessageFolders:
                             {
                                 if (tvd.Category.Trim().Equals("1"))
                                     xTextWriter.WriteAttributeString("ExpandMode", "ServerSideCallback");
                             }
                                 break;
-                            case XmlTypes.AddrBook:
+                            case XmlTypes.AddressBook:
                             {
                                 if (tvd.Category.Trim().Equals("2") ||
                                     tvd.Category.Trim().Equals("5"))
                                     xTextWriter.WriteAttributeString("ExpandMode", "ServerSideCallback");
                             }
                                 break;
-                            case XmlTypes.DocFolder:
+                            case XmlTypes.DocumentFolders:
                             {
                                 // With load-on-demand set, every leaf document folder loads its
                                 // children by callback.
@@ -752,15 +752,15 @@ namespace BRIRONIX.BP.Retr
                         // elements without attributes are skipped and never advance the walker.
                         if (xReader.NodeType == XmlNodeType.Element && xReader.HasAttributes)
                         {
-                            if (xmlTypes == XmlTypes.MsgFolder &&
+                            if (xmlTypes == XmlTypes.MessageFolders &&
                                 !xReader.Name.ToLowerInvariant().Trim().Equals("messagefolder"))
                                 continue;
 
-                            if (xmlTypes == XmlTypes.AddrBook &&
+                            if (xmlTypes == XmlTypes.AddressBook &&
                                 !xReader.Name.ToLowerInvariant().Trim().Equals("addressbook"))
                                 continue;
 
-                            if (xmlTypes == XmlTypes.DocFolder &&
+                            if (xmlTypes == XmlTypes.DocumentFolders &&
                                 !xReader.Name.ToLowerInvariant().Trim().Equals("documentfolder"))
                                 continue;
 
@@ -788,7 +788,7 @@ namespace BRIRONIX.BP.Retr
 
                             var attributes = new NameValueCollection();
 
-                            if (xmlTypes == XmlTypes.MsgFolder)
+                            if (xmlTypes == XmlTypes.MessageFolders)
                             {
                                 /********** MESSAGE FOLDERS **********/
                                 var delgRetr = ProviderBL.CreateDelgRetrProvider(_ConnStr);
@@ -821,7 +821,7 @@ namespace BRIRONIX.BP.Retr
                                 else
                                     addrCategory = "2";
                             }
-                            else if (xmlTypes == XmlTypes.AddrBook)
+                            else if (xmlTypes == XmlTypes.AddressBook)
                             {
                                 /********** ADDRESSBOOKS **********/
                                 parentID = id.Trim().ToLowerInvariant().Contains("addressbook") ? 9999 : 0;
@@ -841,7 +841,7 @@ namespace BRIRONIX.BP.Retr
                                     addrCategory = id.Trim().ToLowerInvariant().Equals("exchangeaddressbook") ?
                                         "5" : id.Trim().ToLowerInvariant().Equals("domainaddressbooks") ? "2" : "1";
                             }
-                            else if (xmlTypes == XmlTypes.DocFolder)
+                            else if (xmlTypes == XmlTypes.DocumentFolders)
                             {
                                 /********** MY DOCUMENTS **********/
                                 if (id.Trim().ToLowerInvariant().Equals("documents"))
@@ -868,14 +868,14 @@ namespace BRIRONIX.BP.Retr
                                 // Only the first matching message-folder element is marked
                                 // Selected, because walker is still 0 only for it. Address-book
                                 // and document entries are never preselected here.
-                                tvdList.Add(GetTreeViewData(parentID, value, addrCategory, imgUrl, childFolderImage, expandedImage, isValid, -1, (walker == 0 && xmlTypes == XmlTypes.MsgFolder), attributes));
+                                tvdList.Add(GetTreeViewData(parentID, value, addrCategory, imgUrl, childFolderImage, expandedImage, isValid, -1, (walker == 0 && xmlTypes == XmlTypes.MessageFolders), attributes));
 
                                 // The user's own items are attached only under the entry marked
                                 // valid (Personal Folder, My Address Books, My Documents). With no
                                 // valid entry in the file, the user's data is left out entirely.
                                 if (isValid && dataList.Count > 0)
                                 {
-                                    if (xmlTypes == XmlTypes.AddrBook || xmlTypes == XmlTypes.DocFolder)
+                                    if (xmlTypes == XmlTypes.AddressBook || xmlTypes == XmlTypes.DocumentFolders)
                                     {
                                         // Only the first user item is preselected, and every user
                                         // item is re-categorised as "0" so the client treats them
@@ -915,7 +915,7 @@ namespace BRIRONIX.BP.Retr
             #region "Delegator"
             // Delegator roots are added only to the user's own message tree. A delegated tree
             // never lists further delegators.
-            if (xmlTypes == XmlTypes.MsgFolder && !isDelegated)
+            if (xmlTypes == XmlTypes.MessageFolders && !isDelegated)
             {
                 /********** DELEGATOR **********/
                 if (Retrieval.GetUserPermission(_ID, "USER.DELEGATION.ALLOW", _ConnStr))
@@ -954,7 +954,7 @@ namespace BRIRONIX.BP.Retr
 
             switch (xmlTypes)
             {
-                case XmlTypes.MsgFolder:
+                case XmlTypes.MessageFolders:
                     {                        
                         tvdList.Add(GetTreeViewData(1001, "Inbox", "2", "~/Images/Outlook/4inbox.gif", String.Empty, String.Empty, false, -1, true, new NameValueCollection()));
                         tvdList.Add(GetTreeViewData(1002, "Outbox", "2", "~/Images/Outlook/outbox.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
@@ -1031,7 +1031,7 @@ namespace BRIRONIX.BP.Retr
                         break;
                     }
 
-                case XmlTypes.AddrBook:
+                case XmlTypes.AddressBook:
                     {
                         tvdList.Add(GetTreeViewData(9999, "My Address Books", "0", "~/Images/Outlook/contactsItems.gif",
                             "~/Images/Outlook/contactsItems.gif", String.Empty, true, -1, false, new NameValueCollection()));
@@ -1065,7 +1065,7 @@ namespace BRIRONIX.BP.Retr
                         break;
                     }
 
-                case XmlTypes.DocFolder:
+                case XmlTypes.DocumentFolders:
                     {
                         tvdList.Add(GetTreeViewData(9999, "My Documents", "0", "~/Images/Outlook/Folder.gif",
                             "~/Images/Outlook/Folder.gif", "~/Images/Outlook/11.gif", true, -1, false, new NameValueCollection()));
@@ -1132,7 +1132,7 @@ namespace BRIRONIX.BP.Retr
 
                     // Transaction children get their Text and ToolTip further down, with the
                     // password masked and the address type appended.
-                    if (xmlTypes != XmlTypes.Xsacts)
+                    if (xmlTypes != XmlTypes.Message)
                     {
                         writer.WriteAttributeString("Text", childTvd.Name);
                         writer.WriteAttributeString("ToolTip", childTvd.Name);
@@ -1154,7 +1154,7 @@ namespace BRIRONIX.BP.Retr
                         // Transaction children must carry xAddressTypeID, xBaseAddrTypeID,
                         // xMsgTransactStatusDef and xTransactStatus. A missing one gives null, and
                         // Trim throws on it.
-                        if (xmlTypes == XmlTypes.Xsacts)
+                        if (xmlTypes == XmlTypes.Message)
                         {
                             var txt = String.Format("{0} ({1})", 
                                 BL.UT.Val.DataManipulate.HidePassword(childTvd.Name, "pwd"),
@@ -1192,18 +1192,18 @@ namespace BRIRONIX.BP.Retr
                         writer.WriteAttributeString("Selected", true.ToString());
 
                     //Check whether there is child
-                    if (xmlTypes == XmlTypes.Xsacts ||
-                        (xmlTypes == XmlTypes.DocFolder && _SetChildLoadOnDemand))
+                    if (xmlTypes == XmlTypes.Message ||
+                        (xmlTypes == XmlTypes.DocumentFolders && _SetChildLoadOnDemand))
                     {
                         writer.WriteAttributeString("ExpandMode", "ServerSideCallback");
 
                         // This writes Category a second time for transaction children that already
                         // have one, which gives a duplicate XML attribute.
-                        if(xmlTypes == XmlTypes.Xsacts)
+                        if(xmlTypes == XmlTypes.Message)
                             writer.WriteAttributeString("Category", "1");
                     }
                     
-                    if (childTvd.HasChild && xmlTypes != XmlTypes.Xsacts)
+                    if (childTvd.HasChild && xmlTypes != XmlTypes.Message)
                     {
                         if (!String.IsNullOrWhiteSpace(childTvd.ChildImage))
                             writer.WriteAttributeString("ChildImage", childTvd.ChildImage);

@@ -611,6 +611,16 @@ namespace BRIRONIX.Entity.Cfg
 	/// </summary>
 	public class Printer
 	{
+		/// <summary>
+		/// How a message is printed: 1 with its banner page, 2 as it is, 3 banner page only.
+		/// </summary>
+		public enum WithBanner
+		{
+			WITH = 1,
+			AS_IS = 2,
+			BANNER_ONLY = 3
+		}
+
 		#region Self Define Attribute
 		private int _PrinterID = 0;
 		private string _Label = string.Empty;

@@ -19,7 +19,7 @@ namespace BRIRONIX.Entity.Dir
         private bool _AllowForwardToUser;
         private bool _AllowMoveToTrash;
         private bool _AllowOCR;
-        private bool _AllowPersonalFolder;
+        private int _AllowPersonalFolder;
         private bool _AllowPrint;
         private bool _AllowResend;
         private bool _AllowRetry;
@@ -87,7 +87,7 @@ namespace BRIRONIX.Entity.Dir
             set { _AllowOCR = value; }
         }
 
-        public bool AllowPersonalFolder
+        public int AllowPersonalFolder
         {
             get { return _AllowPersonalFolder; }
             set { _AllowPersonalFolder = value; }

@@ -23,5 +23,25 @@ namespace BRIRONIX.Entity.Msg
         CoverPage = 2,
         [EnumMember(Value = "3")]
         Attachment = 3,
+        [EnumMember(Value = "4")]
+        ExtFile = 4,
+        [EnumMember(Value = "5")]
+        ExtMergeFile = 5,
+        [EnumMember(Value = "6")]
+        Inline = 6,
+        [EnumMember(Value = "7")]
+        ImageFile = 7,
+        [EnumMember(Value = "8")]
+        FormulatedDoc = 8,
+        [EnumMember(Value = "9")]
+        AdHocDoc = 9,
+        [EnumMember(Value = "10")]
+        AdHocAttach = 10,
+        [EnumMember(Value = "11")]
+        Notify = 11,
+        [EnumMember(Value = "12")]
+        Inbound = 12,
+        [EnumMember(Value = "13")]
+        Outbound = 13,
     }
 }

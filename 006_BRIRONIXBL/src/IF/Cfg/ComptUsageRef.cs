@@ -111,6 +111,20 @@ namespace BRIRONIX.BL.IF.Cfg
         printBorderTextLoc3,
         printBorderTextLoc4,
         printBannerPageBody,
-        printWith
+        printWith,
+
+        /// <summary>
+        /// The message print template (TEMPLATE.PRINT.MSG): the banner page, then the contact and
+        /// printer texts of the four corners.
+        /// </summary>
+        BANNER_PAGE,
+        CONTACT_INFO_TL,
+        CONTACT_INFO_TR,
+        CONTACT_INFO_BL,
+        CONTACT_INFO_BR,
+        PRINTER_INFO_TL,
+        PRINTER_INFO_TR,
+        PRINTER_INFO_BL,
+        PRINTER_INFO_BR
     }
 }

@@ -425,7 +425,7 @@ namespace BRIRONIX.BL.UT.Merge
 
             string text = string.Format("id={0}&page={1}&width={2}", tokenVal, page, width);
 
-            string retVal = string.Format("deliverypage.aspx?data={0}", System.Web.HttpUtility.UrlEncode(Secure.InfoSecure.GARTEVIOEncrypt(text)));
+            string retVal = string.Format("deliverypage.aspx?data={0}", System.Web.HttpUtility.UrlEncode(DbUtil.EncryptPassword(text)));
 
             log.DebugFormat("[GetDeliveryPageUrl]After parsed: {0}", retVal);
 
