@@ -46,8 +46,8 @@ namespace BRIRONIX.Network.IO{
             // BaseDirectory ends with a backslash; trimming it makes LastIndexOf find the parent
             // separator. For C:\Apps\Web\ this gives ServerPath C:\Apps\Web, OutServerPath C:\Apps
             // and temp C:\Apps\Temp.
-            this._ServerPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\');
-            this._OutServerPath = this._ServerPath.Substring(0, this._ServerPath.LastIndexOf('\\')).TrimEnd('\\');
+            this._ServerPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            this._OutServerPath = this._ServerPath.Substring(0, this._ServerPath.LastIndexOfAny(new char[] { '\\', '/' })).TrimEnd('\\', '/');
 
             this._TempPath = string.Format("{0}\\Temp", this._OutServerPath);
         }

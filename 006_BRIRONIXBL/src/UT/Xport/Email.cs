@@ -152,8 +152,12 @@ namespace BRIRONIX.BL.UT.Xport
                     case SmtpDeliveryMethod.Network:
                         client.Host = _Server;
                         client.Port = _Port;
-                        client.UseDefaultCredentials = _UseDefaultCredentials;
-                        if (!_UseDefaultCredentials && _Credential != null && !string.IsNullOrEmpty(_Credential.UserName))
+                        // The same as UseDefaultCredentials = true, which Mono's client refuses.
+                        if (_UseDefaultCredentials)
+                        {
+                            client.Credentials = CredentialCache.DefaultNetworkCredentials;
+                        }
+                        else if (_Credential != null && !string.IsNullOrEmpty(_Credential.UserName))
                         {
                             client.Credentials = _Credential;
                         }

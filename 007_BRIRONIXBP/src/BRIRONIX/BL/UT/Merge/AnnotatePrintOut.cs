@@ -2,7 +2,6 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using BRIRONIX.Img.Util;
 
 namespace BRIRONIX.BL.UT.Merge
 {
@@ -14,7 +13,8 @@ namespace BRIRONIX.BL.UT.Merge
         /// <summary>
         /// borderTexts maps a location ("Top-Left", "Top-Right", "Bottom-Left", "Bottom-Right";
         /// anything else is read as "Top-Right") to its text; texts sharing a location are
-        /// written one under the other. Returns the stamped pages as a new CCITT G4 TIFF.
+        /// written one under the other. Returns the stamped pages as a new TIFF (LZW, which GDI+
+        /// writes on every platform).
         /// </summary>
         public static Stream AnnonatePrint(Stream tiff, NameValueCollection borderTexts, Font font)
         {
@@ -26,7 +26,7 @@ namespace BRIRONIX.BL.UT.Merge
                 ImageCodecInfo codec = GetTiffCodec();
                 EncoderParameters encodeParams = new EncoderParameters(2);
                 encodeParams.Param[0] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
-                encodeParams.Param[1] = new EncoderParameter(Encoder.Compression, (long)EncoderValue.CompressionCCITT4);
+                encodeParams.Param[1] = new EncoderParameter(Encoder.Compression, (long)EncoderValue.CompressionLZW);
 
                 Bitmap first = null;
                 for (int i = 0; i < pageCount; i++)
@@ -44,19 +44,16 @@ namespace BRIRONIX.BL.UT.Merge
                         }
                     }
 
-                    Bitmap bitonal = ImgConvert.ConvertToBitonal(page);
-                    bitonal.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-                    page.Dispose();
                     if (first == null)
                     {
-                        first = bitonal;
+                        first = page;
                         first.Save(output, codec, encodeParams);
                     }
                     else
                     {
                         encodeParams.Param[0] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-                        first.SaveAdd(bitonal, encodeParams);
-                        bitonal.Dispose();
+                        first.SaveAdd(page, encodeParams);
+                        page.Dispose();
                     }
                 }
 
