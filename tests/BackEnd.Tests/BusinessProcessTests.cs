@@ -280,58 +280,26 @@ namespace BackEnd.Tests
             Assert.Equal("O'Brien", Merger.FormatToken("O''Brien", token, new TokenParser("MESSAGE.XSACT.RECP_NAME"), connStr));
         }
 
-        private static byte[] FaxTiff(int pages)
-        {
-            ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/tiff");
-            var ps = new EncoderParameters(2);
-            ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
-            ps.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionLZW);
-            using (MemoryStream ms = new MemoryStream())
-            {
-                Bitmap first = null;
-                for (int i = 0; i < pages; i++)
-                {
-                    using (Bitmap page = new Bitmap(400, 500))
-                    {
-                        using (Graphics g = Graphics.FromImage(page))
-                        {
-                            g.Clear(Color.White);
-                            g.FillRectangle(Brushes.Black, 20, 20 + 40 * i, 200, 30);
-                        }
-                        if (first == null)
-                        {
-                            first = (Bitmap)page.Clone();
-                            first.Save(ms, codec, ps);
-                        }
-                        else
-                        {
-                            ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-                            first.SaveAdd(page, ps);
-                        }
-                    }
-                }
-                ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.Flush);
-                first.SaveAdd(ps);
-                first.Dispose();
-                return ms.ToArray();
-            }
-        }
-
         [Fact]
         public void DeliveredPagesAreSelectedStampedAndConvertedToPdf()
         {
             // The steps ReturnPagesInBytes runs on a stored image: drop the deselected pages, stamp the
             // border texts, convert to PDF.
             Stream selected;
-            using (ImgSelection img = new ImgSelection(new MemoryStream(FaxTiff(3))))
+            using (ImgSelection img = new ImgSelection(new MemoryStream(FaxTiff.Make(400, 300, 196, FaxTiff.Bar(50), FaxTiff.Bar(150), FaxTiff.Bar(300)))))
             {
-                selected = img.RemovePage(new List<int> { 1 }, EncoderValue.CompressionLZW);
+                selected = img.RemovePage(new List<int> { 1 }, EncoderValue.CompressionCCITT4);
             }
             selected.Position = 0;
             var borderTexts = new NameValueCollection { { "Top-Right", "Fax 42" }, { "Bottom-Left", "Printed by John" } };
             Stream stamped = AnnotatePrintOut.AnnonatePrint(selected, borderTexts, new Font(FontFamily.GenericSansSerif, 10f));
             byte[] stampedBytes = ((MemoryStream)stamped).ToArray();
             Assert.Equal(2, ImgConvert.GetFrameCount(stampedBytes));
+            using (Image before = Image.FromStream(selected))
+            using (Image after = Image.FromStream(new MemoryStream(stampedBytes)))
+            {
+                Assert.True(FaxTiff.DarkPixels(after, 1) > FaxTiff.DarkPixels(before, 1));
+            }
 
             MethodInfo toPdf = typeof(RetrieveDeliverPages).GetMethod("ConvertIntoPdf", Private);
             byte[] pdf = (byte[])toPdf.Invoke(null, new object[] { stamped });

@@ -2,6 +2,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using BRIRONIX.DocumentFactory;
 
 namespace BRIRONIX.BL.UT.Merge
 {
@@ -13,53 +14,34 @@ namespace BRIRONIX.BL.UT.Merge
         /// <summary>
         /// borderTexts maps a location ("Top-Left", "Top-Right", "Bottom-Left", "Bottom-Right";
         /// anything else is read as "Top-Right") to its text; texts sharing a location are
-        /// written one under the other. Returns the stamped pages as a new TIFF (LZW, which GDI+
-        /// writes on every platform).
+        /// written one under the other. Returns the stamped pages as a new CCITT G4 TIFF.
         /// </summary>
         public static Stream AnnonatePrint(Stream tiff, NameValueCollection borderTexts, Font font)
         {
             MemoryStream output = new MemoryStream();
             using (Image image = Image.FromStream(tiff))
+            using (TiffFrameWriter writer = new TiffFrameWriter(output, EncoderValue.CompressionCCITT4))
             {
                 FrameDimension frames = new FrameDimension(image.FrameDimensionsList[0]);
                 int pageCount = image.GetFrameCount(frames);
-                ImageCodecInfo codec = GetTiffCodec();
-                EncoderParameters encodeParams = new EncoderParameters(2);
-                encodeParams.Param[0] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
-                encodeParams.Param[1] = new EncoderParameter(Encoder.Compression, (long)EncoderValue.CompressionLZW);
-
-                Bitmap first = null;
                 for (int i = 0; i < pageCount; i++)
                 {
                     image.SelectActiveFrame(frames, i);
-                    Bitmap page = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
-                    page.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-                    using (Graphics g = Graphics.FromImage(page))
+                    using (Bitmap page = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb))
                     {
-                        g.Clear(Color.White);
-                        g.DrawImage(image, 0, 0, image.Width, image.Height);
-                        foreach (string location in borderTexts.AllKeys)
+                        page.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                        using (Graphics g = Graphics.FromImage(page))
                         {
-                            DrawText(g, page.Size, location, string.Join("\n", borderTexts.GetValues(location)), font);
+                            g.Clear(Color.White);
+                            g.DrawImage(image, 0, 0, image.Width, image.Height);
+                            foreach (string location in borderTexts.AllKeys)
+                            {
+                                DrawText(g, page.Size, location, string.Join("\n", borderTexts.GetValues(location)), font);
+                            }
                         }
-                    }
-
-                    if (first == null)
-                    {
-                        first = page;
-                        first.Save(output, codec, encodeParams);
-                    }
-                    else
-                    {
-                        encodeParams.Param[0] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-                        first.SaveAdd(page, encodeParams);
-                        page.Dispose();
+                        writer.AddFrame(page);
                     }
                 }
-
-                encodeParams.Param[0] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.Flush);
-                first.SaveAdd(encodeParams);
-                first.Dispose();
             }
             output.Position = 0;
             return output;
@@ -73,18 +55,6 @@ namespace BRIRONIX.BL.UT.Merge
             float x = loc.EndsWith("LEFT") ? margin : pageSize.Width - size.Width - margin;
             float y = loc.StartsWith("BOTTOM") ? pageSize.Height - size.Height - margin : margin;
             g.DrawString(text, font, Brushes.Black, x, y);
-        }
-
-        private static ImageCodecInfo GetTiffCodec()
-        {
-            foreach (ImageCodecInfo codec in ImageCodecInfo.GetImageEncoders())
-            {
-                if (codec.MimeType == "image/tiff")
-                {
-                    return codec;
-                }
-            }
-            return null;
         }
     }
 }
