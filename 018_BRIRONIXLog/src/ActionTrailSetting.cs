@@ -8,7 +8,9 @@ namespace BRIRONIX.Log
     {
         /// <summary>
         /// The numbers are the IDs the database holds. Message (render job source type 2) and
-        /// MsgSentByDelg (history action 7005) are the ones the queries in DL.Lib name.
+        /// MsgSentByDelg (history action 7005) are the ones the queries in DL.Lib name; the message
+        /// history codes 7001-7018 that BP's MsgAction writes leave 7003 for a forward by a
+        /// delegate, and a reception error follows them.
         /// </summary>
         public enum ActionIDList
         {
@@ -23,8 +25,8 @@ namespace BRIRONIX.Log
             NotifyForward = 2,
 
             MsgSentByDelg = 7005,
-            MsgForwardByDelg = 7006,
-            MsgReceptionError = 7007
+            MsgForwardByDelg = 7003,
+            MsgReceptionError = 7019
         }
     }
 }
