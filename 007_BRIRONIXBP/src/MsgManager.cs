@@ -23,7 +23,6 @@ using BRIRONIX.Entity.Doc;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Job;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Exception;
 using BRIRONIX.Img.Util;
 using BRIRONIX.Log;
 using BRIRONIX.Network.IO;
@@ -232,7 +231,7 @@ namespace BRIRONIX.BP
 
         //RENDERING CREATE
         IRenderBL renderBL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
-        Render render = GetIBRenderObj(xsact.DocumentID, fileSize, pgCount, pgPath, storageID);
+        Entity.Msg.Render render = GetIBRenderObj(xsact.DocumentID, fileSize, pgCount, pgPath, storageID);
         renderBL.CreateIB(render);
 
         xmit = this.GetIBXmitObj(xsact, job, serverIP, agentID);
@@ -368,9 +367,9 @@ namespace BRIRONIX.BP
       };
     }
 
-    private Render GetIBRenderObj(long docID, int fileSize, int pgCount, string fullPath, int storageID)
+    private Entity.Msg.Render GetIBRenderObj(long docID, int fileSize, int pgCount, string fullPath, int storageID)
     {
-      return new Render
+      return new Entity.Msg.Render
       {
         SourceID = docID,
         OpSizeBytes = fileSize,
@@ -471,7 +470,7 @@ namespace BRIRONIX.BP
             foreach (IBRoute route in routeList)
             {
               long destID = Convert.ToInt64(route.DestExprID);
-              if (route.DestTypeID == (int)AddressType.internalfolder)
+              if (route.DestTypeID == (int)AddressType.internaluser)
               {
                 this.CreateMsgOwnership(_IB.Xsact, _IB.IntUserList, destID, _IB.Xmit.TransmitStatus);
               }
@@ -798,7 +797,7 @@ namespace BRIRONIX.BP
           if (sendType == SendType.Forward || sendType == SendType.ForwardReceive)
           {
             MsgAction i = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
-            i.UpdateMsgOwner(ob.SourceMessageID, true, (int)SentStatus.Sent);
+            i.UpdateMsgOwner(ob.SourceMessageID, true, (int)ViewType.Sent);
           }
         }
         #endregion
@@ -979,7 +978,7 @@ namespace BRIRONIX.BP
         {
           if (doc.IsMerge)
           {
-            parser.FileMergerType = (doc.FileExt.ToUpperInvariant().Equals(".HTML")||doc.FileExt.ToUpperInvariant().Equals(".HTM")) ? FileMergeType.Msg_Merger_HTML : doc.FileExt.ToUpperInvariant().Equals(".TXT") ? FileMergeType.Msg_Merger_Text : doc.FileExt.ToUpperInvariant().Equals(".PDF") ? FileMergeType.Msg_Merger_PDF : FileMergeType.Msg_Merger_Word;
+            parser.FileMergerType = (doc.FileExt.ToUpperInvariant().Equals(".HTML")||doc.FileExt.ToUpperInvariant().Equals(".HTM")) ? FileMergeType.HTML : doc.FileExt.ToUpperInvariant().Equals(".TXT") ? FileMergeType.PLAINTEXT : doc.FileExt.ToUpperInvariant().Equals(".PDF") ? FileMergeType.PDF : FileMergeType.DOCX;
             DocHelper.MergeCoverPage(parser, doc, seq, xsactObj.TransactID, _ConnStr);
             seq++;
           }
@@ -1017,7 +1016,7 @@ namespace BRIRONIX.BP
       return new Transact
       {
         UserID = _IsDelegated ? _DelegatorID : _UserID,
-        TransactAsTypeID = recp.RecvType == RecvType.Normal ? (int)ActionTrailSetting.ActionIDList.AsTypeTO : (recp.RecvType == RecvType.CC ? (int)ActionTrailSetting.ActionIDList.AsTypeCC : (int)ActionTrailSetting.ActionIDList.AsTypeBC),
+        TransactAsTypeID = recp.RecvType == RecvType.To ? (int)ActionTrailSetting.ActionIDList.AsTypeTO : (recp.RecvType == RecvType.CC ? (int)ActionTrailSetting.ActionIDList.AsTypeCC : (int)ActionTrailSetting.ActionIDList.AsTypeBC),
         RecpName = recp.Name,
         RecpCompName = recp.CompanyName,
         DisplayAddr = recp.DisplayAddr,
@@ -1522,7 +1521,7 @@ namespace BRIRONIX.BP
           {
             // If merging fails, the unmerged template text is stored, so the component is still
             // created.
-            merged = Merger.MergeInputs(comp.Data, tokenForClass, FileMergeType.Msg_Merger_Text, _ConnStr);
+            merged = Merger.MergeInputs(comp.Data, tokenForClass, FileMergeType.PLAINTEXT, _ConnStr);
             comp.Data = merged;
           }
           catch (System.Exception ex)
@@ -1586,7 +1585,7 @@ namespace BRIRONIX.BP
           {
             // "204x196" gives high resolution and every other value normal. PageType and
             // OutputFileType must name enum members, or Enum.Parse throws.
-            retVal.FaxReso = renMsgJob.OutputReso.Equals("204x196") ? RenderResolution.High : RenderResolution.Normal;
+            retVal.FaxReso = renMsgJob.OutputReso.Equals("204x196") ? RenderResolution.FINE : RenderResolution.STANDARD;
             retVal.PageType = (RenderPaperSize)Enum.Parse(typeof(RenderPaperSize), renMsgJob.PageType);
             retVal.RenderType = (RenderOutputType)Enum.Parse(typeof(RenderOutputType), renMsgJob.OutputFileType);
             retVal.SkipBlank = renMsgJob.SkipBlank;
@@ -1678,7 +1677,7 @@ namespace BRIRONIX.BP
       {
         _MsgBL = ProviderBL.CreateMsgProvider(_UserID, _IPAddress, _ConnStr);
 
-        Render render = GetRenderObj(job);
+        Entity.Msg.Render render = GetRenderObj(job);
         IRenderBL renderBL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
         // A re-render updates the existing render record, and a first render creates one.
         if (job.IsReRender)
@@ -1788,9 +1787,9 @@ namespace BRIRONIX.BP
       }
     }
 
-    private Render GetRenderObj(WFRenderJob job)
+    private Entity.Msg.Render GetRenderObj(WFRenderJob job)
     {
-      return new Render
+      return new Entity.Msg.Render
       {
         RenderJobID = job.JobID,
         OpSizeBytes = job.FileSize,
@@ -1936,7 +1935,7 @@ namespace BRIRONIX.BP
         {
           // Retry resends failed transactions, Resend resends all, Send continues after rendering;
           // otherwise the choice is between message-level and single notify retries.
-          EvokeType eType = msgType == MsgTypes.Retry ? EvokeType.ResendFailedXsact : (msgType == MsgTypes.Resend ? EvokeType.ResendAllXsact : (msgType == MsgTypes.Send ? EvokeType.ContinueRender : (isMsg ? EvokeType.RetryMsgNotify : EvokeType.RetryNotify)));
+          EvokeType eType = msgType == MsgTypes.Retry ? EvokeType.Retry : (msgType == MsgTypes.Resend ? EvokeType.Resend : (msgType == MsgTypes.Send ? EvokeType.Normal : (isMsg ? EvokeType.RetryNotifyByMsg : EvokeType.RetryNotifyByXsact)));
           List<Transact> actionIBList = MsgHelper.GetXsactListByEvoke(id, eType, _ConnStr);
           if (actionIBList.Count > 0)
           {
@@ -2016,7 +2015,7 @@ namespace BRIRONIX.BP
           if (xsact.Status == 20)
           {
             //sender (send/resend)
-            SendPermission perm = new SendPermission(this._UserID, msgType == MsgTypes.Send ? SendType.Normal : SendType.ReSend, _ConnStr);
+            SendPermission perm = new SendPermission(this._UserID, msgType == MsgTypes.Send ? SendType.Normal : SendType.Resend, _ConnStr);
             if (!perm.On)
             {
               //send sender notification and stop processing

@@ -5,16 +5,9 @@ using System.Diagnostics.CodeAnalysis;
 
 using BRIRONIX.BL;
 using BRIRONIX.Log;
-using BRIRONIX.BL.IF.Admi;
 using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Exception;
-using BRIRONIX.BP.Task.Internal.BP;
-using BRIRONIX.Entity.Stat;
-using BRIRONIX.BP.Task.InternalRpt.BP;
-using BRIRONIX.BP.Task.Internal.Auth;
-using BRIRONIX.BL.IF.Stat;
 using BRIRONIX.BL.UT;
 
 namespace BRIRONIX.BP.Msg
@@ -39,7 +32,7 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                IMsgUpdate msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
                 DataTable purgedTable = msgMgr.ExePurge(id, debug);
 
                 foreach (DataRow row in purgedTable.Rows)
@@ -67,7 +60,7 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                IMsgUpdate msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
                 isPurged = Convert.ToBoolean(msgMgr.PurgeErrLogs());
             }
             catch (GARTEVIOException ex)
@@ -89,7 +82,7 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                IMsgUpdate msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
                 isPurged = Convert.ToBoolean(msgMgr.PurgeActionTrail());
             }
             catch (GARTEVIOException ex)

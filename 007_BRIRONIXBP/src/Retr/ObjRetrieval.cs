@@ -7,12 +7,10 @@ using System.Reflection;
 using BRIRONIX.BL;
 using BRIRONIX.BL.Data;
 using BRIRONIX.BL.IF.Data;
-using BRIRONIX.BL.UT.Comm;
 using BRIRONIX.BL.UT.Doc;
 using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BL.UT.Val;
 using BRIRONIX.BL.UT.Xport;
-using BRIRONIX.BL.UT.Xport.WC;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Dir;
@@ -23,7 +21,6 @@ using BRIRONIX.Entity.Msg;
 using BRIRONIX.Entity.Uti;
 using BRIRONIX.EA.Exch;
 using BRIRONIX.EA.ExtSource;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
 using BRIRONIX.Network.IO;
 using BRIRONIX.Secure;
@@ -993,7 +990,7 @@ namespace BRIRONIX.BP.Retr
                 string licCode = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetLicCodeByAgent(agentID);
 
                 //Get existed source dictionary
-                IDictionary ds = DataRetrieval.GetAgentDataSources(_UserID, RetrieveTypes.AgentDataSourceDictLessAll, agentID);
+                IDictionary ds = DataRetrieval.GetAgentDataSources(_UserID, RetrieveTypes.LicensedPorts, agentID);
 
                 var decLicCode = int.TryParse(licCode, out count);
                 if (decLicCode)
@@ -1343,7 +1340,7 @@ namespace BRIRONIX.BP.Retr
 
         public string GetGARTEVIOExceptionVersionInfo()
         {
-            Assembly ex = Assembly.GetAssembly(typeof(BRIRONIX.Exception.GARTEVIOException));
+            Assembly ex = Assembly.GetAssembly(typeof(BRIRONIX.GARTEVIOException));
             return ex.GetName().Version.ToString();
         }
 
@@ -1367,7 +1364,7 @@ namespace BRIRONIX.BP.Retr
 
         public string GetGARTEVIOSecureVersionInfo()
         {
-            Assembly secure = Assembly.GetAssembly(typeof(BRIRONIX.Secure.ObjSecure));
+            Assembly secure = Assembly.GetAssembly(typeof(BRIRONIX.Secure.InfoSecure));
             return secure.GetName().Version.ToString();
         }
 
@@ -2509,7 +2506,7 @@ namespace BRIRONIX.BP.Retr
                 string abImp = (System.Web.HttpContext.GetGlobalResourceObject("Common", "ABImport") == null ? "Import From CSV" : System.Web.HttpContext.GetGlobalResourceObject("Common", "ABImport").ToString().Trim());
 
                 // Private address book
-                foreach (DictionaryEntry de in DataRetrieval.GetUserDataSources(_UserID, RetrieveTypes.AddrBookPrivate))
+                foreach (DictionaryEntry de in DataRetrieval.GetUserDataSources(_UserID, RetrieveTypes.UserAddrBooks))
                 {
                     abNames.Add(string.Format("{0}|0", de.Key), string.Format("{0} [{1}]", de.Value, abUser));
                 }
