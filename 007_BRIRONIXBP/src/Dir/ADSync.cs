@@ -122,7 +122,14 @@ namespace BRIRONIX.BP.Dir
         /// </summary>
         internal ReadResult Read(ExtProfile profile, string propToLoad, int sizeLimit)
         {
-            List<SyncMap> syncMaps = BRIRONIX.BL.Data.DataRetrieval.GetSyncMapList(profile.Provider);
+            return Read(profile, BRIRONIX.BL.Data.DataRetrieval.GetSyncMapList(profile.Provider), propToLoad, sizeLimit);
+        }
+
+        /// <summary>
+        /// The search, with the provider's sync mapping already read.
+        /// </summary>
+        internal ReadResult Read(ExtProfile profile, List<SyncMap> syncMaps, string propToLoad, int sizeLimit)
+        {
             ADSearcher searcher = new ADSearcher();
             searcher.Search(CreateConnection(profile.Provider, profile.Server, profile.UserName, profile.Password, profile.AuthType),
                 profile.Domain, profile.OrganizationUnit, profile.SecurityGroup, profile.Filter, propToLoad, sizeLimit,

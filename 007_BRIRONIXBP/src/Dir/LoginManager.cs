@@ -15,7 +15,8 @@ namespace BRIRONIX.BP.Dir
     /// checked by the database, an externally authenticated user's by a bind to the directory
     /// server of the user's domain. Unknown user or wrong password: Login gives false; a user or
     /// domain that is not active is refused with UserPermInactive. After a successful login the
-    /// login date is stored and UserID, UserName and AllowAutoLogin hold the user.
+    /// login date is stored and UserID, UserName and AllowAutoLogin hold the user. Any other failure
+    /// (the database) is logged and given as InternalErr.
     /// </summary>
     public class LoginManager : BaseManager, ILoginManager
     {
@@ -94,7 +95,7 @@ namespace BRIRONIX.BP.Dir
             catch (System.Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.USER, ErrorLevel.AUTHENTICATE);
-                throw new GARTEVIOException(ErrorCodeRef.LoginInvalid, ErrorDescRef.LoginInvalid, ex);
+                throw new GARTEVIOException(ErrorCodeRef.InternalErr, ErrorDescRef.InternalErr, ex);
             }
 
             return true;
