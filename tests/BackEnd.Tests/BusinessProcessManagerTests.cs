@@ -8,7 +8,6 @@ using System.Threading;
 using BRIRONIX;
 using BRIRONIX.BP;
 using BRIRONIX.BP.Dir;
-using BRIRONIX.BP.Fax;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Cfg;
 using BRIRONIX.Entity.Msg;
@@ -19,9 +18,9 @@ using Xunit;
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// The business process managers ProviderBP creates for administration, login, password,
-    /// directory sync and fax agents (007). No SQL Server runs here: what reaches the database ends
-    /// in the code's own error path.
+    /// The business process managers for administration, login, password and directory sync (007;
+    /// BusinessProcessTests has ProviderBP create them). No SQL Server runs here: what reaches the
+    /// database ends in the code's own error path.
     /// </summary>
     [Collection("log4net")]
     public class BusinessProcessManagerTests
@@ -39,32 +38,6 @@ namespace BackEnd.Tests
             string name = Thread.CurrentThread.Name;
             string thread = string.IsNullOrEmpty(name) ? Thread.CurrentThread.ManagedThreadId.ToString() : name;
             return Log.GetEvents().Where(e => e.ThreadName == thread).ToArray();
-        }
-
-        private static bool FailedAtSqlServer(Exception ex)
-        {
-            for (; ex != null; ex = ex.InnerException)
-            {
-                if (ex is SqlException)
-                    return true;
-            }
-            return false;
-        }
-
-        [Fact]
-        public void ProviderBPCreatesEachManager()
-        {
-            var connStr = new DbConnectionString(true);
-
-            Assert.IsType<LoginManager>(ProviderBP.CreateLoginMgr("127.0.0.1", connStr));
-            Assert.IsType<PwdManager>(ProviderBP.CreatePwdManager("127.0.0.1"));
-            Assert.IsType<ADSync>(ProviderBP.CreateADSync("127.0.0.1"));
-            Assert.IsType<FAManager>(ProviderBP.CreateFAManager("127.0.0.1", connStr));
-
-            // The administrator is loaded from the database as the manager is built (like UserManager).
-            var ex = Assert.ThrowsAny<Exception>(() => ProviderBP.CreateAdminManager(7, "127.0.0.1"));
-            Assert.True(FailedAtSqlServer(ex));
-            Assert.Equal(6000024, Assert.IsType<GARTEVIOException>(ex.InnerException).ErrorCode);
         }
 
         [Fact]

@@ -392,20 +392,14 @@ namespace BackEnd.Tests
         {
             var connStr = new DbConnectionString(true);
             // These read their user or settings when built, so they end at the database; CreateUserManager
-            // below stands for them. The managers of the next issue are not written yet.
-            var readAtConstruction = new[] { "CreateUserManager", "CreateGridRetrieval", "CreateObjRetrieval", "CreateXmlRetrieval/2", "CreateMsgManager/4", "CreateXporter/6" };
-            var pending = new[] { "CreateAdminManager", "CreateLoginMgr", "CreatePwdManager", "CreateADSync", "CreateFAManager" };
+            // below stands for them.
+            var readAtConstruction = new[] { "CreateUserManager", "CreateAdminManager", "CreateGridRetrieval", "CreateObjRetrieval", "CreateXmlRetrieval/2", "CreateMsgManager/4", "CreateXporter/6" };
             foreach (MethodInfo factory in typeof(ProviderBP).GetMethods(BindingFlags.Public | BindingFlags.Static))
             {
                 ParameterInfo[] ps = factory.GetParameters();
                 if (readAtConstruction.Contains(factory.Name) || readAtConstruction.Contains(factory.Name + "/" + ps.Length))
                     continue;
                 object[] args = ps.Select(p => p.ParameterType == typeof(long) ? 7L : p.ParameterType == typeof(DbConnectionString) ? connStr : (object)"127.0.0.1").ToArray();
-                if (pending.Contains(factory.Name))
-                {
-                    Assert.ThrowsAny<Exception>(() => factory.Invoke(null, args));
-                    continue;
-                }
                 Assert.True(factory.ReturnType.IsInstanceOfType(factory.Invoke(null, args)), factory.Name);
             }
 
