@@ -720,8 +720,9 @@ namespace BRIRONIX.BP
         /// <summary>
         /// A new user (UserID 0) is created with its self contact in its own address book; for an
         /// existing user the role, authentication, active flag and description given are saved
-        /// over the stored user (and the name, when one is given). Then the contact addresses and
-        /// the settings (for this user) are saved.
+        /// over the stored user (and the name, when one is given), with the contact given (none
+        /// keeps the stored one). Then the contact addresses and the settings (for this user) are
+        /// saved.
         /// </summary>
         /// <returns>The user ID.</returns>
         public long SaveUser(User user, List<ContactAddress> addrList, List<UserConfig> configList)
@@ -730,11 +731,12 @@ namespace BRIRONIX.BP
             long userID = Execute(() =>
             {
                 BRIRONIX.BL.IF.Dir.IUserBL userBL = ProviderBL.CreateUserProvider(_UserID, _IPAddress, _Culture, _ConnStr);
-                Contact contact = user.UserContact ?? new Contact();
+                Contact contact = user.UserContact;
                 if (isNew)
                 {
                     ContactAddress primaryEmail = addrList.Find(a => a.AddressTypeID == (int)AddressType.email && a.IsPrimary && !a.IsRemoved);
                     userBL.Create(user, primaryEmail == null ? string.Empty : primaryEmail.CanonicalAddress);
+                    contact = contact ?? new Contact();
                     contact.AddrBookID = user.AddrBookID;
                     contact.IsSelfContact = true;
                     contact.ContactTypeID = (int)ContactType.Individual;
@@ -753,6 +755,7 @@ namespace BRIRONIX.BP
                     userBL.Update(stored, false);
 
                     Contact selfContact = ProviderBL.CreateABRetrProvider(_ConnStr).GetSelfContactByUser(user.UserID);
+                    contact = contact ?? selfContact;
                     contact.ContactID = selfContact.ContactID;
                     contact.AddrBookID = selfContact.AddrBookID;
                     contact.IsSelfContact = true;
@@ -1201,12 +1204,6 @@ namespace BRIRONIX.BP
                     : new BRIRONIX.EA.ES.Access(filePath, importInfo.TableName);
 
                 retTable = Importer.ReadImportData(importInfo, exSource.ReadDataSource(new DataTable()));
-                foreach (string column in new string[] { "Imported", "ErrorInfo" })
-                {
-                    if (!retTable.Columns.Contains(column))
-                        retTable.Columns.Add(column);
-                }
-
                 foreach (DataRow dr in retTable.Rows)
                 {
                     bool imported = true;

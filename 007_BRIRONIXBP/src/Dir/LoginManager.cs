@@ -13,8 +13,8 @@ namespace BRIRONIX.BP.Dir
     /// Signs a user in. A blank user name or password is refused before the database is asked.
     /// The user is then looked up by user name or sync user name; an internal user's password is
     /// checked by the database, an externally authenticated user's by a bind to the directory
-    /// server of the user's domain. Unknown user or wrong password: Login gives false; a user or
-    /// domain that is not active is refused with UserPermInactive. After a successful login the
+    /// server of the user's domain. Unknown user or wrong password: Login gives false; a user that
+    /// is not active is refused with UserPermInactive. After a successful login the
     /// login date is stored and UserID, UserName and AllowAutoLogin hold the user. Any other failure
     /// (the database) is logged and given as InternalErr.
     /// </summary>
@@ -64,7 +64,7 @@ namespace BRIRONIX.BP.Dir
                 LoggedUser user = usrRetr.GetLoggedUser(userName.Trim());
                 if (user == null)
                     return false;
-                if (!user.IsUserActive || !user.IsDomainActive)
+                if (!user.IsUserActive)
                     throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, ErrorDescRef.UserPermInactive);
 
                 bool isValid;
