@@ -49,7 +49,7 @@ namespace SelreLio.User
                 object o = ViewState["DefaultFaxFormat"];
                 if (o == null)
                 {
-                    return BRIRONIX.Entity.Sdk.AddressType.FAX;
+                    return BRIRONIX.Entity.Sdk.AddressType.Fax;
                 }
                 return (BRIRONIX.Entity.Sdk.AddressType)o;
             }
@@ -67,8 +67,8 @@ namespace SelreLio.User
                 titlegridsize.BindXml();
                 List<BRIRONIX.BL.Data.RetrieveTypes> lstRetrTypes = new List<BRIRONIX.BL.Data.RetrieveTypes>();
                 //cover page and priority list
-                lstRetrTypes.Add(BRIRONIX.BL.Data.RetrieveTypes.ALLDOCUMENTS);
-                lstRetrTypes.Add(BRIRONIX.BL.Data.RetrieveTypes.PRIORITY);
+                lstRetrTypes.Add(BRIRONIX.BL.Data.RetrieveTypes.UserCoverPages);
+                lstRetrTypes.Add(BRIRONIX.BL.Data.RetrieveTypes.MsgPriority);
                 List<System.Collections.IDictionary> lstDataSrc = BRIRONIX.BL.Data.DataRetrieval.GetUserDataSources(authUser.UserID, lstRetrTypes);
                 titlegridsize.GridPageSize = objRetr.GetConfigValue(authUser.UserID, "USER.DEFAULT.GRID.PAGE.SIZE");
                 //COVER PAGE
@@ -141,7 +141,7 @@ namespace SelreLio.User
                                 if (dropNumber.SelectedItem != null && !String.IsNullOrEmpty(dropNumber.SelectedItem.Attributes["AddrType"]))
                                 {
                                     addrType = (BRIRONIX.Entity.Sdk.AddressType)Enum.Parse(typeof(BRIRONIX.Entity.Sdk.AddressType),
-                                                    dropNumber.SelectedItem.Attributes["addrType"].Trim());
+                                                    dropNumber.SelectedItem.Attributes["AddrType"].Trim());
                                 }
                             }
 
@@ -153,7 +153,7 @@ namespace SelreLio.User
                                 Name = senderName,
                                 DisplayAddr = senderSelectedFaxNumber,
                                 CanonicalAddr = senderSelectedFaxNumber,
-                                AddressType = Convert.ToInt32(addrType.ToString()),
+                                AddressType = (int)addrType,
                                 IsRRFOn = IsReceiveReceipt,
                                 IsRRSOn = IsSendReceipt
                             });
@@ -166,7 +166,7 @@ namespace SelreLio.User
                             BRIRONIX.Entity.Doc.Document doc = objRetr.GetDocument(Convert.ToInt64(ddlCoverPage.SelectedValue.Trim()));
                             BRIRONIX.Entity.Msg.OBDocument obDoc = new BRIRONIX.Entity.Msg.OBDocument
                             {
-                                DocType = BRIRONIX.Entity.Msg.DocTypes.COVER,
+                                DocType = BRIRONIX.Entity.Msg.DocTypes.CoverPage,
                                 FileName = doc.DocName,
                                 AttachSourcePath =  doc.UploadPath,
                                 DocumentID = doc.DocumentID,

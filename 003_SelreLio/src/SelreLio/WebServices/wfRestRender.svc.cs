@@ -90,8 +90,7 @@ namespace SelreLio.WebServices
         }
 
         [OperationContract]
-        [WebInvoke(UriTemplate = @"UpdateWFRendering/{jobID}/{renderDoc}/{xsacts}/{pageCount}/{size}/{path}/{storageID}/
-      {renderStatus}/{errorInfo}/{sourceID}/{renderingID}/{isReRender}", Method = "POST", BodyStyle = WebMessageBodyStyle.Bare)]
+        [WebInvoke(UriTemplate = @"UpdateWFRendering/{jobID}/{renderDoc}/{xsacts}/{pageCount}/{size}/{path}/{storageID}/{renderStatus}/{errorInfo}/{sourceID}/{renderingID}/{isReRender}", Method = "POST", BodyStyle = WebMessageBodyStyle.Bare)]
         public void UpdateWFRendering(string jobID, string renderDoc, string xsacts, string pageCount, string size, string path,
             string storageID, string renderStatus, string errorInfo, string sourceID, string renderingID, string isReRender)
         {

@@ -43,7 +43,7 @@ namespace SelreLio._debug
                 object obj = ViewState["OrderBySort"];
                 if (obj == null)
                 {
-                    return BRIRONIX.BP.OrderBy.None;
+                    return BRIRONIX.BP.OrderBy.NONE;
                 }
                 return (OrderBy)obj;
             }
@@ -117,10 +117,10 @@ namespace SelreLio._debug
             // Any sort order other than ascending or descending, such as the cleared state, maps
             // to OrderBy.None.
             OrderBySort = (e.NewSortOrder == GridSortOrder.Ascending
-                ? BRIRONIX.BP.OrderBy.Ascending
+                ? BRIRONIX.BP.OrderBy.ASC
                 : (e.NewSortOrder == GridSortOrder.Descending
-                    ? BRIRONIX.BP.OrderBy.Descending
-                    : BRIRONIX.BP.OrderBy.None));
+                    ? BRIRONIX.BP.OrderBy.DESC
+                    : BRIRONIX.BP.OrderBy.NONE));
 
             GridSortExpression sortExpr = new GridSortExpression();
             sortExpr.SortOrder = e.NewSortOrder;
@@ -178,7 +178,7 @@ namespace SelreLio._debug
                     string msgID = txtMsgID.Text.Trim();
                     string orderBy = OrderBySort.ToString();
 
-                    // OrderBy.None must reach the procedure as an empty string, not the enum name,
+                    // OrderBy.NONE must reach the procedure as an empty string, not the enum name,
                     // so that no sort order is applied.
                     if (orderBy.Equals("NONE", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -329,20 +329,15 @@ namespace SelreLio._debug
                     dt = DbUtil.ExeSPReturnDt("fxsp_Grid_Srch_DomainMsg_igcust_get", paramCollection, Global.connStr);
 
                     // An empty page past page 1 usually means the last page's rows were deleted,
-                    // so the search is rerun one page back. pageNum becomes CurrentPageIndex - 1,
-                    // which is two pages below the 1-based page just asked for: with
-                    // CurrentPageIndex 4, page 5 came back empty and page 3 is requested.
+                    // so the search is rerun one page back.
                     if (dt.Rows.Count == 0 && pageNum > 1)
                     {
 
-                        pageNum = grdSearch.CurrentPageIndex - 1;
+                        pageNum = grdSearch.CurrentPageIndex;
                         dt.Clear();
 
                         #region rebind
-                        // The collection is not cleared before the second pass, so every parameter
-                        // here is added a second time under the same name. The name indexer
-                        // lookups below and the stored procedure call see the collection as it
-                        // then stands.
+                        paramCollection = new DataParameterCollection();
                         paramCollection.Add(new InputDataParameter("xMsgID", msgID, DbType.String, 100));
                         paramCollection.Add(new InputDataParameter("xPageNum", pageNum, DbType.Int32));
                         paramCollection.Add(new InputDataParameter("xPageSize", grdSearch.PageSize, DbType.Int32));

@@ -1,0 +1,9 @@
+namespace SelreLio.Common.UserControl
+{
+    /// <summary>
+    /// The product's data grid.
+    /// </summary>
+    public class FXGrid : Telerik.Web.UI.RadGrid
+    {
+    }
+}
