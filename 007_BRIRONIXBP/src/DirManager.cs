@@ -7,16 +7,11 @@ namespace BRIRONIX.BP
   using BRIRONIX.Entity.Doc;
   using BRIRONIX.Entity.Dir;
   using BRIRONIX.Log;
-  using BRIRONIX.Entity.Dir.Escl;
-  using BRIRONIX.Exception;
-  using BRIRONIX.BL.UT.Secure;
   using BRIRONIX.BL.UT.Doc;
   using BRIRONIX.BL.UT;
   using BRIRONIX.Entity.Msg;
   using BRIRONIX.Entity.Cfg;
   using BRIRONIX.Entity.Uti;
-  using BRIRONIX.Entity.Report;
-  using BRIRONIX.Entity.Dir.Advanced;
   using System.Collections.Generic;
   using System;
   using BRIRONIX.BP.Helper;
@@ -158,7 +153,7 @@ namespace BRIRONIX.BP
                                               addrBook.LoginDomain,
                                               addrBook.LoginUserID,
                                               addrBook.LoginPassword,
-                                              addrBook.ConnectionType == (int)AddrBookConnectionType.ExchangeWS2010Conn ? ExchVersion.EXCHANGE_2010 : ExchVersion.EXCHANGE_2013
+                                              addrBook.ConnectionType == (int)AddrBookConnectionType.ExchangeWS2010Conn ? ExchVersion.Exchange2010 : ExchVersion.Exchange2010_SP1
                                           );
                   ret = exch2010.IsAuthenticated();
                   if (!ret)
@@ -1605,7 +1600,7 @@ namespace BRIRONIX.BP
           int secType = 0;
           // Only an activity trail log sets its type code and replaces secUserID with the current
           // user. Every other type is logged with type 0 and the secUserID given by the caller.
-          if (logType == Entity.Log.LogType.ActivityTrail)
+          if (logType == Entity.Log.LogType.UserViewMsg)
           {
               secType = Convert.ToInt32(logType);
               secUserID = this._UserID.ToString();

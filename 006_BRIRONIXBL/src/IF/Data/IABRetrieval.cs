@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using Dapper;
 using System.Data;
 
-using BRIRONIX.Util;
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.DL;
 
 namespace BRIRONIX.BL.IF.Data
