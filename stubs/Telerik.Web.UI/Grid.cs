@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Web;
 using System.Web.UI;
@@ -80,7 +81,7 @@ namespace Telerik.Web.UI
         {
             object value = DataBinder.GetPropertyValue(dataItem, DataField);
             string text = (value == null || value is DBNull) ? String.Empty : value.ToString();
-            cell.Text = text.Length == 0 ? "&nbsp;" : HttpUtility.HtmlEncode(text);
+            cell.Text = text.Length == 0 ? "&nbsp;" : WebUtility.HtmlEncode(text);
         }
     }
 
@@ -201,7 +202,7 @@ namespace Telerik.Web.UI
             csv.Append(String.Join(",", cols.Select(c => CsvField(c.HeaderText ?? c.DataField)))).Append("\r\n");
             foreach (GridDataItem item in _Owner.Items)
             {
-                csv.Append(String.Join(",", cols.Select(c => CsvField(HttpUtility.HtmlDecode(item[c].Text.Replace("&nbsp;", String.Empty))))));
+                csv.Append(String.Join(",", cols.Select(c => CsvField(WebUtility.HtmlDecode(item[c].Text.Replace("&nbsp;", String.Empty))))));
                 csv.Append("\r\n");
             }
             return csv.ToString();
@@ -419,7 +420,7 @@ namespace Telerik.Web.UI
             for (int i = 0; i < _MasterTableView.Columns.Count; i++)
             {
                 GridColumn column = _MasterTableView.Columns[i];
-                string text = HttpUtility.HtmlEncode(column.HeaderText ?? String.Empty);
+                string text = WebUtility.HtmlEncode(column.HeaderText ?? String.Empty);
                 if (AllowSorting && !String.IsNullOrEmpty(column.SortExpression))
                 {
                     GridSortExpression sort = _MasterTableView.SortExpressions.FirstOrDefault(s => s.FieldName == column.SortExpression);

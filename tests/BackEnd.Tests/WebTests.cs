@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Web;
-using BRIRONIX.CustomReports;
 using Telerik.Web.UI;
 using Xunit;
 
@@ -10,27 +16,69 @@ namespace BackEnd.Tests
 {
     public class WebTests
     {
-        private class UsagePage : DomainFaxUsage
+        /// <summary>
+        /// A site folder served by stubs/WebHost on a free loopback port, with a browser's cookies
+        /// and postback form fields.
+        /// </summary>
+        private sealed class Site : IDisposable
         {
-            public UsagePage()
+            private readonly Process _Host;
+            private readonly HttpClient _Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+            private readonly string _Url;
+            private string _Html = String.Empty;
+
+            public Site(string folder)
             {
-                dpStartDate = new RadDateTimePicker { SelectedDate = new DateTime(2024, 1, 1) };
-                dpEndDate = new RadDateTimePicker { SelectedDate = new DateTime(2024, 2, 1) };
-                grdDomainUsage = new RadGrid();
-                ErrorNotify = new RadNotification();
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(root, "BackEnd.sln")))
+                {
+                    root = Path.GetDirectoryName(root.TrimEnd('/'));
+                }
+                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                int port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                _Url = String.Format("http://127.0.0.1:{0}/", port);
+                _Host = Process.Start(new ProcessStartInfo("mono", String.Format("\"{0}\" --root \"{1}\" --port {2}",
+                    typeof(WebHost.Program).Assembly.Location, Path.Combine(root, folder), port)) { UseShellExecute = false, RedirectStandardOutput = true });
+                Assert.StartsWith("Serving", _Host.StandardOutput.ReadLine());
             }
-            public string Generate()
+
+            public string Get(string page)
             {
-                btnGenerate_Click(this, EventArgs.Empty);
-                return ErrorNotify.Text;
+                _Html = _Client.GetAsync(_Url + page).Result.Content.ReadAsStringAsync().Result;
+                return _Html;
+            }
+
+            /// <summary>Posts the last page's hidden fields with the given fields, as a click would.</summary>
+            public string Post(string page, params string[] fields)
+            {
+                Dictionary<string, string> form = Regex.Matches(_Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                    .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+                foreach (string field in fields)
+                {
+                    form[field.Split('=')[0]] = field.Substring(field.IndexOf('=') + 1);
+                }
+                _Html = _Client.PostAsync(_Url + page, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                return _Html;
+            }
+
+            public void Dispose()
+            {
+                _Host.Kill();
+                _Host.WaitForExit(5000);
             }
         }
 
         [Fact]
-        public void DomainFaxUsageReportReachesSqlServerAndShowsItsFailure()
+        public void DomainFaxUsageOverHttp()
         {
-            string shown = new UsagePage().Generate();
-            Assert.StartsWith("Error: ", shown);
+            using (Site site = new Site("009_BRIRONIXCustomReports/src"))
+            {
+                Assert.Contains("No records to display.", site.Get("DomainFaxUsage.aspx"));
+                string html = site.Post("DomainFaxUsage.aspx", "dpStartDate=2024-01-01 00:00", "dpEndDate=2024-02-01 00:00", "btnGenerate=Generate");
+                Assert.Matches("<div id=\"ErrorNotify\">\\s*Error: ", html);
+            }
         }
 
         [Fact]
@@ -47,17 +95,7 @@ namespace BackEnd.Tests
             grid.DataSource = rows;
             grid.DataBind();
 
-            StringWriter output = new StringWriter();
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(output));
-            try
-            {
-                grid.MasterTableView.ExportToCSV();
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
-            Assert.Equal("\"Domain\",\"Total Usage\"\r\n\"Sales, \"\"East\"\"\",\"12\"\r\n\"\",\"0\"\r\n", output.ToString());
+            Assert.Equal("\"Domain\",\"Total Usage\"\r\n\"Sales, \"\"East\"\"\",\"12\"\r\n\"\",\"0\"\r\n", grid.MasterTableView.ToCsv());
         }
     }
 }
