@@ -34,7 +34,6 @@ namespace WebHost
             File.Copy(typeof(Program).Assembly.Location, Path.Combine(root, "bin", "WebHost.exe"), true);
             Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
             string prefix = String.Format("http://{0}:{1}/", options["--address"], options["--port"]);
-            Console.WriteLine("Serving {0} at {1}", root, prefix);
             host.Run(prefix);
             return 0;
         }
@@ -50,6 +49,7 @@ namespace WebHost
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(prefix);
             listener.Start();
+            Console.WriteLine("Serving {0} at {1}", HttpRuntime.AppDomainAppPath, prefix);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
@@ -75,6 +75,11 @@ namespace WebHost
             }
         }
 
+        // SimpleWorkerRequest would take everything after the page's first folder as path info.
+        public override string GetUriPath() { return _Context.Request.Url.AbsolutePath; }
+        public override string GetFilePath() { return _Context.Request.Url.AbsolutePath; }
+        public override string GetPathInfo() { return String.Empty; }
+        public override string GetFilePathTranslated() { return Path.Combine(HttpRuntime.AppDomainAppPath, _Context.Request.Url.AbsolutePath.TrimStart('/')); }
         public override string GetHttpVerbName() { return _Context.Request.HttpMethod; }
         public override string GetHttpVersion() { return "HTTP/" + _Context.Request.ProtocolVersion; }
         public override string GetRawUrl() { return _Context.Request.RawUrl; }

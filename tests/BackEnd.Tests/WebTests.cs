@@ -82,6 +82,19 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void SelreLioPagesReachTheDatabaseAndShowItsFailure()
+        {
+            using (Site site = new Site("003_SelreLio/src/SelreLio"))
+            {
+                // ReplyMessage asks for its user (UserManager) before anything else: no page, the error.
+                Assert.Contains("SqlException", site.Get("User/ReplyMessage.aspx"));
+                // Search, the toolbar's first button: the page's own handler shows the failure.
+                Assert.Matches("<div id=\"notification\" class=\"notification delete TopRight\"[^>]*>\\s*\\S",
+                    site.Post("_debug/igCustSearch.aspx", "__EVENTTARGET=tlbMenu", "__EVENTARGUMENT=0"));
+            }
+        }
+
+        [Fact]
         public void DomainUsageCsvHoldsTheGridRows()
         {
             RadGrid grid = new RadGrid { ID = "grdDomainUsage" };
