@@ -8,12 +8,18 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using System.Web;
 using Telerik.Web.UI;
 using Xunit;
 
 namespace BackEnd.Tests
 {
+    /// <summary>The web hosts compile pages at full speed: run them alone.</summary>
+    [CollectionDefinition("WebHost", DisableParallelization = true)]
+    public class WebHostCollection
+    {
+    }
+
+    [Collection("WebHost")]
     public class WebTests
     {
         /// <summary>
