@@ -7,7 +7,6 @@ using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.Query;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.Log;
 
 namespace BRIRONIX.BL.Data

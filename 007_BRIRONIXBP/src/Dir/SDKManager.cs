@@ -19,17 +19,15 @@ using BRIRONIX.Entity.Dir;
 using BRIRONIX.Entity.Doc;
 using BRIRONIX.Entity.Fax;
 using BRIRONIX.Entity.Msg;
-using BRIRONIX.Entity.Msg.Param;
 using BRIRONIX.Entity.Sdk;
-using BRIRONIX.Exception;
 using BRIRONIX.Log;
-using BRIRONIX.Network.NTF;
 
 using ContactAddress = BRIRONIX.Entity.Dir.ContactAddress;
 using UserConfig = BRIRONIX.Entity.Cfg.UserConfig;
 
 namespace BRIRONIX.BP.Dir
 {
+    using AddressType = BRIRONIX.Entity.Sdk.AddressType;
     public class SDKManager : ISDKManager
     {
         private long _UserID;

@@ -4,7 +4,6 @@ using System.Data;
 
 using BRIRONIX.Entity;
 using BRIRONIX.Entity.Dir;
-using BRIRONIX.Entity.Sdk;
 using BRIRONIX.DL;
 
 namespace BRIRONIX.BL.IF.Data
