@@ -14,6 +14,14 @@ namespace BRIRONIX.CustomSvcHost
 {
     public class FaxAgent : ServiceHostFactory
     {
+        /// <summary>
+        /// The .svc file names the service; Mono's ServiceHostFactory leaves this form unimplemented.
+        /// </summary>
+        public override ServiceHostBase CreateServiceHost(string constructorString, Uri[] baseAddresses)
+        {
+            return CreateServiceHost(System.Web.Compilation.BuildManager.GetType(constructorString, true), baseAddresses);
+        }
+
         protected override ServiceHost CreateServiceHost(Type serviceType, Uri[] baseAddresses)
         {
             ServiceHost serviceHost;
