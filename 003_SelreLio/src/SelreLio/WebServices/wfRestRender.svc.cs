@@ -152,7 +152,7 @@ namespace SelreLio.WebServices
         }
 
 
-        private string GetIPAddress()
+        internal static string GetIPAddress()
         {
             string strIP = String.Empty;
             try
