@@ -75,6 +75,16 @@ namespace WebHost
             }
         }
 
+        /// <summary>The path up to the segment that names a file (a.aspx, b.svc); what follows is path info.</summary>
+        public override string GetFilePath()
+        {
+            string path = _Context.Request.Url.AbsolutePath;
+            int end = path.IndexOf('.') < 0 ? -1 : path.IndexOf('/', path.IndexOf('.'));
+            return end < 0 ? path : path.Substring(0, end);
+        }
+
+        public override string GetPathInfo() { return _Context.Request.Url.AbsolutePath.Substring(GetFilePath().Length); }
+
         public override string GetHttpVerbName() { return _Context.Request.HttpMethod; }
         public override string GetHttpVersion() { return "HTTP/" + _Context.Request.ProtocolVersion; }
         public override string GetRawUrl() { return _Context.Request.RawUrl; }
