@@ -174,4 +174,16 @@ namespace SelreLio.WebServices
             return strIP;
         }
     }
+
+    /// <summary>
+    /// Serves wfRestRender.svc through a WebServiceHost. Mono's WebServiceHostFactory leaves the form the
+    /// .svc file is served by (the service by name) unimplemented.
+    /// </summary>
+    public class wfRestRenderHostFactory : WebServiceHostFactory
+    {
+        public override ServiceHostBase CreateServiceHost(string constructorString, Uri[] baseAddresses)
+        {
+            return CreateServiceHost(System.Web.Compilation.BuildManager.GetType(constructorString, true), baseAddresses);
+        }
+    }
 }
