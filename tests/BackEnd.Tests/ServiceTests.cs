@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -140,6 +142,34 @@ namespace BackEnd.Tests
             {
                 render.Abort();
                 fax.Abort();
+            }
+        }
+    
+
+        [Fact]
+        public void WebApplicationServesTheServicesThroughTheirSvcFiles()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "BackEnd.sln")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            }
+            Uri address = FreeAddress("wfDispatcher.svc");
+            ProcessStartInfo start = new ProcessStartInfo("mono", String.Format("\"{0}\" --root \"{1}\" --port {2}",
+                typeof(WebHost.Program).Assembly.Location, Path.Combine(root, "003_SelreLio/src/SelreLio"), address.Port)) { UseShellExecute = false, RedirectStandardOutput = true };
+            // ASP.NET's build folder of its own, apart from other tests serving the same site.
+            start.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ServiceTests")).FullName;
+            Process host = Process.Start(start);
+            try
+            {
+                Assert.StartsWith("Serving", host.StandardOutput.ReadLine());
+                Assert.Equal("OK", new wfDispatcherClient(Binding(), new EndpointAddress(address)).ServerStatus());
+                Assert.Equal("OK", new HttpClient { Timeout = TimeSpan.FromSeconds(60) }.GetStringAsync(new Uri(address, "wfRestRender.svc/ServerStatus")).Result);
+            }
+            finally
+            {
+                host.Kill();
+                host.WaitForExit(5000);
             }
         }
     }
