@@ -75,11 +75,19 @@ namespace WebHost
             }
         }
 
-        // SimpleWorkerRequest would take everything after the page's first folder as path info.
+        // SimpleWorkerRequest would take everything after the page's first folder as path info. The path
+        // info is what follows the segment that names a file (a.aspx, b.svc/Operation).
         public override string GetUriPath() { return _Context.Request.Url.AbsolutePath; }
-        public override string GetFilePath() { return _Context.Request.Url.AbsolutePath; }
-        public override string GetPathInfo() { return String.Empty; }
-        public override string GetFilePathTranslated() { return Path.Combine(HttpRuntime.AppDomainAppPath, _Context.Request.Url.AbsolutePath.TrimStart('/')); }
+
+        public override string GetFilePath()
+        {
+            string path = _Context.Request.Url.AbsolutePath;
+            int end = path.IndexOf('.') < 0 ? -1 : path.IndexOf('/', path.IndexOf('.'));
+            return end < 0 ? path : path.Substring(0, end);
+        }
+
+        public override string GetPathInfo() { return _Context.Request.Url.AbsolutePath.Substring(GetFilePath().Length); }
+        public override string GetFilePathTranslated() { return Path.Combine(HttpRuntime.AppDomainAppPath, GetFilePath().TrimStart('/')); }
         public override string GetHttpVerbName() { return _Context.Request.HttpMethod; }
         public override string GetHttpVersion() { return "HTTP/" + _Context.Request.ProtocolVersion; }
         public override string GetRawUrl() { return _Context.Request.RawUrl; }

@@ -152,7 +152,7 @@ namespace SelreLio.WebServices
         }
 
 
-        private string GetIPAddress()
+        internal static string GetIPAddress()
         {
             string strIP = String.Empty;
             try
@@ -172,6 +172,18 @@ namespace SelreLio.WebServices
                 throw ex;
             }
             return strIP;
+        }
+    }
+
+    /// <summary>
+    /// Serves wfRestRender.svc through a WebServiceHost. Mono's WebServiceHostFactory leaves the form the
+    /// .svc file is served by (the service by name) unimplemented.
+    /// </summary>
+    public class wfRestRenderHostFactory : WebServiceHostFactory
+    {
+        public override ServiceHostBase CreateServiceHost(string constructorString, Uri[] baseAddresses)
+        {
+            return CreateServiceHost(System.Web.Compilation.BuildManager.GetType(constructorString, true), baseAddresses);
         }
     }
 }
