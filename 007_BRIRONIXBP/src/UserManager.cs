@@ -270,8 +270,8 @@ namespace BRIRONIX.BP
             try
             {
                 dpc.Add(new InputDataParameter("@xFromUserMsgID", fromUserMsgID, DbType.Int64));
-                dpc.Add(new InputDataParameter("@@xFromMessageID", fromMsgID, DbType.Int64));
-                dpc.Add(new InputDataParameter("@@xToMessageID", toMsgID, DbType.Int64));
+                dpc.Add(new InputDataParameter("@xFromMessageID", fromMsgID, DbType.Int64));
+                dpc.Add(new InputDataParameter("@xToMessageID", toMsgID, DbType.Int64));
 
                 DbUtil.ExecuteSP("fxsp_Rendatra_Message_Reply_cr", dpc, _ConnStr);
             }
