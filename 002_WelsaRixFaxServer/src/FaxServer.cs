@@ -63,6 +63,11 @@ namespace WelsaRix.FaxServer
         private string _configPath = String.Empty;
         private string _servicePath = String.Empty;
 
+        /// <summary>
+        /// true once the workspace subfolder has been appended to the service path
+        /// </summary>
+        private bool _workspaceSet = false;
+
         private int _logFileSize = 4096;
         private int _logFileBackups = 2;
 
@@ -98,7 +103,7 @@ namespace WelsaRix.FaxServer
         public string ServicePath
         {
             get { return _servicePath; }
-            set { _servicePath = value; }
+            set { _servicePath = value; _workspaceSet = false; }
         }
 
         /// <summary>
@@ -262,6 +267,9 @@ namespace WelsaRix.FaxServer
             // our available channel resources
             int channels = _faxDriver.GetChannelCount();
 
+            FaxChannels.Clear();
+            FaxModules.Clear();
+
             // create the managed wrappers for each channel
             for (int i = 0; i < channels; i++)
             {
@@ -294,8 +302,8 @@ namespace WelsaRix.FaxServer
 
             _log.Info("fax service has been started");
             // _started is set only after every step succeeds, so an early false return leaves the
-            // server unstarted and Start may be called again; the channel and module lists are not
-            // cleared between attempts.
+            // server unstarted and Start may be called again; the channel and module lists are
+            // cleared before they are rebuilt.
             return _started = true;
         }
 
@@ -448,7 +456,11 @@ namespace WelsaRix.FaxServer
             if (_servicePath == null || _servicePath.Length == 0)
                 _servicePath = Path.GetTempPath();
 
-            _servicePath = Path.Combine(_servicePath, "WelsaRix.Server");
+            if (!_workspaceSet)
+            {
+                _servicePath = Path.Combine(_servicePath, "WelsaRix.Server");
+                _workspaceSet = true;
+            }
 
             // normalize the working directories
             Directory.CreateDirectory(_servicePath);

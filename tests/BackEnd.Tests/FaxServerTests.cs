@@ -129,6 +129,20 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void StoppedServerStartsAgainWithEachChannelOnceInTheSameWorkspace()
+        {
+            FaxServer server = Start();
+            string workspace = server.ServicePath;
+            int channels = server.FaxChannels.Count;
+            Assert.True(server.Stop());
+
+            Assert.True(server.Start());
+            Assert.Equal(workspace, server.ServicePath);
+            Assert.Equal(channels, server.FaxChannels.Count);
+            Assert.Same(server.FaxChannels[0], server.FaxModules[0].FaxChannels[0]);
+        }
+
+        [Fact]
         public void ChannelSettingsAreCommittedToTheDriverAndItsStatusReadBack()
         {
             FaxServer server = Start();
