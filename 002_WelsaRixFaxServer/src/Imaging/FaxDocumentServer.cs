@@ -155,11 +155,17 @@ namespace WelsaRix.FaxServer.Imaging {
 			
 			try {
 				if (IsPrintStream(inputFile)) {
-					return ConvertPrintStream(inputFile, outputFile);
+					_retCode = ConvertPrintStream(inputFile, outputFile);
+					if (_retCode <= 0) {
+						throw new Exception("internal conversion error");
+					}
+					return _retCode;
 				}
 				if (IsFaxImage(inputFile, ref pagesRendered, ref convertImage)) {
 					if (convertImage) {
-						ConvertImageFile(inputFile, outputFile);
+						if (ConvertImageFile(inputFile, outputFile) == 0) {
+							throw new Exception("internal conversion error");
+						}
 					} 
 					else {
 						File.Copy(inputFile, outputFile, true);
@@ -195,7 +201,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			int ftype = _docServer.outputFileType;
 			if (outputFiles.Length > 1) {
 				// The output type is switched only while intermediate files are produced, and it
-				// is restored before the join. It is not restored if an exception is thrown.
+				// is restored before the join or before an exception is thrown.
 				_docServer.outputFileType = 8;
 			}
 
@@ -214,6 +220,7 @@ namespace WelsaRix.FaxServer.Imaging {
 							File.Delete(fi);
 						}
 					}
+					_docServer.outputFileType = (short)ftype;
 					throw new Exception("internal conversion error");
 				}
 				if (_retCode <= 0) {
@@ -222,6 +229,7 @@ namespace WelsaRix.FaxServer.Imaging {
 							File.Delete(fi);
 						}
 					}
+					_docServer.outputFileType = (short)ftype;
 					throw new Exception(_docServer[(short)_retCode]);
 				}
 				i++;
@@ -474,7 +482,10 @@ namespace WelsaRix.FaxServer.Imaging {
 				Process proc = Process.Start(ec, p);
 				// The wait is capped at 600000 ms (10 minutes). The page count is then read from
 				// the output file and stays 0 if no readable TIFF was written.
-				proc.WaitForExit(600000);
+				if (!proc.WaitForExit(600000)) {
+					proc.Kill();
+					proc.WaitForExit();
+				}
 				
 				try {
 					Image img = Image.FromFile(outputFile);
