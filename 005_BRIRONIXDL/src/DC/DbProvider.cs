@@ -194,10 +194,14 @@ namespace BRIRONIX.DL.DC
                             sqlParam.Size = param.Size;
                         }
 
-                        // The object returned by ConvertFromDbType is unboxed to SqlDbType. This
-                        // works only for DbType values that have a SQL Server entry in the
-                        // mapping.
-                        sqlParam.SqlDbType = (System.Data.SqlDbType)DbProvider.ConvertFromDbType(param.DBType, BRIRONIX.DL.IF.DataProvider.SQLSERVER);
+                        // The object returned by ConvertFromDbType is unboxed to SqlDbType. When
+                        // the mapping has no SQL Server entry, the type inferred from the value
+                        // is kept.
+                        Object sqlType = DbProvider.ConvertFromDbType(param.DBType, BRIRONIX.DL.IF.DataProvider.SQLSERVER);
+                        if (sqlType != null)
+                        {
+                            sqlParam.SqlDbType = (System.Data.SqlDbType)sqlType;
+                        }
                     }
 
                     break;
@@ -250,9 +254,13 @@ namespace BRIRONIX.DL.DC
                         {
                             odbcParam.Size = param.Size;
                         }
-                        // The result is unboxed to OdbcType, so it relies on an ODBC entry
-                        // existing for param.DBType.
-                        odbcParam.OdbcType = (System.Data.Odbc.OdbcType)DbProvider.ConvertFromDbType(param.DBType, BRIRONIX.DL.IF.DataProvider.ODBC);
+                        // The result is unboxed to OdbcType. When no ODBC entry exists for
+                        // param.DBType, the type inferred from the value is kept.
+                        Object odbcType = DbProvider.ConvertFromDbType(param.DBType, BRIRONIX.DL.IF.DataProvider.ODBC);
+                        if (odbcType != null)
+                        {
+                            odbcParam.OdbcType = (System.Data.Odbc.OdbcType)odbcType;
+                        }
                     }
 
                     break;
@@ -314,9 +322,9 @@ namespace BRIRONIX.DL.DC
                             ret = System.Data.SqlDbType.VarBinary;
                             break;
                         case BRIRONIX.DL.IF.DataProvider.ORACLE:
-                            // Binary maps to OracleType.Byte here, while the other providers get a
-                            // variable-length binary type.
-                            ret = System.Data.OracleClient.OracleType.Byte;
+                            // Binary maps to OracleType.Raw, a variable-length binary type like
+                            // the ones the other providers get.
+                            ret = System.Data.OracleClient.OracleType.Raw;
                             break;
                         case BRIRONIX.DL.IF.DataProvider.OLEDB:
                             ret = System.Data.OleDb.OleDbType.VarBinary;
