@@ -118,7 +118,7 @@ namespace BRIRONIX.BL.Data
                 DataParameterCollection dpc = new DataParameterCollection();
                 // The filter text is bound to pParam with a maximum size of 255.
                 dpc.Add(new InputDataParameter(Sql_Parameter.pParam, filter, DbType.String, 255));
-                dtResult = DbUtil.RetrieveDt(Sql_BlackList.Sql_Get_BLPList, dpc, _ConnStr);
+                dtResult = DbUtil.RetrieveDt(Sql_BlackList.Sql_Get_BLPList_Filter, dpc, _ConnStr);
 
             }
             catch (Exception ex)
