@@ -925,6 +925,9 @@ namespace BRIRONIX.BL.Data
             _dataParams.Add(new InputDataParameter("@xAgentID", Convert.ToInt32(agentID),
                                                 System.Data.DbType.Int32));
 
+            if(_ConnStr == null)
+                _ConnStr = new BRIRONIX.DL.DC.DbConnectionString(true);
+
             return DbUtil.RetrieveDt(_sql, _dataParams, _ConnStr);
         }
 
