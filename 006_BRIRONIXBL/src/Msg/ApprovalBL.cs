@@ -122,7 +122,8 @@ namespace BRIRONIX.BL.Msg
 
 				DbUtil.ExecuteSP(SP_fxsp_ApprovalReqList_upd.SP_Name ,ps ,_ConnStr);
                 // A DBNull output converts to 0, so callers get 0 when no approver is returned.
-                approvalUserID = Convert.ToInt64(ps[SP_fxsp_ApprovalReqList_upd.pApproverUserID].Value);
+                object approverValue = ps[SP_fxsp_ApprovalReqList_upd.pApproverUserID].Value;
+                approvalUserID = Convert.IsDBNull(approverValue) ? 0 : Convert.ToInt64(approverValue);
 			}
 			catch(System.Exception ex)
 			{
