@@ -22,6 +22,7 @@ namespace BRIRONIX.BL.UT.Merge
 
         #region Variable
         private static string[] prefixList = new string[] { "[table:", "[bullet:", "[number:" };
+        [ThreadStatic]
         private static string prefixStr = string.Empty;
         #endregion
 
@@ -67,7 +68,7 @@ namespace BRIRONIX.BL.UT.Merge
 
                     if (HasMultiValues(inputText, startDelimIndex))
                     {
-                        startDelimIndex = inputText.IndexOf(prefixStr);
+                        startDelimIndex = inputText.IndexOf(prefixStr, StringComparison.OrdinalIgnoreCase);
                         endDelimIndex = inputText.IndexOf("]", startDelimIndex);
 
                         string multiValuesStr = inputText.Substring(startDelimIndex, endDelimIndex - startDelimIndex).Remove(0, prefixStr.Length).Trim();
@@ -156,7 +157,7 @@ namespace BRIRONIX.BL.UT.Merge
 
                 for (int j = 0; j < listRowsData.Length; j++)
                 {
-                    listRowsData[j] = string.Format("{0}{1}{2}", listRowsData[j], listUIRows[j].Trim(), separator[i]);
+                    listRowsData[j] = string.Format("{0}{1}{2}", listRowsData[j], j < listUIRows.Length ? listUIRows[j].Trim() : string.Empty, separator[i]);
                 }
             }
 
@@ -210,12 +211,17 @@ namespace BRIRONIX.BL.UT.Merge
                 string[] tblUIRows = tblButDef[i].Trim().Split(new string[] { "||" }, StringSplitOptions.None);
                 if (i == 0)
                 {
-                    tblData = new string[tblUIRows.Length, tblButDef.Length];
+                    int maxRows = 0;
+                    foreach (string colData in tblButDef)
+                    {
+                        maxRows = Math.Max(maxRows, colData.Trim().Split(new string[] { "||" }, StringSplitOptions.None).Length);
+                    }
+                    tblData = new string[maxRows, tblButDef.Length];
                 }
 
-                for (int j = 0; j < tblUIRows.Length; j++)
+                for (int j = 0; j < tblData.GetLength(0); j++)
                 {
-                    tblData[j, i] = tblUIRows[j].Trim();
+                    tblData[j, i] = j < tblUIRows.Length ? tblUIRows[j].Trim() : string.Empty;
                 }
             }
 
