@@ -415,7 +415,7 @@ namespace BRIRONIX.BP.Dir
                     }
                     else
                     {
-                        if (string.IsNullOrWhiteSpace(documentPath[i].Trim()))
+                        if (string.IsNullOrWhiteSpace(documentPath[i]))
                         {
                             Document doc1 = bl_doc.GetDocByNameUser(documentName[i].Trim(), userID);
                             if (doc1 == null)
@@ -1986,7 +1986,10 @@ namespace BRIRONIX.BP.Dir
                     {
                         valid_user = false;
                     }
-                    users.Add(u);
+                    else
+                    {
+                        users.Add(u);
+                    }
 
                     if (!valid_user)
                     {
@@ -2314,7 +2317,10 @@ namespace BRIRONIX.BP.Dir
                 {
                     IDocRetrieval bl_doc = ProviderBL.CreateDocRetrProvider(_ConnStr);
                     Document doc = bl_doc.GetDocByID(Convert.ToInt64(cpid));
-                    ufs.DefaultSendCoverPage = doc.DocName;
+                    if (doc != null)
+                    {
+                        ufs.DefaultSendCoverPage = doc.DocName;
+                    }
                 }
                 ufs.DefaultSendFaxFormat = UserHelper.LookupUserConfig(uc, "FAX.SEND.DEFAULT.ADDR.TYPE").Trim().Equals("2") ? "Fax" : "Raw Fax";
                 ufs.DialPrefix = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.PREFIX");
@@ -2325,10 +2331,10 @@ namespace BRIRONIX.BP.Dir
                     (sRule.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No prefix")));
                 ufs.DialSuffix = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.SUFFIX");
                 string sRule2 = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.SUFFIX.RULE");
-                ufs.DialSuffixRule = sRule.Trim().Equals("1") ? "Use agent configuration only" :
-                    (sRule.Trim().Equals("2") ? "Use domain configuration only" :
-                    (sRule.Trim().Equals("3") ? "Use agent then domain configuration (append)" :
-                    (sRule.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No suffix")));
+                ufs.DialSuffixRule = sRule2.Trim().Equals("1") ? "Use agent configuration only" :
+                    (sRule2.Trim().Equals("2") ? "Use domain configuration only" :
+                    (sRule2.Trim().Equals("3") ? "Use agent then domain configuration (append)" :
+                    (sRule2.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No suffix")));
                 int maxByte = Convert.ToInt32(UserHelper.LookupUserConfig(uc, "FAX.RECV.FORWARD.ATTACH.MAXBYTES_1"));
                 ufs.EmailRecvAttachMaxSize = maxByte == 0 ? "Unlimited" : (maxByte > 1000 ? string.Format("{0} MB", maxByte / 1000) : string.Format("{0} KB", maxByte));
                 ufs.EmailRecvNotifyFormat = UserHelper.LookupUserConfig(uc, "FAX.RECV.FORWARD.ATTACH_1").Trim().Equals("1") ? "With Attachment" : "Without Attachment";
