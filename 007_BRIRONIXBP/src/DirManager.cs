@@ -613,7 +613,7 @@ namespace BRIRONIX.BP
               // GroupName, the import-level setting is used, and only when an import group name
               // exists. If the row has a GroupName, the row's ContactGroupViewOnly is used when it
               // parses as a bool, and the import setting otherwise.
-              contact.IsContactGrpViewOnly = string.IsNullOrWhiteSpace(dr["GroupName"].ToString().Trim()) ? string.IsNullOrWhiteSpace(importInfo.ContactGrpName.Trim()) ? false : isViewOnly : (bool.TryParse(dr["ContactGroupViewOnly"].ToString().Trim(), out isViewGrpOnly) ? isViewGrpOnly : isViewOnly);
+              contact.IsContactGrpViewOnly = string.IsNullOrWhiteSpace(dr["GroupName"].ToString().Trim()) ? string.IsNullOrWhiteSpace(importInfo.ContactGrpName) ? false : isViewOnly : (bool.TryParse(dr["ContactGroupViewOnly"].ToString().Trim(), out isViewGrpOnly) ? isViewGrpOnly : isViewOnly);
               contact.IsRRSOn = importInfo.NotifySendSuccess;
               contact.IsRRFOn = importInfo.NotifySendFail;
               contact.ContactTypeID = (int)ContactType.Individual;
@@ -704,12 +704,14 @@ namespace BRIRONIX.BP
           if (importInfo.ContactGrpID > 0)
           {
             refEmpty = true;
-            targetGrp = new Contact { ContactID = importInfo.ContactGrpID };
+            targetGrp = new Contact { ContactID = importInfo.ContactGrpID, AddressList = abRetr.GetContactGrpListByID(importInfo.ContactGrpID) };
           }
           else if (!string.IsNullOrWhiteSpace(importInfo.ContactGrpName) && addrBookID > 0)
           {
             refEmpty = true;
             targetGrp = abRetr.GetContactGrpByName(importInfo.UserID, addrBookID, importInfo.ContactGrpName);
+            if (targetGrp != null)
+              targetGrp.AddressList = abRetr.GetContactGrpListByID(targetGrp.ContactID);
           }
           if (refEmpty)
             ImportContactGroup(targetGrp, contactList, importInfo.ContactGrpName, importInfo.ContactGrpDesc, importInfo.UserID, addrBookID, importInfo.VisibilityID);
