@@ -52,10 +52,10 @@ namespace BRIRONIX.BP.Helper
 
         public static string LookupDmnConfig(List<DomainConfig> cfgList, string configID)
         {
-            // Only the stored ID is upper-cased, so configID must already be upper case to match.
-            // If no entry matches, Find returns null and reading ConfigValue throws
-            // NullReferenceException.
-            string value = cfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals(configID)).ConfigValue;
+            // Both the stored ID and configID are upper-cased, so matching ignores case.
+            // If no entry matches, Find returns null and null is returned.
+            DomainConfig config = cfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals(configID.ToUpperInvariant()));
+            string value = config == null ? null : config.ConfigValue;
 
             return value;
         }
