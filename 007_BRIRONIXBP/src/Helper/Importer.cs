@@ -129,8 +129,8 @@ namespace BRIRONIX.BP.Helper
 
                         // In headerless CSV mode the position of the entry in the custom header
                         // line is used, and any source name is ignored. A target key that is not a
-                        // default header adds a new mapping, and the row assignment for it then
-                        // fails on a missing column.
+                        // default header adds a new mapping, which the row loop skips because no
+                        // table column matches it.
                         nvc[kv[0].Trim().ToLower()] = importInfo.FileType == 1 && !importInfo.HasHeader ? idx.ToString() : kv[1].Trim();
                     }
                     else
@@ -152,6 +152,11 @@ namespace BRIRONIX.BP.Helper
                 // the table columns; DataTable column lookup ignores case when names are unique.
                 for (int idx = 0; idx < nvc.Count; idx++)
                 {
+                    if (!dt.Columns.Contains(nvc.GetKey(idx).Trim()))
+                    {
+                        continue;
+                    }
+
                     if (string.IsNullOrWhiteSpace(nvc[idx].Trim()))
                     {
                         r[nvc.GetKey(idx).Trim()] = string.Empty;
@@ -188,11 +193,12 @@ namespace BRIRONIX.BP.Helper
         {
             AppServer app = new AppServer();
 
-            // The name has one-second resolution, so two uploads in the same second map to the
-            // same temp file name.
+            // The name combines a timestamp with a unique suffix so each upload gets its own
+            // temp file name.
             string tempPath = app.MapTempPath(
-                string.Format("{0}.{1}",
+                string.Format("{0}_{1}.{2}",
                     DateTime.UtcNow.ToString("yyyyMMddHHmmss"),
+                    Guid.NewGuid().ToString("N"),
                     importInfo.FileType == 1 ? "csv" : "mdb")
             );
 
@@ -211,8 +217,9 @@ namespace BRIRONIX.BP.Helper
             AppServer app = new AppServer();
 
             string tempPath = app.MapTempPath(
-                string.Format("{0}.csv",
-                    DateTime.UtcNow.ToString("yyyyMMddHHmmss")));
+                string.Format("{0}_{1}.csv",
+                    DateTime.UtcNow.ToString("yyyyMMddHHmmss"),
+                    Guid.NewGuid().ToString("N")));
 
             FileManager fileManager = new FileManager();
 
