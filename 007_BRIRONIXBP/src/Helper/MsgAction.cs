@@ -93,8 +93,10 @@ namespace BRIRONIX.BP.Helper
             if (folderID == 0)
                 folderType = "SYS";
 
+            int reqFolderID = folderID; string reqFolderType = folderType;
             foreach (Owner msg in msgList)
             {
+                folderID = reqFolderID; folderType = reqFolderType;
                 // if it's to move spam to inbox, check if the caller is blacklisted
                 if (folderID == 0 && provider.GetMessageInfoByID(msg.MessageID).MessageTypeID == 2)
                 {
@@ -863,9 +865,9 @@ namespace BRIRONIX.BP.Helper
                     }
                 }
 
-                // The image is printed only when printWith is numerically greater than WITH, and
+                // The image is printed in every mode except BANNER_ONLY, and
                 // only when image bytes exist.
-                if (imgBytes != null && printWith > (int)Printer.WithBanner.WITH)
+                if (imgBytes != null && printWith != (int)Printer.WithBanner.BANNER_ONLY)
                 {
                     using (Stream tifStream = new MemoryStream(imgBytes))
                     {
