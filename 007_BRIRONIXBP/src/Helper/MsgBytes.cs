@@ -77,7 +77,7 @@ namespace BRIRONIX.BP.Helper
                 Document document = ProviderBL.CreateDocRetrProvider(connStr).GetDocByID(documentID);
                 DocStore ds = Retrieval.GetDocStore(document.StorageID, connStr);
                 var tifFile = Path.ChangeExtension(document.UploadPath, ".tif");
-                Storage storage = new Storage(ds, document.UploadPath, false);
+                Storage storage = new Storage(ds, tifFile, false);
 
                 using (FileManager fileManager = new FileManager(ds.LoginName, ds.LoginPwd))
                 {
