@@ -245,6 +245,8 @@ namespace BackEnd.Tests
             Assert.Equal("7884420712345", DialString(custom, rule, false, 1, 0, "", "4420712345", "9", "*", 0));
             // A raw fax keeps the number and takes the agent's raw prefix.
             Assert.Equal("54420712345", DialString(custom, rule, true, 1, 0, "", "4420712345", "9", "*", 0));
+            // Raw dial rule 2 puts the affixes on before the custom rules, which keep them.
+            Assert.Equal("54420712345", DialString(none, rule, true, 1, 0, "", "4420712345", "9", "*", 2));
         }
 
         [Fact]

@@ -375,9 +375,9 @@ namespace BRIRONIX.BP.Helper
                         sysSortDialString = AppendPrefixNSuffix(sysSortDialString, extension, dialPrefixRule, dialSuffixRule, agentPrefix,
                             agentSuffix, dmnPrefix, dmnSuffix);
                     }
-                    // The custom-rule result is built from cleansedAddr, so the affixes added just
-                    // above under mode 2 are replaced by it.
-                    sysSortDialString = DoCustomDialingRules(dt, isRawFax, cleansedAddr, out isCustom);
+                    // The custom rules run on the current dial string, so under mode 2 they see the
+                    // affixes added just above.
+                    sysSortDialString = DoCustomDialingRules(dt, isRawFax, sysSortDialString, out isCustom);
                 }
 
                 // Modes 0 and 1 add the affixes after the custom rules; mode 2 does not add them
