@@ -121,12 +121,12 @@ namespace BRIRONIX.BP.Msg
                 {
                     // Keys are compared without delimiters and without case. A match keeps the
                     // stored key but takes the new value, and a miss adds the replacement key
-                    // exactly as given.
+                    // without its delimiters.
                     KeyValuePair<string, string> pair = tokenList.Find(p => p.Key.Trim().ToUpperInvariant().Equals(_ReplaceTokenList.GetKey(i).Replace("$$", "").Trim().ToUpperInvariant()));
 
                     if (pair.Key == null)
                     {
-                        tokenList.Add(new KeyValuePair<string, string>(_ReplaceTokenList.GetKey(i).Trim(), _ReplaceTokenList.Get(i).Trim()));
+                        tokenList.Add(new KeyValuePair<string, string>(_ReplaceTokenList.GetKey(i).Replace("$$", "").Trim(), _ReplaceTokenList.Get(i).Trim()));
                     }
                     else
                     {
