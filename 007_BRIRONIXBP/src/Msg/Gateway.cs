@@ -277,7 +277,7 @@ namespace BRIRONIX.BP.Msg
                 {
                     List<OBNotify> notifyList = new List<OBNotify>();
 
-                    if (!string.IsNullOrWhiteSpace(recpNotifyAddrList[i].Trim()))
+                    if (!string.IsNullOrWhiteSpace(recpNotifyAddrList[i]))
                     {
                         //-- only input notify address is email
                         EmailParser emailParser = new EmailParser(recpNotifyAddrList[i].Trim());
@@ -353,7 +353,7 @@ namespace BRIRONIX.BP.Msg
             {
                 for (int i = 0; i < docNameList.Length; i++)
                 {
-                    if (string.IsNullOrWhiteSpace(docPathList[i].Trim()) && docByteList[i] == null)
+                    if (string.IsNullOrWhiteSpace(docPathList[i]) && docByteList[i] == null)
                     {
                         IDocRetrieval docMgr = ProviderBL.CreateDocRetrProvider(this._ConnStr);
                         Document tempDoc = docMgr.GetDocByName(docNameList[i].Trim());
