@@ -596,7 +596,7 @@ namespace BRIRONIX.BP.Msg
                         // For notifications to non-TIF/PDF addresses, the format comes from the
                         // user's attachment-format config. It must be a valid DownloadFileType
                         // name or Enum.Parse throws.
-                        DownloadFileType attachType = (isTifOrPdf ? (DownloadFileType)Enum.Parse(typeof(DownloadFileType), parser.FileFormat.Trim()) : (DownloadFileType)Enum.Parse(typeof(DownloadFileType), Retrieval.GetConfigValue(this._Sender.UserID, "RENDER.EMAIL.ATTACHMENT.FORMAT", this._ConnStr)));
+                        DownloadFileType attachType = (isTifOrPdf ? (DownloadFileType)Enum.Parse(typeof(DownloadFileType), parser.FileFormat.Trim(), true) : (DownloadFileType)Enum.Parse(typeof(DownloadFileType), Retrieval.GetConfigValue(this._Sender.UserID, "RENDER.EMAIL.ATTACHMENT.FORMAT", this._ConnStr)));
 
                         Retrieval.GetConfigValue(this._Sender.UserID, "RENDER.OUTPUT.FILE.TYPE", this._ConnStr).Trim().ToUpperInvariant().Equals("G4");
                         try
@@ -939,9 +939,9 @@ namespace BRIRONIX.BP.Msg
                     if (this._WithAttach)
                     {
                         string contentType = "image/tiff";
-                        // Enum.Parse here is case-sensitive, so a format not matching a
-                        // DownloadFileType name exactly throws into the outer catch.
-                        if ((DownloadFileType)Enum.Parse(typeof(DownloadFileType), parser.FileFormat) == DownloadFileType.PDF)
+                        // Enum.Parse here ignores case, so a format not matching a
+                        // DownloadFileType name throws into the outer catch.
+                        if ((DownloadFileType)Enum.Parse(typeof(DownloadFileType), parser.FileFormat, true) == DownloadFileType.PDF)
                             contentType = "application/pdf";
 
                         // The file name and the upload query string both come from
@@ -963,7 +963,7 @@ namespace BRIRONIX.BP.Msg
                         log.DebugFormat("[SEND HTTP]HttpMethod: {0}", httpMethod);
 
                         byte[] msgBytes = null;
-                        DownloadFileType downType = (DownloadFileType)Enum.Parse(typeof(DownloadFileType), parser.FileFormat);
+                        DownloadFileType downType = (DownloadFileType)Enum.Parse(typeof(DownloadFileType), parser.FileFormat, true);
                         try
                         {
                             msgBytes = MsgBytes.GetMsgFileInBytes(this._ID, this._Sender.UserID, this._IsMsg, downType, new List<int>(), (downType == DownloadFileType.PDF), this._BorderTextList, out this._PagesDelivered, _ConnStr);
