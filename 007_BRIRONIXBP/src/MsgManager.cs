@@ -249,7 +249,6 @@ namespace BRIRONIX.BP
           DateIn = job.DateIn
         };
         
-        hasOCR = this.DelegateOCRMsg(destUser.DomainID, xsact.DocumentID, 0, string.Empty, fileBytes);
         if (intUserList.Count > 0)
         {
           Transact destInfo = xsact;
@@ -273,6 +272,7 @@ namespace BRIRONIX.BP
             }
           }
         }
+        hasOCR = this.DelegateOCRMsg(destUser.DomainID, xsact.DocumentID, 0, string.Empty, fileBytes);
       }
       catch (GARTEVIOException fe)
       {
@@ -548,6 +548,7 @@ namespace BRIRONIX.BP
       OBMsgCreated retVal = null;
       try
       {
+        _MessageID = 0;
         log.DebugFormat("[SendMsg]UserID:{0}; IsDelegated:{1}; SendType: {2}; SendFrmType: {3}", _UserID, isDelegated ? delegatorID : 0, sendType, sendFrmType);
         if (recpList.Count == 0)
         {
@@ -946,6 +947,9 @@ namespace BRIRONIX.BP
       xsactObj.AdditionalInfo["MSB"] = Convert.ToInt32(msb).ToString();
       // One shadow record is written per notify address. When there are none, a single blank
       // shadow is still written so that every transaction has one.
+      int recpAddrTypeID = xsactObj.AddressTypeID;
+      string recpDisplayAddr = xsactObj.DisplayAddr;
+      string recpCanonicalAddr = xsactObj.CanonicalAddr;
       Transact shadow = xsactObj;
 
       if (notifyList.Count > 0)
@@ -967,6 +971,9 @@ namespace BRIRONIX.BP
         shadow.CanonicalAddr = string.Empty;
         _MsgBL.CreateOBShadow(shadow);
       }
+      xsactObj.AddressTypeID = recpAddrTypeID;
+      xsactObj.DisplayAddr = recpDisplayAddr;
+      xsactObj.CanonicalAddr = recpCanonicalAddr;
 
       // Cover merging happens per recipient, after the transaction ID exists, because the merged
       // output is keyed by TransactID. seq counts only merge documents, starting at 1.
@@ -1181,12 +1188,13 @@ namespace BRIRONIX.BP
       catch (GARTEVIOException fe)
       {
         // Only a wrapped send failure (1002003) is rethrown as 1002004. Any other
-        // GARTEVIOException ends the loop without being rethrown, so later recipients are not
+        // GARTEVIOException ends the loop and is rethrown as it is, so later recipients are not
         // sent.
         if (fe.ErrorCode == 1002003)
         {
           throw new GARTEVIOException(1002004, "Failed to send broadcast message(s)!", fe.ExceptionObj);
         }
+        throw fe;
       }
       catch (System.Exception e)
       {
@@ -2053,9 +2061,9 @@ namespace BRIRONIX.BP
           }
           else if (xsact.Status == 28)
           {
-            // Status 28 fails again with a notice when the number is no longer blocklisted. It
-            // proceeds only while it is still listed.
-            if (!MsgHelper.IsBlackListed(this._UserID, xsact.FaxCleansedAddr, _ConnStr, 1)) { CreateSenderNotification(xsact.TransactID, true); return rerender; }
+            // Status 28 fails again with a notice while the number is still blocklisted. It
+            // proceeds only once it is no longer listed.
+            if (MsgHelper.IsBlackListed(this._UserID, xsact.FaxCleansedAddr, _ConnStr, 1)) { CreateSenderNotification(xsact.TransactID, true); return rerender; }
           }
 
           this.AssignDeliveryTemplates(xsact);
