@@ -37,10 +37,12 @@ namespace BRIRONIX.BP.Render
             foreach (long msgID in msgList)
             {
                 // Each message is fetched as TIFF with no pages deselected, so frames can be
-                // joined before any PDF conversion. pagesCount is overwritten on every pass, so it
-                // ends up holding only the last message's count.
+                // joined before any PDF conversion. Each message's count is added to pagesCount,
+                // so it ends up holding the total of the joined document.
+                int msgPages;
                 byte[] result = RetrieveDeliverPages.ReturnPagesInBytes(msgID, true, DownloadFileType.TIF,
-                    new List<int>(), skipBroken, encoder, printInfoList[i], out pagesCount, connStr);
+                    new List<int>(), skipBroken, encoder, printInfoList[i], out msgPages, connStr);
+                pagesCount += msgPages;
 
                 // A null result aborts the whole batch unless skipBroken is set. In that case the
                 // message is left out of the joined output.
@@ -283,8 +285,8 @@ namespace BRIRONIX.BP.Render
                             throw new Exception(string.Format("Image not found! [{0}]!", id.ToString()));
                         }
 
-                        // Unlike the TIFF path, the count comes from the stored metadata before
-                        // page removal, so it can exceed the pages actually in the PDF.
+                        // The stored metadata count is replaced below by the count read after
+                        // page removal.
                         pagesCount = imgMeta.PageCount;
                         stream = new MemoryStream(((FileMetaInfo)imgMeta).FileBytes);
 
@@ -304,6 +306,7 @@ namespace BRIRONIX.BP.Render
                             throw new Exception(string.Format("No stream! [{0}]!", id.ToString()));
                         }
 
+                        pagesCount = ImgConvert.GetFrameCount((stream as MemoryStream).ToArray());
                         bytes = ConvertIntoPdf(stream);
 
                     }
