@@ -738,7 +738,7 @@ namespace BRIRONIX.BP.Retr
             // defaults.
             if (fileInfo.Exists)
             {
-                using (var fs = new FileStream(fullPath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (var fs = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     var xReader = new XmlTextReader(fs);
                     // With no resolver set, external entities and DTD references in the folder
@@ -1184,7 +1184,7 @@ namespace BRIRONIX.BP.Retr
                         }
                     }
 
-                    if (!String.IsNullOrWhiteSpace(childTvd.Category))
+                    if (!String.IsNullOrWhiteSpace(childTvd.Category) && xmlTypes != XmlTypes.Message)
                         writer.WriteAttributeString("Category", childTvd.Category);
 
                     //Selected
@@ -1197,8 +1197,8 @@ namespace BRIRONIX.BP.Retr
                     {
                         writer.WriteAttributeString("ExpandMode", "ServerSideCallback");
 
-                        // This writes Category a second time for transaction children that already
-                        // have one, which gives a duplicate XML attribute.
+                        // Transaction children always get Category "1" here; their own category
+                        // is not written above.
                         if(xmlTypes == XmlTypes.Message)
                             writer.WriteAttributeString("Category", "1");
                     }
