@@ -178,7 +178,7 @@ namespace BRIRONIX.BP
                 }
 
                 // config the time and date
-                DateTimeFormatInfo dtfi = new DateTimeFormatInfo();
+                DateTimeFormatInfo dtfi = (DateTimeFormatInfo)ci.DateTimeFormat.Clone();
                 try
                 {
                     // The chosen culture's own short date and long time patterns are the fallback.
