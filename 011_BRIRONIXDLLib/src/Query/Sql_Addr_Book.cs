@@ -379,8 +379,8 @@ namespace BRIRONIX.DL.Lib.Query
         {
             get
             {
-                // Same sharing rule, limited to single contacts (type 1) and excluding address
-                // types 2 and 9. This is the reverse of the type filter in the per-book fax list.
+                // Same sharing rule, limited to single contacts (type 1) with address
+                // types 2 or 9. This is the same type filter as in the per-book fax list.
                 return @"SELECT a.xSelectableContact, a.xDisplayName, a.xCompName As xCompanyName, a.xContactTypeID, 
                   a.xIsRRFOn, a.xIsRRSOn, a.xAddressTypeID, a.xDisplayAddress, a.xCanonicalAddress, a.xAddressID,
                   CASE WHEN a.xIsRRFOn != 0 OR a.xIsRRSOn != 0 THEN dbo.fxfn_Recp_NotifyAddr_get(a.xContactID)
@@ -389,7 +389,7 @@ namespace BRIRONIX.DL.Lib.Query
                 WHERE ((a.xDomainID = dbo.fxfn_DomainID_get(@xParam) AND a.xUserID <> @xParam AND a.xVisibilityID = 2) OR (a.xUserID <> @xParam AND a.xVisibilityID = 3))
                 AND a.xIsSelfContact <> 1 
                 AND a.xIsContactGrpViewOnly = 0 
-                AND a.xAddressTypeID NOT IN (2, 9) 
+                AND a.xAddressTypeID IN (2, 9) 
                 AND a.xContactTypeID = 1
                 ORDER BY a.xContactTypeID,a.xDisplayName,a.xAddressTypeID;";
             }
