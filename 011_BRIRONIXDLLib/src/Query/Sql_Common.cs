@@ -67,7 +67,7 @@ namespace BRIRONIX.DL.Lib.Query
             // Each address type is kept only when the user holds the SEND.CTRL.USER_ permission
             // suffixed with its ID; types with a null xAddressCtrl are never offered.
             return @"SELECT e.xAddressTypeName,e.xAddressTypeID FROM (
-									SELECT xAddressTypeID,xAddressTypeName, dbo.fxfn_User_Permission_get(@xParam,N'SEND.CTRL.USER_' + CONVERT(varchar(1),xAddressTypeID)) xIsAllow, xAddressCtrl   
+									SELECT xAddressTypeID,xAddressTypeName, dbo.fxfn_User_Permission_get(@xParam,N'SEND.CTRL.USER_' + CONVERT(varchar(11),xAddressTypeID)) xIsAllow, xAddressCtrl   
 									FROM dbo.fxtb_Address_Types WITH (NOLOCK) 
 									WHERE xAddressCtrl IS NOT NULL ) e 
 									WHERE e.xIsAllow = 1 
@@ -83,7 +83,7 @@ namespace BRIRONIX.DL.Lib.Query
             // the type ID; no ORDER BY, so row order is not fixed.
             return @"SELECT e.xAddressTypeName,e.xAddressTypeID 
 									FROM ( 
-									SELECT xAddressTypeID,xAddressTypeName, dbo.fxfn_User_Permission_get(@xParam,N'RECV.CTRL.USER.FORWARD_' + CONVERT(varchar(1),xAddressTypeID)) xIsAllow, xAddressCtrl 
+									SELECT xAddressTypeID,xAddressTypeName, dbo.fxfn_User_Permission_get(@xParam,N'RECV.CTRL.USER.FORWARD_' + CONVERT(varchar(11),xAddressTypeID)) xIsAllow, xAddressCtrl 
 									FROM dbo.fxtb_Address_Types WITH (NOLOCK) 
 									WHERE xAddressCtrl IS NOT NULL ) e 
 									WHERE e.xIsAllow = 1;";
