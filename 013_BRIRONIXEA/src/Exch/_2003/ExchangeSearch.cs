@@ -295,10 +295,9 @@ namespace BRIRONIX.EA.Exch._2003
                                 string email = childN.ChildNodes[1]["d:email1"] == null ? (childN.ChildNodes[1]["d:email2"] == null ? childN.ChildNodes[1]["d:email3"].InnerText : childN.ChildNodes[1]["d:email2"].InnerText) : childN.ChildNodes[1]["d:email1"].InnerText;
                                 if (email.Contains("\""))
                                 {
-                                    // Keeps text from just after the first quote; the length
-                                    // passed is the last quote's index minus one, e.g. "\"a@b\"
+                                    // Keeps text between the first and last quotes, e.g. "\"a@b\"
                                     // <x>" gives "a@b".
-                                    email = email.Substring(email.IndexOf('"') + 1, email.LastIndexOf('"') - 1);
+                                    email = email.Substring(email.IndexOf('"') + 1, email.LastIndexOf('"') - email.IndexOf('"') - 1);
                                 }
                                 EmailParser em = new EmailParser(email);
                                 if (em.IsValid)
