@@ -59,7 +59,7 @@ namespace BRIRONIX.EA.Exch._2003
             _Server = server;
             if (_Server.Trim().ToUpperInvariant().Trim('/').EndsWith("EXCHANGE"))
             {
-                _Server = _Server.Substring(0, _Server.ToUpper().IndexOf("EXCHANGE") - 1);
+                _Server = _Server.Substring(0, _Server.ToUpper().LastIndexOf("EXCHANGE") - 1);
             }
             _Domain = domain;
             _UserName = username;
@@ -145,7 +145,7 @@ namespace BRIRONIX.EA.Exch._2003
                 response = GetResponse(
                     request,
                     string.Format("destination={0}&username={1}\\{2}&password={3}", iPos == -1 ? string.Format("{0}/", Server) : Server.Trim()
-                                                                                    , Domain.Trim(), UserName.Trim(), Password.Trim()));
+                                                                                    , Uri.EscapeDataString(Domain.Trim()), Uri.EscapeDataString(UserName.Trim()), Uri.EscapeDataString(Password.Trim())));
 
                 // Fewer than two cookies means the OWA login did not succeed.
                 if (response.Cookies.Count < 2)
