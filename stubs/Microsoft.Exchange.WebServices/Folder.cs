@@ -35,6 +35,8 @@ namespace Microsoft.Exchange.WebServices.Data
         }
 
         public int PageSize { get; private set; }
+
+        public int Offset { get; set; }
     }
 
     /// <summary>
@@ -102,6 +104,10 @@ namespace Microsoft.Exchange.WebServices.Data
         }
 
         public Collection<TItem> Items { get; private set; }
+
+        public bool MoreAvailable { get; internal set; }
+
+        public int? NextPageOffset { get; internal set; }
     }
 
     public class Folder
@@ -166,16 +172,25 @@ namespace Microsoft.Exchange.WebServices.Data
         }
 
         /// <summary>
-        /// The items directly in this folder, up to the view's page size, that match the filter.
+        /// The items directly in this folder, from the view's offset and up to its page size, that
+        /// match the filter.
         /// </summary>
         public FindItemsResults<Item> FindItems(SearchFilter searchFilter, ItemView view)
         {
             XmlElement message = _Service.Send(string.Format(
                 "<m:FindItem Traversal=\"Shallow\"><m:ItemShape><t:BaseShape>AllProperties</t:BaseShape></m:ItemShape>" +
-                "<m:IndexedPageItemView MaxEntriesReturned=\"{0}\" Offset=\"0\" BasePoint=\"Beginning\" />{1}" +
+                "<m:IndexedPageItemView MaxEntriesReturned=\"{0}\" Offset=\"{3}\" BasePoint=\"Beginning\" />{1}" +
                 "<m:ParentFolderIds>{2}</m:ParentFolderIds></m:FindItem>",
-                view.PageSize, Restriction(searchFilter), FolderIdXml(Id)));
+                view.PageSize, Restriction(searchFilter), FolderIdXml(Id), view.Offset));
             FindItemsResults<Item> results = new FindItemsResults<Item>();
+            // The server says whether the page reached the last item, and where the next page starts.
+            XmlElement root = (XmlElement)message.SelectSingleNode("m:RootFolder", ExchangeService.NamespaceManager(message.OwnerDocument));
+            int next;
+            results.MoreAvailable = root != null && root.GetAttribute("IncludesLastItemInRange") == "false";
+            if (results.MoreAvailable && int.TryParse(root.GetAttribute("IndexedPagingOffset"), out next))
+            {
+                results.NextPageOffset = next;
+            }
             foreach (XmlElement e in message.SelectNodes("m:RootFolder/t:Items/*", ExchangeService.NamespaceManager(message.OwnerDocument)))
             {
                 results.Items.Add(Item.Read(e));

@@ -242,12 +242,21 @@ namespace BRIRONIX.EA.ExtSource.Exch._2010
             // An empty folder skips FindItems and returns the empty collection.
             if (totalFolderCount > 0)
             {
-                // The view is sized to TotalCount so that all items come in one page. The filter
-                // keeps only items whose class is exactly "IPM.Contact".
+                // The view is sized to TotalCount; if the server caps the page, the remaining
+                // pages are requested by offset. The filter keeps only items whose class is
+                // exactly "IPM.Contact".
                 Microsoft.Exchange.WebServices.Data.ItemView iv = new Microsoft.Exchange.WebServices.Data.ItemView(totalFolderCount);
                 Microsoft.Exchange.WebServices.Data.SearchFilter sf = new SearchFilter.IsEqualTo(Microsoft.Exchange.WebServices.Data.ItemSchema.ItemClass, "IPM.Contact");
-                Microsoft.Exchange.WebServices.Data.FindItemsResults<Microsoft.Exchange.WebServices.Data.Item> results = rootContactFolder.FindItems(sf, iv);
-                items = results.Items;
+                Microsoft.Exchange.WebServices.Data.FindItemsResults<Microsoft.Exchange.WebServices.Data.Item> results;
+                do
+                {
+                    results = rootContactFolder.FindItems(sf, iv);
+                    foreach (Microsoft.Exchange.WebServices.Data.Item itm in results.Items)
+                    {
+                        items.Add(itm);
+                    }
+                    iv.Offset = results.NextPageOffset ?? 0;
+                } while (results.MoreAvailable && results.NextPageOffset.HasValue);
             }
             return items;
         }
