@@ -5,6 +5,7 @@ namespace BRIRONIX.Entity.AD
     /// <summary>
     /// One sync log line with its level and message.
     /// </summary>
+    [Serializable]
     public class SyncLog
     {
         private SyncLogLevel _LogLevel = SyncLogLevel.All;
