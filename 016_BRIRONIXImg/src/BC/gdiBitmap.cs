@@ -90,7 +90,20 @@ namespace BRIRONIX.Img.BC
                         break;
                 }
             }
-            this.Save(filename, bmp, PixelFormat.Format24bppRgb);
+            PixelFormat pixelFormat = PixelFormat.Format24bppRgb;
+            if (this.bmi.biBitCount == 1)
+            {
+                pixelFormat = PixelFormat.Format1bppIndexed;
+            }
+            else if (this.bmi.biBitCount == 4)
+            {
+                pixelFormat = PixelFormat.Format4bppIndexed;
+            }
+            else if (this.bmi.biBitCount == 8)
+            {
+                pixelFormat = PixelFormat.Format8bppIndexed;
+            }
+            this.Save(filename, bmp, pixelFormat);
         }
 
         public void Save(string filename, ImageFormat fmt, PixelFormat pixelFormat)
