@@ -306,9 +306,9 @@ namespace BRIRONIX.Img.Util
                     // Uses a threshold to set to black or white value
 
                     int th = 500;
-                    // This sums bytes 1 to 3 of the 4-byte pixel (GDI+ memory order is B,G,R,A).
+                    // This sums bytes 0 to 2 of the 4-byte pixel (GDI+ memory order is B,G,R,A).
                     // The pixel's bit is set only when the sum exceeds 500.
-                    if (sourceBuffer[sourceIndex + 1] + sourceBuffer[sourceIndex + 2] + sourceBuffer[sourceIndex + 3] > th)
+                    if (sourceBuffer[sourceIndex] + sourceBuffer[sourceIndex + 1] + sourceBuffer[sourceIndex + 2] > th)
                     {
                         pixelValue += (byte)threshold;
                     }
