@@ -55,6 +55,7 @@ namespace BackEnd.Tests
                 string plain = Path.Combine(folder, "cover.html");
                 Assert.True(fm.MoveFile(path, plain), fm.Error);
                 Assert.Equal("<p>secret cover</p>", File.ReadAllText(plain));
+                Assert.False(File.Exists(path));
             }
             Directory.Delete(folder, true);
         }

@@ -283,6 +283,7 @@ namespace BRIRONIX.Network.IO
                                 fs2.Write(writeBytes, 0, writeBytes.Length);
                             }
                         }
+                        fInfo.Delete();
                     }
                     else //file to new file, same extensions
                     {
@@ -620,6 +621,7 @@ namespace BRIRONIX.Network.IO
                         Stream stream = fs;
                         byte[] fileBytes = new byte[fs.Length];
                         fs.Read(fileBytes, 0, fileBytes.Length);
+                        fs.Seek(0, SeekOrigin.Begin);
 
                         if (Path.GetExtension(_TempPath).ToLowerInvariant().Equals(".enc"))
                         {
@@ -811,9 +813,32 @@ namespace BRIRONIX.Network.IO
             string _TempPath = FilePath.GetUNCPath(destination);
             CreateDirIfNotExist(_TempPath);
 
-            using (StreamWriter sw = new StreamWriter(new FileStream(_TempPath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+            if (Path.GetExtension(_TempPath).ToLowerInvariant().Equals(".enc"))
             {
-                sw.Write(content);
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    if (File.Exists(_TempPath))
+                    {
+                        byte[] oldBytes = FileSecure.DecryptFile(File.ReadAllBytes(_TempPath), _FileKey);
+                        ms.Write(oldBytes, 0, oldBytes.Length);
+                    }
+                    using (StreamWriter sw = new StreamWriter(ms))
+                    {
+                        sw.Write(content);
+                    }
+                    byte[] encBytes = FileSecure.EncryptFile(ms.ToArray(), _FileKey);
+                    using (FileStream fs = new FileStream(_TempPath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                    {
+                        fs.Write(encBytes, 0, encBytes.Length);
+                    }
+                }
+            }
+            else
+            {
+                using (StreamWriter sw = new StreamWriter(new FileStream(_TempPath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+                {
+                    sw.Write(content);
+                }
             }
             FileMetaInfo fInfo = new FileMetaInfo();
             if (GetFileInfo(destination, out fInfo))
