@@ -45,7 +45,9 @@ namespace BRIRONIX.Network.IO
             string name = string.Empty;
             if (uncPath.StartsWith(@"\"))
             {
-                name = uncPath.Substring(2, uncPath.Substring(2).IndexOf(@"\")).Trim();
+                string rest = uncPath.Substring(2);
+                int sep = rest.IndexOf(@"\");
+                name = (sep < 0 ? rest : rest.Substring(0, sep)).Trim();
             }
             else
             {
