@@ -234,9 +234,9 @@ namespace BRIRONIX.Network.Print {
 				int dy = ps.Y;
 				int dw = image.Width;
 				int dh = image.Height;
-				// Integer division: a 2480x3508 image on an 800x1000 area gives 3 versus 3, so
-				// ties and small ratios fall to the fit-to-height branch.
-				if ((dw / ps.Width) > (dh / ps.Height)) // fit to width
+				// Aspect ratios are compared by cross-multiplying, so ties fall to the
+				// fit-to-height branch.
+				if (((long) dw * ps.Height) > ((long) dh * ps.Width)) // fit to width
 				{
 					dw = ps.Width;
 					dh = (image.Height * ps.Width) / image.Width;
@@ -340,6 +340,7 @@ namespace BRIRONIX.Network.Print {
             this.dName = docName;
             System.Threading.Thread newThread = new System.Threading.Thread(new ThreadStart(Html2Image));
             newThread.SetApartmentState(System.Threading.ApartmentState.STA);
+            this.mre.Reset();
             newThread.Start();
             // Blocks until the render thread signals, which happens only after 30 seconds have
             // passed, even when printing finished sooner.
