@@ -78,11 +78,17 @@ namespace FaxUtil
             // Stopping first keeps a slow pass from overlapping the next tick; the timer restarts
             // only after the pass returns.
             timer.Stop();
-            lock (timer)
+            try
             {
-                CheckDB();
+                lock (timer)
+                {
+                    CheckDB();
+                }
             }
-            timer.Start();
+            finally
+            {
+                timer.Start();
+            }
         }
         #region public methods
 
@@ -187,8 +193,11 @@ namespace FaxUtil
             log.DebugFormat("locating file for job at {0} - routing info:{1} - crdate:{2}", directoryPath, searchString, msgCreatedate);
             DirectoryInfo dir = new DirectoryInfo(directoryPath);
 
-            // A missing day folder throws here, uncaught, and ends the pass for every remaining
-            // message.
+            // A missing day folder holds no files, so the message is skipped and the pass goes on.
+            if (!dir.Exists)
+            {
+                return;
+            }
             FileInfo[] Files = dir.GetFiles("*.xml", SearchOption.AllDirectories);
             foreach (FileInfo file in Files)
             {

@@ -48,6 +48,8 @@ namespace BackEnd.Tests
                 Directory.CreateDirectory(serverDir);
 
                 var proc = new Proc(5) { FaxPath = Path.Combine(root, "archive"), InPath = inDir };
+                // A message whose day folder is missing is passed over.
+                proc.LocateXML(new MsgObj { MessageID = "10", CSID = "85212345678", CreateDate = crDate.AddDays(1).ToString() });
                 proc.LocateXML(new MsgObj { MessageID = "11", CSID = "85212345678", CreateDate = crDate.ToString() });
 
                 Assert.True(File.Exists(Path.Combine(inDir, "job1-1.xml")));
