@@ -12,6 +12,7 @@ namespace FaxUtil
         static string conn = string.Empty;
         static string inPath = string.Empty;
         static string query = string.Empty;
+        static readonly ManualResetEvent stopEvent = new ManualResetEvent(false);
 
         static void Main(string[] args)
         {
@@ -20,6 +21,7 @@ namespace FaxUtil
             Thread procThread = new Thread(StartProc);
             procThread.Start();
             Console.ReadLine();
+            stopEvent.Set();
         }
 
         static void StartProc()
@@ -33,7 +35,8 @@ namespace FaxUtil
             p.SelectQuery = query;
             p.Start();
             Console.WriteLine("....");
-            // Stop runs right after Start, so the timer is halted and only the first pass runs.
+            // Stop runs once the main thread's ReadLine returns, halting the timer.
+            stopEvent.WaitOne();
             p.Stop();
         }
         static void LoadConfigurations()
