@@ -500,7 +500,6 @@ namespace BRIRONIX.BP.Msg
             // rendered TIF or PDF or the original documents are attached.
             EmailParser parser = new EmailParser(this._CanonicalAddr);
 
-            //Step 6.2
             if (!parser.IsValid)
             {
                 log.DebugFormat("[SEND EMAIL]Invalid address: {0}", parser.ErrorInfo);
@@ -519,7 +518,6 @@ namespace BRIRONIX.BP.Msg
             }
 
             List<UserConfig> userConfigList = new ObjRetrieval(this._ConnStr).GetUserConfigList(this._Sender.UserID);
-            //Step 6.6 - 6.8
             string emailFrom = Helper.Helper.LookupComponent(this._ComponentList, "emailFrom").ParsedData;
             // Notifications are sent without a sender display name. Deliveries use the name given
             // to the public SendEmail.
@@ -541,7 +539,6 @@ namespace BRIRONIX.BP.Msg
                 return;
             }
 
-            //Step 6.10
             string subject = Helper.Helper.LookupComponent(this._ComponentList, "emailSubject").ParsedData;
             string bodyText = Helper.Helper.LookupComponent(this._ComponentList, "emailBody").ParsedData;
             bool withAttach = this._WithAttach;
@@ -557,7 +554,6 @@ namespace BRIRONIX.BP.Msg
             log.DebugFormat("[SEND EMAIL]WithAttach: {0}", withAttach);
             log.DebugFormat("[SEND EMAIL]Body Format: {0}", HTMLbodyFormat);
            
-            //Step 6.11
             MailPriority mailPriority = MailPriority.Normal;
             // Notifications always go at Normal priority. Only deliveries use the level mapping
             // below.
@@ -714,7 +710,6 @@ namespace BRIRONIX.BP.Msg
             else
                 log.Debug("[SEND EMAIL]No attachment needed");
 
-            //Step 6.18
             MailAddressCollection mailTo = new MailAddressCollection();
             // The parsed, trimmed address is used, not the raw canonical address.
             mailTo.Add(new MailAddress(parser.Email.Trim(), this._RecipientName, System.Text.Encoding.UTF8));
