@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Dapper;
 using DBUtil = BRIRONIX.DL.DC.DbUtil;
-using SqlDataParameter = BRIRONIX.DL.DC.DataParameter;
 using InDataParameter = BRIRONIX.DL.DC.InputDataParameter;
 using OutDataParameter = BRIRONIX.DL.DC.OutputDataParameter;
 using RetDataParameter = BRIRONIX.DL.DC.ReturnValueDataParameter;
@@ -137,11 +136,11 @@ namespace BRIRONIX.BL.Data
             {
                 // The same 1/2 mapping appears in GetInboundRouteObjList. Keep the two in step so
                 // the DataTable and object versions return the same rows.
-                Int32 multicast = 2;
-                if (allowLoopback) { multicast = 1; }
+                Int32 loopbackFlag = 2;
+                if (allowLoopback) { loopbackFlag = 1; }
 
                 SparamCollection spQuery = new SparamCollection();
-                spQuery.Add(new InDataParameter(Sql_Parameter.pParam, multicast, DbType.Int32));
+                spQuery.Add(new InDataParameter(Sql_Parameter.pParam, loopbackFlag, DbType.Int32));
                 dt = DBUtil.RetrieveDt(allowLoopback ? Sql_Route_Rule.Sql_Get_IBRouteList : Sql_Route_Rule.Sql_Get_IBRouteList_2, spQuery, this._ConnStr);
             }
             catch (System.Exception ex)
@@ -164,15 +163,15 @@ namespace BRIRONIX.BL.Data
             List<IBRoute> objects = new List<IBRoute>();
             try
             {
-                Int32 multicast = 2;
-                if (allowLoopback) { multicast = 1; }
+                Int32 loopbackFlag = 2;
+                if (allowLoopback) { loopbackFlag = 1; }
 
                 using (IDbConnection conn = new SqlConnection(this._ConnStr.ConnectionString))
                 {
                     // AsList materialises the full result before the connection closes. The
                     // command timeout comes from the connection settings, so a slow query fails
                     // here with a SqlException that is logged and rethrown.
-                    objects = conn.Query<IBRoute>(allowLoopback ? Sql_Route_Rule.Sql_Get_IBRouteList_DP : Sql_Route_Rule.Sql_Get_IBRouteList_2_DP, new { xParam = multicast }, commandTimeout: _ConnStr.CommandTimeOut, commandType: CommandType.Text).AsList<IBRoute>();
+                    objects = conn.Query<IBRoute>(allowLoopback ? Sql_Route_Rule.Sql_Get_IBRouteList_DP : Sql_Route_Rule.Sql_Get_IBRouteList_2_DP, new { xParam = loopbackFlag }, commandTimeout: _ConnStr.CommandTimeOut, commandType: CommandType.Text).AsList<IBRoute>();
 
                     // The using block already disposes the connection. These explicit calls repeat
                     // that work, and calling Dispose twice on SqlConnection has no further effect.
@@ -769,7 +768,7 @@ namespace BRIRONIX.BL.Data
         /// </summary>
         public string GetLicCodeByAgent(Int32 agentID)
         {
-            String boardID = String.Empty;
+            String licCode = String.Empty;
             try
             {
                 SparamCollection spQuery = new SparamCollection();
@@ -779,7 +778,7 @@ namespace BRIRONIX.BL.Data
                 {
                     if (conn.DataReader.Read())
                     {
-                        boardID = conn.DataReader.GetString(0);
+                        licCode = conn.DataReader.GetString(0);
                     }
                 }
             }
@@ -789,7 +788,7 @@ namespace BRIRONIX.BL.Data
 
                 throw ex;
             }
-            return boardID;
+            return licCode;
         }
 
         public List<FaxChannel> GetLicChannelList(Int32 agentID)
