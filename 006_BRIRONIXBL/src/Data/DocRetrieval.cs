@@ -111,13 +111,13 @@ namespace BRIRONIX.BL.Data
         {
             // This empty collection is never what gets returned. Success replaces it with the
             // query result, and failure rethrows.
-            NameValueCollection tusbu = new NameValueCollection();
+            NameValueCollection totalUploadSize = new NameValueCollection();
             try
             {
                 DataParameterCollection dpc = new DataParameterCollection();
                 dpc.Add(new InputDataParameter(Sql_Parameter.pParam, userID, DbType.Int64));
 
-                tusbu = DbUtil.RetrieveInColl(Sql_Document.Sql_Get_TotalUploadSize_ByUser, dpc, _ConnStr);
+                totalUploadSize = DbUtil.RetrieveInColl(Sql_Document.Sql_Get_TotalUploadSize_ByUser, dpc, _ConnStr);
             }
             catch (Exception ex)
             {
@@ -125,7 +125,7 @@ namespace BRIRONIX.BL.Data
                 throw ex;
             }
 
-            return tusbu;
+            return totalUploadSize;
         }
         public List<Document> GetImageListByFolder(int folderID)
         {
