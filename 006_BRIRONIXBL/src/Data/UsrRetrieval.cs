@@ -947,41 +947,41 @@ namespace BRIRONIX.BL.Data
                 param.Add(new InputDataParameter(Sql_Parameter.pParam, userID, DbType.Int64));
 
                 #region sql query type
-                string userQueryType = string.Empty;
+                string sql = string.Empty;
                 // Each UserConfigType maps to exactly one query. A type that is not listed here
                 // throws, and the catch below logs and rethrows it.
                 switch (cfgType)
                 {
                     case UserConfigType.All:
-                        userQueryType = Sql_User_Config.Sql_Get_AllConfig;
+                        sql = Sql_User_Config.Sql_Get_AllConfig;
                         break;
                     case UserConfigType.FaxSetting:
-                        userQueryType = Sql_User_Config.Sql_Get_FaxSetting;
+                        sql = Sql_User_Config.Sql_Get_FaxSetting;
                         break;
                     case UserConfigType.GeneralSetting:
-                        userQueryType = Sql_User_Config.Sql_Get_GeneralSetting;
+                        sql = Sql_User_Config.Sql_Get_GeneralSetting;
                         break;
                     case UserConfigType.Permission:
-                        userQueryType = Sql_User_Config.Sql_Get_Permission;
+                        sql = Sql_User_Config.Sql_Get_Permission;
                         break;
                     case UserConfigType.SendMsg:
-                        userQueryType = Sql_User_Config.Sql_Get_UserCfg_SendMsg;
+                        sql = Sql_User_Config.Sql_Get_UserCfg_SendMsg;
                         break;
                     case UserConfigType.UserGeneralSetting:
-                        userQueryType = Sql_User_Config.Sql_Get_UserGeneralSetting;
+                        sql = Sql_User_Config.Sql_Get_UserGeneralSetting;
                         break;
                     case UserConfigType.UserPermission:
-                        userQueryType = Sql_User_Config.Sql_GetUserPermissions_ByUserID;
+                        sql = Sql_User_Config.Sql_GetUserPermissions_ByUserID;
                         break;
                     case UserConfigType.SMTPRelay:
-                        userQueryType = Sql_User_Config.Sql_Get_UserSMTPRelay;
+                        sql = Sql_User_Config.Sql_Get_UserSMTPRelay;
                         break;
                     default:
                         throw new Exception("Config type not supported!");
                 }
                 #endregion
 
-                using (DataConnector dbConn = DbUtil.ExecuteReader(userQueryType, param, _ConnStr))
+                using (DataConnector dbConn = DbUtil.ExecuteReader(sql, param, _ConnStr))
                 {
                     // Only one row is expected per user. Any further rows are ignored.
                     if (dbConn.DataReader.Read())
@@ -1001,8 +1001,8 @@ namespace BRIRONIX.BL.Data
 
                             // This is the last character of the key. It is only used to test
                             // whether a FAX key ends in a digit, as in "FAX.RETRY.3".
-                            string level3 = cfgName.Substring(cfgName.Length - 1, 1);
-                            double level3Part = 0;
+                            string lastChar = cfgName.Substring(cfgName.Length - 1, 1);
+                            double lastDigit = 0;
                             // Because && binds tighter than ||, the first clause reads (starts
                             // with RECV and does not end with ON). The three clauses are: RECV
                             // keys not ending in ON, FAX keys whose last character is a digit, and
@@ -1011,7 +1011,7 @@ namespace BRIRONIX.BL.Data
                             // "FAX.RETRY_3". This only gives a dotted suffix when that suffix is a
                             // single character long.
                             if (cfgName.ToUpper().StartsWith("RECV") && !(cfgName.ToUpper().EndsWith("ON")) ||
-                                (cfgName.ToUpper().StartsWith("FAX") && double.TryParse(level3, NumberStyles.Integer, CultureInfo.CurrentCulture, out level3Part)) ||
+                                (cfgName.ToUpper().StartsWith("FAX") && double.TryParse(lastChar, NumberStyles.Integer, CultureInfo.CurrentCulture, out lastDigit)) ||
                                 (cfgName.ToUpper().StartsWith("SEND") && (cfgName.ToUpper().Contains("ATTACH"))))
                             {
                                 // change the config (x.x....x.~) to (x.x.....~) if the symbol '~' contains at the end of the config
@@ -1061,7 +1061,7 @@ namespace BRIRONIX.BL.Data
                             // A database NULL arrives as DBNull rather than null.
                             // DBNull.ToString() gives an empty string, so a NULL column is stored
                             // as an empty ConfigValue.
-                            object acfgValue = ((IDataRecord)dbConn.DataReader)[i];
+                            object value = dbConn.DataReader[i];
                             // This test uses cfg_Param, the name before "isset" was stripped, not
                             // cfgName. That is why a "...ISSET" column lands here even though its
                             // cfgName has already lost the suffix. Example: "FAX.RETRY.ISSET" has
@@ -1076,7 +1076,7 @@ namespace BRIRONIX.BL.Data
                                 // column must come earlier in the row than its isset column,
                                 // because the entry has to exist in ucfgList before this lookup
                                 // runs.
-                                ucfgList.Find(c => c.ConfigID.ToLowerInvariant().Trim().Equals(cfgID.Trim().ToLowerInvariant())).IsSet = Convert.ToBoolean(acfgValue);
+                                ucfgList.Find(c => c.ConfigID.ToLowerInvariant().Trim().Equals(cfgID.Trim().ToLowerInvariant())).IsSet = Convert.ToBoolean(value);
                             }
                             else
                             {
@@ -1084,7 +1084,7 @@ namespace BRIRONIX.BL.Data
                                 UserConfig uConfig = new UserConfig()
                                 {
                                     ConfigID = cfgName,
-                                    ConfigValue = (acfgValue == null) ? String.Empty : acfgValue.ToString(),
+                                    ConfigValue = (value == null) ? String.Empty : value.ToString(),
                                     UserID = userID
                                 };
                                 ucfgList.Add(uConfig);
