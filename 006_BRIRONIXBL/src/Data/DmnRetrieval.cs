@@ -97,11 +97,11 @@ namespace BRIRONIX.BL.Data
         /// </summary>
         public List<Domain> GetAllDomain()
         {
-            List<Domain> coll = new List<Domain>();
+            List<Domain> domains = new List<Domain>();
 
             try
             {
-                coll = DbUtil.RetrieveObjectList<Domain>(Sql_Domain.Sql_Get_AllDomainList, new DataParameterCollection(), _ConnStr);
+                domains = DbUtil.RetrieveObjectList<Domain>(Sql_Domain.Sql_Get_AllDomainList, new DataParameterCollection(), _ConnStr);
             }
             catch (System.Exception ex)
             {
@@ -109,7 +109,7 @@ namespace BRIRONIX.BL.Data
                 throw ex;
             }
 
-            return coll;
+            return domains;
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace BRIRONIX.BL.Data
         /// </summary>
         public long GetDomainIDByName(string domainName)
         {
-            Int64 ID = -1;
+            Int64 domainID = -1;
 
             try
             {
@@ -128,7 +128,7 @@ namespace BRIRONIX.BL.Data
                 {
                     if (dConnector.DataReader.Read())
                     {
-                        ID = dConnector.DataReader.GetInt64(0);
+                        domainID = dConnector.DataReader.GetInt64(0);
                     }
 
                     // Disposing the reader here is in addition to the connector's own disposal at
@@ -142,7 +142,7 @@ namespace BRIRONIX.BL.Data
                 throw ex;
             }
 
-            return ID;
+            return domainID;
         }
 
         public DomainSummary GetDomainSummary(long domainID)
@@ -320,14 +320,14 @@ namespace BRIRONIX.BL.Data
                             string trimName = name.ToLowerInvariant().Trim().EndsWith("isset") ? name.Remove(name.Length - ".isset".Length) : name;
                             // Takes the last character, used to detect FAX names that end in a
                             // digit.
-                            string trimStr = trimName.Substring(trimName.Length - 1, 1);
-                            Double num;
+                            string lastChar = trimName.Substring(trimName.Length - 1, 1);
+                            Double lastDigit;
                             // For RECV names not ending in ON, FAX names ending in a digit, and
                             // SEND names containing ATTACH, the character before the last one
                             // becomes '_'. For example, "FAX.RETRY.1" becomes "FAX.RETRY_1". This
                             // assumes that character is a separator.
                             if ((trimName.ToUpper().StartsWith("RECV") && !(trimName.ToUpper().EndsWith("ON"))) ||
-                                (trimName.ToUpper().StartsWith("FAX") && Double.TryParse(trimStr, NumberStyles.Integer, System.Globalization.CultureInfo.CurrentCulture, out num)) ||
+                                (trimName.ToUpper().StartsWith("FAX") && Double.TryParse(lastChar, NumberStyles.Integer, System.Globalization.CultureInfo.CurrentCulture, out lastDigit)) ||
                                 trimName.ToUpper().StartsWith("SEND") && trimName.ToUpper().Contains("ATTACH"))
                             {
                                 trimName = trimName.Remove(trimName.Length - 2, 1).Insert(trimName.Length - 2, "_");
