@@ -31,7 +31,7 @@ namespace BRIRONIX.BL.Data
 
         public AddrBook GetDomainAddrBookByID(int addrBookID)
         {
-            AddrBook db = null;
+            AddrBook addrBook = null;
 
             try
             {
@@ -39,7 +39,7 @@ namespace BRIRONIX.BL.Data
 
                 dpc.Add(new InputDataParameter(Sql_Parameter.pParam, addrBookID, DbType.Int32));
 
-                db = DbUtil.RetrieveObject<AddrBook>(Sql_Addr_Book.Sql_Get_DomainAddrBook_ByID, dpc, _ConnStr);
+                addrBook = DbUtil.RetrieveObject<AddrBook>(Sql_Addr_Book.Sql_Get_DomainAddrBook_ByID, dpc, _ConnStr);
             }
             catch (Exception Ex)
             {
@@ -50,7 +50,7 @@ namespace BRIRONIX.BL.Data
                 throw Ex;
             }
 
-            return db;
+            return addrBook;
         }
         /// <summary>
         /// Returns the domain address books that apply to a user. This differs from
