@@ -1235,12 +1235,12 @@ namespace BRIRONIX.BL.Msg
                         //is Auto resume
                         objFJob.IsAutoResumeOn = Convert.ToBoolean(dt.Rows[0]["xIsAutoResumeOn"].ToString().Trim());
                         //page start no
-                        string tmpStr = dt.Rows[0]["xStartPageNo"].ToString().Trim();
+                        string startPageNo = dt.Rows[0]["xStartPageNo"].ToString().Trim();
                         // An empty start page leaves PageStartNo at its default instead of failing
                         // the conversion.
-                        if (!string.IsNullOrWhiteSpace(tmpStr))
+                        if (!string.IsNullOrWhiteSpace(startPageNo))
                         {
-                            objFJob.PageStartNo = Convert.ToInt32(tmpStr);
+                            objFJob.PageStartNo = Convert.ToInt32(startPageNo);
                         }
                         //custom string
                         objFJob.CustomHeaderString = dt.Rows[0]["xHeaderCustomStr"].ToString().Trim();
@@ -1257,25 +1257,25 @@ namespace BRIRONIX.BL.Msg
                         //TimeZoneID
                         ReadOnlyCollection<TimeZoneInfo> tzCollection = TimeZoneInfo.GetSystemTimeZones();
                         //let find a matchh
-                        string partialT = dt.Rows[0]["xTimeZone"].ToString().Trim();
+                        string timeZoneText = dt.Rows[0]["xTimeZone"].ToString().Trim();
                         //dst time in miniutes
                         int dstTime = 0;
                         // Two timezone formats are accepted: a display string starting with "(GMT"
                         // is matched by prefix against system display names after GMT is rewritten
                         // to UTC; anything else is treated as a system time zone Id for
                         // FindSystemTimeZoneById.
-                        if (partialT.StartsWith("(GMT"))
+                        if (timeZoneText.StartsWith("(GMT"))
                         {
                             //change from GMT to UTC format
-                            if (partialT.Contains("GMT"))
+                            if (timeZoneText.Contains("GMT"))
                             {
-                                partialT = partialT.Replace("GMT", "UTC");
+                                timeZoneText = timeZoneText.Replace("GMT", "UTC");
                             }
                             //the timezone return should be something like "(UTC-07:00)" or "(UTC-07:00) Description"
                             //get first char (
-                            partialT = partialT.Substring(0, partialT.IndexOf(")") + 1);
+                            timeZoneText = timeZoneText.Substring(0, timeZoneText.IndexOf(")") + 1);
                             //search
-                            IEnumerable<TimeZoneInfo> tzMatched = tzCollection.Where(tz => tz.DisplayName.StartsWith(partialT));
+                            IEnumerable<TimeZoneInfo> tzMatched = tzCollection.Where(tz => tz.DisplayName.StartsWith(timeZoneText));
                             //return default one if nothing found
                             if (tzMatched.Count() < 1)
                             {
