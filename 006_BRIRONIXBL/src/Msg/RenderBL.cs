@@ -227,7 +227,7 @@ namespace BRIRONIX.BL.Msg
         /// <param name="jobType">1:Pick,2:Drop</param>
         private RenderDocJob PickAndDropJob(RenderDocJob obj, int jobType)
         {
-            RenderDocJob lObj = new RenderDocJob();
+            RenderDocJob job = new RenderDocJob();
             try
             {
                 DataParameterCollection lParameterCollection = new DataParameterCollection();
@@ -257,57 +257,57 @@ namespace BRIRONIX.BL.Msg
                 // unpicked job leaves JobID at its default and the pick branch below yields null.
                 if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pPickedRenderJobID].Value.ToString().Trim()))
                 {
-                    lObj.JobID = Convert.ToInt64(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pPickedRenderJobID].Value);
+                    job.JobID = Convert.ToInt64(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pPickedRenderJobID].Value);
                 }
 
                 // The condition groups as ((JobID > 0 && jobType == 1) || jobType == 2), so a drop
                 // always reads the output fields back, while a pick with no job id returns null.
-                if ((lObj.JobID > 0) && (jobType == 1) || (jobType == 2))
+                if ((job.JobID > 0) && (jobType == 1) || (jobType == 2))
                 {
-                    lObj.XmlJobFilePath = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pXmlJobFilePath].Value.ToString();
+                    job.XmlJobFilePath = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pXmlJobFilePath].Value.ToString();
 
                     if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pIsReRender].Value.ToString().Trim()))
                     {
-                        lObj.IsReRender = Convert.ToBoolean(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pIsReRender].Value);
+                        job.IsReRender = Convert.ToBoolean(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pIsReRender].Value);
                     }
 
                     if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pMessageID].Value.ToString().Trim()))
                     {
                         // The message id output is mapped onto SourceID of the returned job.
-                        lObj.SourceID = Convert.ToInt64(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pMessageID].Value.ToString());
+                        job.SourceID = Convert.ToInt64(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pMessageID].Value.ToString());
                     }
 
                     if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pUserID].Value.ToString().Trim()))
                     {
-                        lObj.UserID = Convert.ToInt64(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pUserID].Value.ToString());
+                        job.UserID = Convert.ToInt64(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pUserID].Value.ToString());
                     }
 
                     if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pSourceTypeID].Value.ToString().Trim()))
                     {
-                        lObj.SourceTypeID = Convert.ToInt32(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pSourceTypeID].Value.ToString());
+                        job.SourceTypeID = Convert.ToInt32(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pSourceTypeID].Value.ToString());
                     }
 
-                    lObj.OutputReso = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pFaxReso].Value.ToString();
-                    lObj.OutputFileType = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pRenderType].Value.ToString();
-                    lObj.PageType = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pRenderPageType].Value.ToString();
+                    job.OutputReso = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pFaxReso].Value.ToString();
+                    job.OutputFileType = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pRenderType].Value.ToString();
+                    job.PageType = lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pRenderPageType].Value.ToString();
 
                     if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pStorageID].Value.ToString().Trim()))
                     {
-                        lObj.StorageID = Convert.ToInt32(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pStorageID].Value.ToString());
+                        job.StorageID = Convert.ToInt32(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pStorageID].Value.ToString());
                     }
                     if (!string.IsNullOrWhiteSpace(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pSkipBlank].Value.ToString()))
                     {
                         // The skip-blank flag comes back as a string holding a number; any
                         // non-zero integer becomes true, and text that is not an integer throws a
                         // FormatException here.
-                        lObj.SkipBlank = Convert.ToBoolean(Convert.ToInt32(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pSkipBlank].Value));
+                        job.SkipBlank = Convert.ToBoolean(Convert.ToInt32(lParameterCollection[SP_fxsp_WF_Render_Job_PickAndDrop.pSkipBlank].Value));
                     }
                 }
                 else
                 {
                     // Callers of PickJob must treat null as "no job available" rather than as a
                     // failure.
-                    lObj = null;
+                    job = null;
                 }
             }
             catch (Exception ex)
@@ -316,7 +316,7 @@ namespace BRIRONIX.BL.Msg
                 throw ex;
             }
 
-            return lObj;
+            return job;
         }
         #endregion
     }
