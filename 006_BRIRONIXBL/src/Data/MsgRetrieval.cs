@@ -1192,7 +1192,7 @@ namespace BRIRONIX.BL.Data
 		/// </summary>
 		public string[] GetMessageIDList(long userID, int folderID, int isRead, string startDate, string endDate, bool sortDesc, int maxResults, int downloadOption)
 		{
-			string[] recordID		= null;
+			string[] msgIDs			= null;
 			DataConnector connector	= null;
 			try
 			{
@@ -1227,8 +1227,8 @@ namespace BRIRONIX.BL.Data
 				}
 				if (msgList.Count > 0)
 				{
-					recordID			= new string[msgList.Count];
-					msgList.CopyTo(recordID, 0);
+					msgIDs				= new string[msgList.Count];
+					msgList.CopyTo(msgIDs, 0);
 				}
 			}
 			catch (System.Exception e)
@@ -1247,7 +1247,7 @@ namespace BRIRONIX.BL.Data
 					connector.Dispose();
 				}
 			}
-			return recordID;
+			return msgIDs;
 		}
 
 		public int GetNewMsgCount(long userID, int folderID)
@@ -1309,10 +1309,10 @@ namespace BRIRONIX.BL.Data
 
 			try
 			{
-				DataParameterCollection pcolS				= new DataParameterCollection();
-				pcolS.Add(new InputDataParameter(FN_fxfn_Token_Query_get.pTokenID, tokenID, DbType.String, 100));
+				DataParameterCollection pcol				= new DataParameterCollection();
+				pcol.Add(new InputDataParameter(FN_fxfn_Token_Query_get.pTokenID, tokenID, DbType.String, 100));
 
-				using (DataConnector connector = DbUtil.ExecuteReader(FN_fxfn_Token_Query_get.Sql, pcolS, _ConnStr))
+				using (DataConnector connector = DbUtil.ExecuteReader(FN_fxfn_Token_Query_get.Sql, pcol, _ConnStr))
 				{
 					if (connector.DataReader.Read())
 					{
@@ -1385,10 +1385,10 @@ namespace BRIRONIX.BL.Data
 			System.Text.StringBuilder token = new System.Text.StringBuilder();
 			try
 			{
-				DataParameterCollection pcolS	= new DataParameterCollection();
-				pcolS.Add(new InputDataParameter(FN_fxfn_Token_Query_get.pRefValue, refValue, DbType.String, 1000));
+				DataParameterCollection pcol	= new DataParameterCollection();
+				pcol.Add(new InputDataParameter(FN_fxfn_Token_Query_get.pRefValue, refValue, DbType.String, 1000));
 
-				using (DataConnector connector = DbUtil.ExecuteReader(sql, pcolS, _ConnStr))
+				using (DataConnector connector = DbUtil.ExecuteReader(sql, pcol, _ConnStr))
 				{
 					while (connector.DataReader.Read())
 					{
@@ -1418,8 +1418,8 @@ namespace BRIRONIX.BL.Data
 
 			try
 			{
-				DataParameterCollection pcolS				= new DataParameterCollection();
-				using (DataConnector connector = DbUtil.ExecuteReader(Sql_Data_Retrieval.Sql_Get_TokenList, pcolS, _ConnStr))
+				DataParameterCollection pcol				= new DataParameterCollection();
+				using (DataConnector connector = DbUtil.ExecuteReader(Sql_Data_Retrieval.Sql_Get_TokenList, pcol, _ConnStr))
 				{
 					while (connector.DataReader.Read())
 					{
