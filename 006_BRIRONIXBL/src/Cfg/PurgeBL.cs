@@ -239,7 +239,7 @@ namespace BRIRONIX.BL.Cfg
         {
             // Stays 0 if the call fails before the output is read. The exception is rethrown
             // anyway, so the caller never sees this value.
-            int cont = 0;
+            int continueFlag = 0;
             try
             {
                 #region exe sp
@@ -251,7 +251,7 @@ namespace BRIRONIX.BL.Cfg
                 base._ResultID = Convert.ToInt32(dpc[DL.Lib.SP.SP_fxsp_Purge_ActionTrails.pResultID].Value);
                 // DBNull here throws in Convert.ToInt32. The procedure is expected to always set
                 // this output.
-                cont = Convert.ToInt32(dpc[DL.Lib.SP.SP_fxsp_Purge_ActionTrails.pContinue].Value);
+                continueFlag = Convert.ToInt32(dpc[DL.Lib.SP.SP_fxsp_Purge_ActionTrails.pContinue].Value);
                 #endregion
             }
             catch (Exception ex)
@@ -266,7 +266,7 @@ namespace BRIRONIX.BL.Cfg
                     LoggerManager.LogActionTrail(this._ConnStr, base._ResultID, base._UserID, string.Empty, string.Empty, this._IPAddr);
                 }
             }
-            return cont;
+            return continueFlag;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace BRIRONIX.BL.Cfg
         /// </summary>
         public int PurgeErrLogs()
         {
-            int cont = 0;
+            int continueFlag = 0;
             try
             {
                 #region exe sp
@@ -285,7 +285,7 @@ namespace BRIRONIX.BL.Cfg
                 dpc.Add(new OutputDataParameter(DL.Lib.SP.SP_fxsp_Purge_ErrorLogs.pContinue, null, DbType.Int32));
                 DbUtil.ExecuteSP(DL.Lib.SP.SP_fxsp_Purge_ErrorLogs.SP_Name, dpc, this._ConnStr);
                 base._ResultID = Convert.ToInt32(dpc[DL.Lib.SP.SP_fxsp_Purge_ErrorLogs.pResultID].Value);
-                cont = Convert.ToInt32(dpc[DL.Lib.SP.SP_fxsp_Purge_ErrorLogs.pContinue].Value);
+                continueFlag = Convert.ToInt32(dpc[DL.Lib.SP.SP_fxsp_Purge_ErrorLogs.pContinue].Value);
                 #endregion
             }
             catch (Exception ex)
@@ -302,7 +302,7 @@ namespace BRIRONIX.BL.Cfg
                     LoggerManager.LogActionTrail(this._ConnStr, base._ResultID, base._UserID, string.Empty, string.Empty, this._IPAddr);
                 }
             }
-            return cont;
+            return continueFlag;
         }
 
         #endregion
