@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text;
-using ScrBLProvider = BRIRONIX.BL.ProviderBL;
 using BRIRONIX.DL.DC;
 using BRIRONIX.DL.Lib.Query;
 using System.Collections;
@@ -40,7 +39,7 @@ namespace BRIRONIX.BL.Data
             if(_ConnStr == null)
                 _ConnStr = new BRIRONIX.DL.DC.DbConnectionString(true);
             
-            return ScrBLProvider.CreateUsrRetrProvider(_ConnStr).GetUserByID(userID);
+            return ProviderBL.CreateUsrRetrProvider(_ConnStr).GetUserByID(userID);
         }
 
         /// <summary>
@@ -905,7 +904,7 @@ namespace BRIRONIX.BL.Data
             if(_ConnStr == null)
                 _ConnStr = new BRIRONIX.DL.DC.DbConnectionString(true);
             
-            var _ds = ScrBLProvider.CreateCfgRetrProvider(_ConnStr);
+            var _ds = ProviderBL.CreateCfgRetrProvider(_ConnStr);
 
             return _ds.GetPrinterByID(printerID).AllowBannerPage;
         }
