@@ -316,9 +316,9 @@ namespace WelsaRix.FaxServer.Imaging {
 				else {
 					convert = true;
 					// Color images are only accepted when color support is on. Forcing compression
-					// to 1 makes the switch below accept the file, and the convert flag sends it
+					// to TiffCompressionNone makes the switch below accept the file, and the convert flag sends it
 					// through ConvertImageFile.
-					compression = 1;
+					compression = TiffCompressionNone;
 				}
 				
 			}
@@ -328,12 +328,12 @@ namespace WelsaRix.FaxServer.Imaging {
 			// Only these TIFF compression codes count as fax images; anything else is passed on to
 			// the conversion server.
 			switch (compression) {
-				case 0x0001:	// Uncompressed mono
-				case 0x0002:	// CCITT Group 3 1-Dimensional Modified Huffman run length encoding
-				case 0x0003:	// CCITT Group 3 fax encoding
-				case 0x0004:	// CCITT Group 4 fax encoding
-				case 0x0005:	// LZW
-				case 0x8005:	// Packbits
+				case TiffCompressionNone:	// Uncompressed mono
+				case TiffCompression1D:	// CCITT Group 3 1-Dimensional Modified Huffman run length encoding
+				case TiffCompressionCCITT3:	// CCITT Group 3 fax encoding
+				case TiffCompressionCCITT4:	// CCITT Group 4 fax encoding
+				case TiffCompressionLzw:	// LZW
+				case TiffCompressionRle:	// Packbits
 					return true;
 				default:
 					return false;
