@@ -144,7 +144,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			// The conversion server is created from its class (class ID 12FAB15C-0983-4C0F-84EB-3401BF9D0B62);
 			// all properties above forward to it.
 			_docServer = new ODCSRV();
-			_docServer.outputFileType = 5;
+			_docServer.outputFileType = (short)OutputFileTypes.TiffG3Normal;
 		}
 		#endregion
 
@@ -202,7 +202,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			if (outputFiles.Length > 1) {
 				// The output type is switched only while intermediate files are produced, and it
 				// is restored before the join or before an exception is thrown.
-				_docServer.outputFileType = 8;
+				_docServer.outputFileType = (short)OutputFileTypes.TiffPackbits;
 			}
 
 			int i = 0;
