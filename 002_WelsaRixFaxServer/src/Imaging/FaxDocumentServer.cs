@@ -198,7 +198,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			}
 			int retVal = 0;
 			string[] outputFiles = new string[inputFiles.Length];
-			int ftype = _docServer.outputFileType;
+			short ftype = _docServer.outputFileType;
 			if (outputFiles.Length > 1) {
 				// The output type is switched only while intermediate files are produced, and it
 				// is restored before the join or before an exception is thrown.
@@ -220,7 +220,7 @@ namespace WelsaRix.FaxServer.Imaging {
 							File.Delete(fi);
 						}
 					}
-					_docServer.outputFileType = (short)ftype;
+					_docServer.outputFileType = ftype;
 					throw new Exception("internal conversion error");
 				}
 				if (_retCode <= 0) {
@@ -229,12 +229,12 @@ namespace WelsaRix.FaxServer.Imaging {
 							File.Delete(fi);
 						}
 					}
-					_docServer.outputFileType = (short)ftype;
+					_docServer.outputFileType = ftype;
 					throw new Exception(_docServer[(short)_retCode]);
 				}
 				i++;
 			}
-			_docServer.outputFileType = (short)ftype;
+			_docServer.outputFileType = ftype;
 			// The per-file results are merged into one CCITT Group 4 multipage TIFF, and the
 			// intermediates are deleted afterwards.
 			TiffJoinImages(outputFiles, outputFile, EncoderValue.CompressionCCITT4);
