@@ -304,7 +304,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			// Re-encoding is forced for images wider than 1728 pixels or whose vertical resolution
 			// is under half the horizontal. For example, 204x98 dpi is converted because 98 < 102,
 			// while 200x100 dpi is not, because 100 < 100 is false.
-			if (img.Width > 1728 || img.VerticalResolution < (img.HorizontalResolution / 2)) {
+			if (img.Width > ImageConverter.FaxPixelWidth || img.VerticalResolution < (img.HorizontalResolution / 2)) {
                 convert = true;
             }
 
@@ -504,7 +504,7 @@ namespace WelsaRix.FaxServer.Imaging {
 				pj.Compression = 4;
 				pj.HorizontalResolution = 200;
 				pj.VerticalResolution = 200;
-				pj.PageWidth = 1728;
+				pj.PageWidth = ImageConverter.FaxPixelWidth;
 				pj.InputFile = Path.GetFullPath(inputFile);
 				pj.OutputFile = Path.GetFullPath(outputFile);
 				int size = Marshal.SizeOf(pj);
