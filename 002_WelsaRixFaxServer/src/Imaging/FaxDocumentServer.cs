@@ -349,14 +349,14 @@ namespace WelsaRix.FaxServer.Imaging {
 			// The first page is saved from the converted bitmap. Later pages come from a second
 			// handle on the same file so that its frames can be selected.
 			Bitmap bitmap = (Bitmap)Image.FromFile(imageFile);
-			Bitmap conv = ImageConverter.ConvertImage(bitmap, dpi);
-			if (conv == null) {
+			Bitmap firstPage = ImageConverter.ConvertImage(bitmap, dpi);
+			if (firstPage == null) {
 				// Returns 0 with nothing written when the first page cannot be converted.
 				return 0;
 			}
-			if (conv != bitmap) {
+			if (firstPage != bitmap) {
 				bitmap.Dispose();
-				bitmap = conv;
+				bitmap = firstPage;
 			}
 			EncoderParameters ep = new EncoderParameters(2);
 
@@ -377,14 +377,14 @@ namespace WelsaRix.FaxServer.Imaging {
 				}
 				else {							
 					inImage.SelectActiveFrame(FrameDimension.Page, i);
-					Bitmap conv2 = ImageConverter.ConvertImage(inImage, dpi);
-					if (conv2 != null) {
+					Bitmap convertedPage = ImageConverter.ConvertImage(inImage, dpi);
+					if (convertedPage != null) {
 						ep = new EncoderParameters(2);
 						ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
 						ep.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionCCITT4);
-						bitmap.SaveAdd(conv2, ep);
-						if (conv2 != inImage) {
-							conv2.Dispose();
+						bitmap.SaveAdd(convertedPage, ep);
+						if (convertedPage != inImage) {
+							convertedPage.Dispose();
 						}
 					}
 				}
@@ -459,27 +459,27 @@ namespace WelsaRix.FaxServer.Imaging {
 		private int ConvertPrintStream(string inputFile, string outputFile) { 
 			int pagesRendered = 0;
 			
-			string cd = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-			string ec = Path.Combine(cd, "pcl6.exe");
+			string assemblyDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+			string pcl6Path = Path.Combine(assemblyDir, "pcl6.exe");
 			
-			if (File.Exists(ec)) {
+			if (File.Exists(pcl6Path)) {
 				// Embedded quotes are removed because both paths are wrapped in quotes on the
 				// command line.
-				string p = String.Format(" -dNOPAUSE -sDEVICE=tiffg3 \"-sOutputFile={0}\" \"{1}\"", outputFile.Replace("\"", ""), inputFile.Replace("\"", ""));
+				string arguments = String.Format(" -dNOPAUSE -sDEVICE=tiffg3 \"-sOutputFile={0}\" \"{1}\"", outputFile.Replace("\"", ""), inputFile.Replace("\"", ""));
 
-				_log.Debug("ivoking: " + ec);
-				_log.Debug("params: " + p);
+				_log.Debug("ivoking: " + pcl6Path);
+				_log.Debug("params: " + arguments);
 				
 				string fontDir = Environment.GetEnvironmentVariable("PCLFONTSOURCE");
 				if (string.IsNullOrEmpty(fontDir)) {
 					// Forward slashes and a trailing slash are used in the font path. It is only
 					// set when the variable is empty, and it then applies to this whole process.
-					fontDir = Path.Combine(cd, "fonts").Replace("\\", "/");
+					fontDir = Path.Combine(assemblyDir, "fonts").Replace("\\", "/");
 					fontDir += "/";
 					Environment.SetEnvironmentVariable("PCLFONTSOURCE", fontDir);
 				}
 				
-				Process proc = Process.Start(ec, p);
+				Process proc = Process.Start(pcl6Path, arguments);
 				// The wait is capped at 600000 ms (10 minutes). The page count is then read from
 				// the output file and stays 0 if no readable TIFF was written.
 				if (!proc.WaitForExit(600000)) {
@@ -508,15 +508,15 @@ namespace WelsaRix.FaxServer.Imaging {
 				pj.InputFile = Path.GetFullPath(inputFile);
 				pj.OutputFile = Path.GetFullPath(outputFile);
 				int size = Marshal.SizeOf(pj);
-				IntPtr h = Marshal.AllocHGlobal(size);
-				Marshal.StructureToPtr(pj, h, false);
-				int brd = 0;
+				IntPtr replyBuffer = Marshal.AllocHGlobal(size);
+				Marshal.StructureToPtr(pj, replyBuffer, false);
+				int bytesRead = 0;
 				// The pipe call waits up to 15000 ms. The reply is copied back only on success;
 				// otherwise PagesRendered stays at its initial 0.
-				if (CallNamedPipe(@"\\.\pipe\fcprintsvc", pj, size, h, size, ref brd, 15000) != 0) {
-					Marshal.PtrToStructure(h, pj);
+				if (CallNamedPipe(@"\\.\pipe\fcprintsvc", pj, size, replyBuffer, size, ref bytesRead, 15000) != 0) {
+					Marshal.PtrToStructure(replyBuffer, pj);
 				}
-				Marshal.FreeHGlobal(h);
+				Marshal.FreeHGlobal(replyBuffer);
 				pagesRendered = pj.PagesRendered;
 			}
 			return pagesRendered;
