@@ -179,19 +179,19 @@ namespace WelsaRix.FaxServer.Imaging
                 // Frames with less than half the horizontal resolution vertically are drawn twice
                 // as tall so the page keeps its proportions. For example, 204x98 dpi gives 98 <
                 // 102.
-                if (image.VerticalResolution < (float) image.HorizontalResolution / 2.0)
+                if (image.VerticalResolution < image.HorizontalResolution / 2.0)
                 {
                     h *= 2;
                 }
                 
-                Rectangle x1 = new Rectangle(
-                    (int) x,
-                    (int) y,
-                    (int) w,
-                    (int) h);
+                Rectangle destRect = new Rectangle(
+                    x,
+                    y,
+                    w,
+                    h);
 
                 e.Graphics.DrawImage(image,
-                    x1,
+                    destRect,
                     0, 0,
                     image.Width,
                     image.Height,
