@@ -88,7 +88,7 @@ namespace WelsaRix.FaxServer.Imaging
                         Result[] results = null;
 
                         // Adjust resolution to be able to handle multiple BarcodeXpress resolution expectations
-                        if (image.VerticalResolution <= (float) image.HorizontalResolution / 2.0)
+                        if (image.VerticalResolution <= image.HorizontalResolution / 2.0)
                         {
                             using (Bitmap adjustedImage = ImageConverter.ConvertImage(image, 0))
                             {
