@@ -798,12 +798,12 @@ namespace WelsaRix.FaxServer
                 // This block is not freed here; SendEvent destroys and frees the pointer it
                 // receives back from the driver, so freeing it here as well would release it
                 // twice.
-                IntPtr retPtr = Marshal.AllocHGlobal(sizeOfStruct);
+                IntPtr faxJobPtr = Marshal.AllocHGlobal(sizeOfStruct);
                 // fDeleteOld is false because the freshly allocated block holds no earlier
                 // structure whose fields could be destroyed.
-                Marshal.StructureToPtr(faxJob, retPtr, false);
+                Marshal.StructureToPtr(faxJob, faxJobPtr, false);
 
-                return (WelsaRix.Common.FaxResult)_faxDriver.SendFax(channel, retPtr, (wait ? 1 : 0));
+                return (WelsaRix.Common.FaxResult)_faxDriver.SendFax(channel, faxJobPtr, (wait ? 1 : 0));
             }
 
             return _faxDriver.SendFax(channel, ref faxJob, wait);
