@@ -171,7 +171,7 @@ namespace SelreLio.User
                                 AttachSourcePath =  doc.UploadPath,
                                 DocumentID = doc.DocumentID,
                                 FileBytes = doc.FileBytes,
-                                IsMerge = doc.DocTypeID == 2,
+                                IsMerge = doc.DocTypeID == (int)BRIRONIX.Entity.Msg.DocTypes.CoverPage,
                                 Remove1stPage = false,
                                 Sequence = 1, //cover page has got sequence as 1
                                 StorageID = doc.StorageID
@@ -288,9 +288,9 @@ namespace SelreLio.User
                         BRIRONIX.Entity.Dir.Contact c = objRetr.GetContact(Convert.ToInt64(dtItem["xContactID"].Text.Trim()));
                         foreach (BRIRONIX.Entity.Dir.ContactAddress addr in c.AddressList)
                         {
-                            if (addr.AddressTypeID == 2 || addr.AddressTypeID == 9)
+                            if (addr.AddressTypeID == (int)BRIRONIX.Entity.Sdk.AddressType.Fax || addr.AddressTypeID == (int)BRIRONIX.Entity.Sdk.AddressType.RawFax)
                             {
-                                Telerik.Web.UI.RadComboBoxItem item = new Telerik.Web.UI.RadComboBoxItem(String.Format("{0} ({1})", addr.DisplayAddress, addr.AddressTypeID == 9 ? "Raw Fax" : "Fax"), addr.CanonicalAddress);
+                                Telerik.Web.UI.RadComboBoxItem item = new Telerik.Web.UI.RadComboBoxItem(String.Format("{0} ({1})", addr.DisplayAddress, addr.AddressTypeID == (int)BRIRONIX.Entity.Sdk.AddressType.RawFax ? "Raw Fax" : "Fax"), addr.CanonicalAddress);
                                 item.Attributes["AddrType"] = addr.AddressTypeID.ToString();
                                 item.Attributes["RowIndex"] = dtItem.ItemIndex.ToString();
                                 dropNumber.Items.Add(item);
