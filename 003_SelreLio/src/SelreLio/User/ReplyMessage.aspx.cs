@@ -8,7 +8,7 @@ namespace SelreLio.User
     {
         private BRIRONIX.BP.UserManager usrMgr;
         private BRIRONIX.BP.IF.Retr.IObjRetrieval objRetr;
-        private Telerik.Web.UI.GridSortExpression exp;
+        private Telerik.Web.UI.GridSortExpression sortExpression;
         private string DefaultCP
         {
             get
@@ -231,10 +231,10 @@ namespace SelreLio.User
             string pgNum = (grdMsg.CurrentPageIndex + 1).ToString();
             string sortField = string.Empty;
             string sortOrder = string.Empty;
-            if (exp != null) //sorting
+            if (sortExpression != null) //sorting
             {
-                sortField = exp.FieldName;
-                sortOrder = exp.SortOrder.ToString();
+                sortField = sortExpression.FieldName;
+                sortOrder = sortExpression.SortOrder.ToString();
             }
             else if (grdMsg.MasterTableView.SortExpressions.Count > 0) //existing sorting
             {
@@ -328,9 +328,9 @@ namespace SelreLio.User
         }
         protected void grdMsg_SortCommand(object source, Telerik.Web.UI.GridSortCommandEventArgs e)
         {
-            exp = new Telerik.Web.UI.GridSortExpression();
-            exp.SortOrder = e.NewSortOrder;
-            exp.FieldName = e.SortExpression;
+            sortExpression = new Telerik.Web.UI.GridSortExpression();
+            sortExpression.SortOrder = e.NewSortOrder;
+            sortExpression.FieldName = e.SortExpression;
             grdMsg.Rebind();
         }
     }
