@@ -84,13 +84,13 @@ namespace SelreLio.WebServices
 
             switch (type)
             {
-                case 1: xporter.SendEmail(qjob.CanonicalAddr, qjob.PrioLevel, qjob.SenderName, qjob.RecpName); break;
-                case 3: xporter.SendHttp(qjob.CanonicalAddr); break;
-                case 4: xporter.SendFtp(qjob.CanonicalAddr); break;
-                case 5: xporter.SendFile(qjob.CanonicalAddr); break;
-                case 6: xporter.SendPrint(qjob.CanonicalAddr); break;
+                case (int)BRIRONIX.Entity.Sdk.AddressType.Email: xporter.SendEmail(qjob.CanonicalAddr, qjob.PrioLevel, qjob.SenderName, qjob.RecpName); break;
+                case (int)BRIRONIX.Entity.Sdk.AddressType.Http: xporter.SendHttp(qjob.CanonicalAddr); break;
+                case (int)BRIRONIX.Entity.Sdk.AddressType.Ftp: xporter.SendFtp(qjob.CanonicalAddr); break;
+                case (int)BRIRONIX.Entity.Sdk.AddressType.File: xporter.SendFile(qjob.CanonicalAddr); break;
+                case (int)BRIRONIX.Entity.Sdk.AddressType.Printer: xporter.SendPrint(qjob.CanonicalAddr); break;
                 // The internal queue's canonical address is the receiving user's ID.
-                case 11: xporter.SendInternal(qjob.LocalCSID, qjob.LocalCallerID, new System.Collections.Generic.List<long> { Convert.ToInt64(qjob.CanonicalAddr) }, qjob.DisplayAddr, qjob.MessageID, null); break;
+                case (int)BRIRONIX.Entity.Sdk.AddressType.Internal: xporter.SendInternal(qjob.LocalCSID, qjob.LocalCallerID, new System.Collections.Generic.List<long> { Convert.ToInt64(qjob.CanonicalAddr) }, qjob.DisplayAddr, qjob.MessageID, null); break;
                 default: return false;
             }
             return xporter.XmitStatus != (int)MessageStatus.MsgError;
