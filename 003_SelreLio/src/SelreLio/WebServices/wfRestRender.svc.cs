@@ -30,8 +30,6 @@ namespace SelreLio.WebServices
         [WebGet(UriTemplate = "ServerStatus", BodyStyle = WebMessageBodyStyle.Bare)]
         public Stream ServerStatus()
         {
-            string buffer = String.Empty;
-            StringBuilder sbuild = new StringBuilder();
             return new MemoryStream(System.Text.Encoding.UTF8.GetBytes("OK"));
         }
 
@@ -44,7 +42,6 @@ namespace SelreLio.WebServices
             try
             {
                 IMsgManager msgMgr = ProviderBP.CreateMsgManager(GetIPAddress(), Global.connStr);
-                RenderDocJob renderJob = new RenderDocJob();
                 job = msgMgr.PickJob();
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
 
