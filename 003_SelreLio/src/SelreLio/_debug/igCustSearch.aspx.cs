@@ -222,7 +222,7 @@ namespace SelreLio._debug
                     paramCollection.Add(new InputDataParameter("xMsgID", msgID, DbType.String, 100));
                     paramCollection.Add(new InputDataParameter("xPageNum", pageNum, DbType.Int32));
                     paramCollection.Add(new InputDataParameter("xPageSize", grdSearch.PageSize, DbType.Int32));
-                    paramCollection.Add(new InputDataParameter("xOrderByField", OrderByField.ToString(), DbType.String, 100));
+                    paramCollection.Add(new InputDataParameter("xOrderByField", OrderByField, DbType.String, 100));
                     paramCollection.Add(new InputDataParameter("xOrderByType", orderBy, DbType.String, 10));
                     paramCollection.Add(new OutputDataParameter("xItemCount", null, DbType.Int32));
                     paramCollection.Add(new InputDataParameter("xDomainID", domainID, DbType.Int64));
@@ -252,7 +252,7 @@ namespace SelreLio._debug
                     // Otherwise each comma-separated piece is trimmed and wrapped in asterisks,
                     // and empty pieces are dropped: " ab, ,cd " becomes "*ab*,*cd*" after the
                     // trailing comma is trimmed.
-                    if (Convert.ToBoolean(fixTrackValue))
+                    if (fixTrackValue)
                     {
                         tValue.Append(trackValue.Trim());
 
@@ -367,7 +367,7 @@ namespace SelreLio._debug
                         #region track value
                         StringBuilder tValue2 = new StringBuilder();
 
-                        if (Convert.ToBoolean(fixTrackValue))
+                        if (fixTrackValue)
                         {
                             tValue2.Append(trackValue.Trim());
 
@@ -732,8 +732,8 @@ namespace SelreLio._debug
             {
                 // An argument with fewer than three parts makes the index below throw.
                 string[] messageInfo = e.Argument.Trim().Split(new char[] { ';' });
-                string context = messageInfo[2].ToString();
-                string css = messageInfo[1].ToString();
+                string context = messageInfo[2];
+                string css = messageInfo[1];
                 // Blank text shows no notice, but the grid is still rebound.
                 if (!string.IsNullOrWhiteSpace(context))
                 {
