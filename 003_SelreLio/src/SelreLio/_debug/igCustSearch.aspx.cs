@@ -67,8 +67,8 @@ namespace SelreLio._debug
                     // and time in the user's own format.
                     dtpFrom.DateInput.DisplayDateFormat = authUser.Culture.DateTimeFormat.GetAllDateTimePatterns('G')[0];
                     dtpTo.DateInput.DisplayDateFormat = authUser.Culture.DateTimeFormat.GetAllDateTimePatterns('G')[0];
-                    IXmlRetrieval circ = BRIRONIX.BP.ProviderBP.CreateXmlRetrieval(authUser.DomainID);
-                    tvDomain.LoadXml(circ.GetDomainList());
+                    IXmlRetrieval xmlRetr = BRIRONIX.BP.ProviderBP.CreateXmlRetrieval(authUser.DomainID);
+                    tvDomain.LoadXml(xmlRetr.GetDomainList());
 
                     // The user's own domain is selected only when it appears in the returned list;
                     // otherwise nothing in the tree is selected.
@@ -490,15 +490,15 @@ namespace SelreLio._debug
         {
             if (e.Item is GridDataItem)
             {
-                GridDataItem gridEditableItem = (GridDataItem)e.Item;
+                GridDataItem dataItem = (GridDataItem)e.Item;
 
                 // The view icon opens the message through the client-side showWin function,
                 // passing the message ID and the user message ID from the row.
-                Image eView = gridEditableItem["view"].Controls[0] as Image;
-                eView.Attributes.Add("onclick", string.Format("showWin('{0}','{1}')",
-                    gridEditableItem["xMessageID"].Text.Trim(),
-                    gridEditableItem["xUserMsgID"].Text.Trim()));
-                eView.Style.Add("cursor", "pointer");
+                Image viewIcon = dataItem["view"].Controls[0] as Image;
+                viewIcon.Attributes.Add("onclick", string.Format("showWin('{0}','{1}')",
+                    dataItem["xMessageID"].Text.Trim(),
+                    dataItem["xUserMsgID"].Text.Trim()));
+                viewIcon.Style.Add("cursor", "pointer");
             }
         }
 
@@ -549,7 +549,7 @@ namespace SelreLio._debug
         {
             try
             {
-                IAdminManager dirMgr = ProviderBP.CreateAdminManager(authUser.UserID, authUser.IpAddress);
+                IAdminManager adminMgr = ProviderBP.CreateAdminManager(authUser.UserID, authUser.IpAddress);
 
                 string result = string.Empty;
                 // The selection is read from the grid's selected rows; with no selection the list
@@ -560,13 +560,13 @@ namespace SelreLio._debug
                 {
                     //delete selected messages
                     case 611:
-                        dirMgr.DeleteMsgList(list);
+                        adminMgr.DeleteMsgList(list);
                         // A missing local resource falls back to the fixed English message.
                         result = (GetLocalResourceObject("ResultRemove") == null ? "Selected message(s) is deleted successfully." : GetLocalResourceObject("ResultRemove").ToString());
                         break;
                     //delete selected messages permanently
                     case 612:
-                        dirMgr.DeleteMsgListPermanently(list);
+                        adminMgr.DeleteMsgListPermanently(list);
                         result = (GetLocalResourceObject("ResultRemovePermanent") == null ? "Selected message(s) is permanently deleted." : GetLocalResourceObject("ResultRemovePermanent").ToString());
                         break;
                     //forward selected messages to other user(s)
@@ -577,33 +577,33 @@ namespace SelreLio._debug
                     case 616:
                         // Cancelling returns route entries, which are then passed on to cancel the
                         // faxes themselves.
-                        List<string> routes = dirMgr.CancelMsgList(list);
+                        List<string> routes = adminMgr.CancelMsgList(list);
                         SelreLio.App_Code.Msg.CancelFax(routes);
                         result = (GetLocalResourceObject("ResultCancel") == null ? "Selected message(s) is cancelled successfully." : GetLocalResourceObject("ResultCancel").ToString());
                         break;
                     //pause the selected message(s)
                     case 617:
-                        dirMgr.PauseMsgList(list);
+                        adminMgr.PauseMsgList(list);
                         result = (GetLocalResourceObject("ResultPause") == null ? "Selected message(s) is paused successfully." : GetLocalResourceObject("ResultPause").ToString());
                         break;
                     //resume the selected message(s)
                     case 618:
-                        dirMgr.ResumeMsgList(list);
+                        adminMgr.ResumeMsgList(list);
                         result = (GetLocalResourceObject("ResultResume") == null ? "Selected message(s) is resumed successfully." : GetLocalResourceObject("ResultResume").ToString());
                         break;
                     //resend the selected message(s)
                     case 614:
-                        dirMgr.ResendMsgList(list);
+                        adminMgr.ResendMsgList(list);
                         result = (GetLocalResourceObject("ResultResend") == null ? "Selected message(s) is resent successfully." : GetLocalResourceObject("ResultResend").ToString());
                         break;
                     //retry failed message(s)
                     case 615:
-                        dirMgr.RetryFailedMsgList(list);
+                        adminMgr.RetryFailedMsgList(list);
                         result = (GetLocalResourceObject("ResultRetry") == null ? "The failed message(s) have been resent successfully." : GetLocalResourceObject("ResultRetry").ToString());
                         break;
                     //RetryFailed failed notification(s).
                     case 619:
-                        dirMgr.RetryMsgFailedNotifyList(list);
+                        adminMgr.RetryMsgFailedNotifyList(list);
                         result = (GetLocalResourceObject("ResultRetryNotification") == null ? "The failed notification(s) have been resent successfully." : GetLocalResourceObject("ResultRetryNotification").ToString());
                         break;
                     //assign new supervisor(s) for the selected message(s)
@@ -697,26 +697,26 @@ namespace SelreLio._debug
         /// Measures text in 18 pt Segoe UI on a 1x1 bitmap and returns the width in whole pixels,
         /// with the fraction dropped.
         /// </summary>
-        private int TextWidth(string TheText)
+        private int TextWidth(string text)
         {
-            System.Drawing.Font tFnt = null;
-            System.Drawing.Bitmap tBmp = null;
-            System.Drawing.Graphics tGraph = null;
+            System.Drawing.Font font = null;
+            System.Drawing.Bitmap bitmap = null;
+            System.Drawing.Graphics graphics = null;
             int te, to;
             try
             {
-                tBmp = new System.Drawing.Bitmap(1, 1);
-                tGraph = System.Drawing.Graphics.FromImage(tBmp);
-                tFnt = new System.Drawing.Font("Segoe UI", 18);
-                te = (int)tGraph.MeasureString(TheText, tFnt).Width;
+                bitmap = new System.Drawing.Bitmap(1, 1);
+                graphics = System.Drawing.Graphics.FromImage(bitmap);
+                font = new System.Drawing.Font("Segoe UI", 18);
+                te = (int)graphics.MeasureString(text, font).Width;
                 to = te;
             }
             finally
             {
                 // Disposal runs even when measuring throws.
-                tBmp.Dispose();
-                tFnt.Dispose();
-                tGraph.Dispose();
+                bitmap.Dispose();
+                font.Dispose();
+                graphics.Dispose();
             }
 
             return to;
