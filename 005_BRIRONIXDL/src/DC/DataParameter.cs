@@ -18,7 +18,7 @@ namespace BRIRONIX.DL.DC
         private ParameterDirection _Direction = ParameterDirection.Input;
 
         public DataParameter(string paramName, object paramValue, ParameterDirection direction)
-            : this(paramName, paramValue, TypeOf(paramValue), 0, direction)
+            : this(paramName, paramValue, InferDbType(paramValue), 0, direction)
         {
         }
 
@@ -49,7 +49,7 @@ namespace BRIRONIX.DL.DC
         /// <summary>
         /// The DbType that matches the value's own type; enums go by their underlying type.
         /// </summary>
-        private static DbType TypeOf(object value)
+        private static DbType InferDbType(object value)
         {
             if (value == null || value == DBNull.Value)
             {
