@@ -59,13 +59,6 @@ namespace BRIRONIX.DL.DC
                 {
                     try
                     {
-                        // These values are read but never used. Each DateTime.Now call reads the
-                        // clock separately, so together they are not one consistent time.
-                        int hour, minute, second, millisecond;
-                        hour = DateTime.Now.Hour;
-                        minute = DateTime.Now.Minute;
-                        second = DateTime.Now.Second;
-                        millisecond = DateTime.Now.Millisecond;
                         // Opens only when no connection exists or it is closed, so this check
                         // decides whether a retry reconnects.
                         if (objConn.Connection == null)
