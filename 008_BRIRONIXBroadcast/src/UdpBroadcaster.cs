@@ -158,9 +158,8 @@ namespace BRIRONIX.Broadcast
                     }
                 }
             }
-            catch (SocketException e_s)
+            catch (SocketException)
             {
-                string estr = e_s.Message;
                 this.Dispose();
             }
             catch (Exception e) { throw new Exception("BroadcasterListenerTh", e); }
