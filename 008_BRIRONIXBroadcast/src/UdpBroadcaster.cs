@@ -54,7 +54,7 @@ namespace BRIRONIX.Broadcast
         private IPAddress _broadcast = IPAddress.Broadcast;
         private bool _running;
         private BroadcastEvent _broadcastEvent = null;
-        Thread t;
+        Thread _listenerThread;
         private int _port = DefaultPort;
 
         /// <summary>
@@ -117,8 +117,8 @@ namespace BRIRONIX.Broadcast
             if (_running) { StopListener(); }
             try
             {
-                t = new Thread(new ThreadStart(ListenerThread));
-                t.Start();
+                _listenerThread = new Thread(new ThreadStart(ListenerThread));
+                _listenerThread.Start();
                 // This is set once the thread starts, not once the socket binds, so a bind failure
                 // on the thread does not show up here.
                 _running = true;
