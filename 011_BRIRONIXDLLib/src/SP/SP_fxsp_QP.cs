@@ -10,23 +10,23 @@ namespace BRIRONIX.DL.Lib.SP
         /// <summary>
         /// Gets SP name: fxsp_QP_1
         /// </summary>
-        public static string SP_Name_Email { get { return string.Format("fxsp_QP_1"); } }
+        public static string SP_Name_Email { get { return "fxsp_QP_1"; } }
         /// <summary>
         /// Gets SP name: fxsp_QP_3
         /// </summary>
-        public static string SP_Name_Http { get { return string.Format("fxsp_QP_3"); } }
+        public static string SP_Name_Http { get { return "fxsp_QP_3"; } }
         /// <summary>
         /// Gets SP name: fxsp_QP_4
         /// </summary>
-        public static string SP_Name_Ftp { get { return string.Format("fxsp_QP_4"); } }
+        public static string SP_Name_Ftp { get { return "fxsp_QP_4"; } }
         /// <summary>
         /// Gets SP name: fxsp_QP_5
         /// </summary>
-        public static string SP_Name_File { get { return string.Format("fxsp_QP_5"); } }
+        public static string SP_Name_File { get { return "fxsp_QP_5"; } }
         /// <summary>
         /// Gets SP name: fxsp_QP_6
         /// </summary>
-        public static string SP_Name_Printer { get { return string.Format("fxsp_QP_6"); } }
+        public static string SP_Name_Printer { get { return "fxsp_QP_6"; } }
         /// <summary>
         /// Gets SP name: fxsp_QP_11
         /// </summary>
