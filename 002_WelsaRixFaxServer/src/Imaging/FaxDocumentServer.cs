@@ -144,7 +144,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			// The conversion server is created from its class (class ID 12FAB15C-0983-4C0F-84EB-3401BF9D0B62);
 			// all properties above forward to it.
 			_docServer = new ODCSRV();
-			_docServer.outputFileType = 5;
+			_docServer.outputFileType = (short)OutputFileTypes.TiffG3Normal;
 		}
 		#endregion
 
@@ -198,11 +198,11 @@ namespace WelsaRix.FaxServer.Imaging {
 			}
 			int retVal = 0;
 			string[] outputFiles = new string[inputFiles.Length];
-			int ftype = _docServer.outputFileType;
+			short ftype = _docServer.outputFileType;
 			if (outputFiles.Length > 1) {
 				// The output type is switched only while intermediate files are produced, and it
 				// is restored before the join or before an exception is thrown.
-				_docServer.outputFileType = 8;
+				_docServer.outputFileType = (short)OutputFileTypes.TiffPackbits;
 			}
 
 			int i = 0;
@@ -220,7 +220,7 @@ namespace WelsaRix.FaxServer.Imaging {
 							File.Delete(fi);
 						}
 					}
-					_docServer.outputFileType = (short)ftype;
+					_docServer.outputFileType = ftype;
 					throw new Exception("internal conversion error");
 				}
 				if (_retCode <= 0) {
@@ -229,12 +229,12 @@ namespace WelsaRix.FaxServer.Imaging {
 							File.Delete(fi);
 						}
 					}
-					_docServer.outputFileType = (short)ftype;
+					_docServer.outputFileType = ftype;
 					throw new Exception(_docServer[(short)_retCode]);
 				}
 				i++;
 			}
-			_docServer.outputFileType = (short)ftype;
+			_docServer.outputFileType = ftype;
 			// The per-file results are merged into one CCITT Group 4 multipage TIFF, and the
 			// intermediates are deleted afterwards.
 			TiffJoinImages(outputFiles, outputFile, EncoderValue.CompressionCCITT4);
@@ -304,7 +304,7 @@ namespace WelsaRix.FaxServer.Imaging {
 			// Re-encoding is forced for images wider than 1728 pixels or whose vertical resolution
 			// is under half the horizontal. For example, 204x98 dpi is converted because 98 < 102,
 			// while 200x100 dpi is not, because 100 < 100 is false.
-			if (img.Width > 1728 || img.VerticalResolution < (img.HorizontalResolution / 2)) {
+			if (img.Width > ImageConverter.FaxPixelWidth || img.VerticalResolution < (img.HorizontalResolution / 2)) {
                 convert = true;
             }
 
@@ -316,9 +316,9 @@ namespace WelsaRix.FaxServer.Imaging {
 				else {
 					convert = true;
 					// Color images are only accepted when color support is on. Forcing compression
-					// to 1 makes the switch below accept the file, and the convert flag sends it
+					// to TiffCompressionNone makes the switch below accept the file, and the convert flag sends it
 					// through ConvertImageFile.
-					compression = 1;
+					compression = TiffCompressionNone;
 				}
 				
 			}
@@ -328,12 +328,12 @@ namespace WelsaRix.FaxServer.Imaging {
 			// Only these TIFF compression codes count as fax images; anything else is passed on to
 			// the conversion server.
 			switch (compression) {
-				case 0x0001:	// Uncompressed mono
-				case 0x0002:	// CCITT Group 3 1-Dimensional Modified Huffman run length encoding
-				case 0x0003:	// CCITT Group 3 fax encoding
-				case 0x0004:	// CCITT Group 4 fax encoding
-				case 0x0005:	// LZW
-				case 0x8005:	// Packbits
+				case TiffCompressionNone:	// Uncompressed mono
+				case TiffCompression1D:	// CCITT Group 3 1-Dimensional Modified Huffman run length encoding
+				case TiffCompressionCCITT3:	// CCITT Group 3 fax encoding
+				case TiffCompressionCCITT4:	// CCITT Group 4 fax encoding
+				case TiffCompressionLzw:	// LZW
+				case TiffCompressionRle:	// Packbits
 					return true;
 				default:
 					return false;
@@ -349,14 +349,14 @@ namespace WelsaRix.FaxServer.Imaging {
 			// The first page is saved from the converted bitmap. Later pages come from a second
 			// handle on the same file so that its frames can be selected.
 			Bitmap bitmap = (Bitmap)Image.FromFile(imageFile);
-			Bitmap conv = ImageConverter.ConvertImage(bitmap, dpi);
-			if (conv == null) {
+			Bitmap firstPage = ImageConverter.ConvertImage(bitmap, dpi);
+			if (firstPage == null) {
 				// Returns 0 with nothing written when the first page cannot be converted.
 				return 0;
 			}
-			if (conv != bitmap) {
+			if (firstPage != bitmap) {
 				bitmap.Dispose();
-				bitmap = conv;
+				bitmap = firstPage;
 			}
 			EncoderParameters ep = new EncoderParameters(2);
 
@@ -377,14 +377,14 @@ namespace WelsaRix.FaxServer.Imaging {
 				}
 				else {							
 					inImage.SelectActiveFrame(FrameDimension.Page, i);
-					Bitmap conv2 = ImageConverter.ConvertImage(inImage, dpi);
-					if (conv2 != null) {
+					Bitmap convertedPage = ImageConverter.ConvertImage(inImage, dpi);
+					if (convertedPage != null) {
 						ep = new EncoderParameters(2);
 						ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
 						ep.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionCCITT4);
-						bitmap.SaveAdd(conv2, ep);
-						if (conv2 != inImage) {
-							conv2.Dispose();
+						bitmap.SaveAdd(convertedPage, ep);
+						if (convertedPage != inImage) {
+							convertedPage.Dispose();
 						}
 					}
 				}
@@ -459,27 +459,27 @@ namespace WelsaRix.FaxServer.Imaging {
 		private int ConvertPrintStream(string inputFile, string outputFile) { 
 			int pagesRendered = 0;
 			
-			string cd = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-			string ec = Path.Combine(cd, "pcl6.exe");
+			string assemblyDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+			string pcl6Path = Path.Combine(assemblyDir, "pcl6.exe");
 			
-			if (File.Exists(ec)) {
+			if (File.Exists(pcl6Path)) {
 				// Embedded quotes are removed because both paths are wrapped in quotes on the
 				// command line.
-				string p = String.Format(" -dNOPAUSE -sDEVICE=tiffg3 \"-sOutputFile={0}\" \"{1}\"", outputFile.Replace("\"", ""), inputFile.Replace("\"", ""));
+				string arguments = String.Format(" -dNOPAUSE -sDEVICE=tiffg3 \"-sOutputFile={0}\" \"{1}\"", outputFile.Replace("\"", ""), inputFile.Replace("\"", ""));
 
-				_log.Debug("ivoking: " + ec);
-				_log.Debug("params: " + p);
+				_log.Debug("ivoking: " + pcl6Path);
+				_log.Debug("params: " + arguments);
 				
 				string fontDir = Environment.GetEnvironmentVariable("PCLFONTSOURCE");
 				if (string.IsNullOrEmpty(fontDir)) {
 					// Forward slashes and a trailing slash are used in the font path. It is only
 					// set when the variable is empty, and it then applies to this whole process.
-					fontDir = Path.Combine(cd, "fonts").Replace("\\", "/");
+					fontDir = Path.Combine(assemblyDir, "fonts").Replace("\\", "/");
 					fontDir += "/";
 					Environment.SetEnvironmentVariable("PCLFONTSOURCE", fontDir);
 				}
 				
-				Process proc = Process.Start(ec, p);
+				Process proc = Process.Start(pcl6Path, arguments);
 				// The wait is capped at 600000 ms (10 minutes). The page count is then read from
 				// the output file and stays 0 if no readable TIFF was written.
 				if (!proc.WaitForExit(600000)) {
@@ -504,19 +504,19 @@ namespace WelsaRix.FaxServer.Imaging {
 				pj.Compression = 4;
 				pj.HorizontalResolution = 200;
 				pj.VerticalResolution = 200;
-				pj.PageWidth = 1728;
+				pj.PageWidth = ImageConverter.FaxPixelWidth;
 				pj.InputFile = Path.GetFullPath(inputFile);
 				pj.OutputFile = Path.GetFullPath(outputFile);
 				int size = Marshal.SizeOf(pj);
-				IntPtr h = Marshal.AllocHGlobal(size);
-				Marshal.StructureToPtr(pj, h, false);
-				int brd = 0;
+				IntPtr replyBuffer = Marshal.AllocHGlobal(size);
+				Marshal.StructureToPtr(pj, replyBuffer, false);
+				int bytesRead = 0;
 				// The pipe call waits up to 15000 ms. The reply is copied back only on success;
 				// otherwise PagesRendered stays at its initial 0.
-				if (CallNamedPipe(@"\\.\pipe\fcprintsvc", pj, size, h, size, ref brd, 15000) != 0) {
-					Marshal.PtrToStructure(h, pj);
+				if (CallNamedPipe(@"\\.\pipe\fcprintsvc", pj, size, replyBuffer, size, ref bytesRead, 15000) != 0) {
+					Marshal.PtrToStructure(replyBuffer, pj);
 				}
-				Marshal.FreeHGlobal(h);
+				Marshal.FreeHGlobal(replyBuffer);
 				pagesRendered = pj.PagesRendered;
 			}
 			return pagesRendered;

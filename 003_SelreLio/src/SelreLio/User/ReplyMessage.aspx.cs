@@ -8,7 +8,7 @@ namespace SelreLio.User
     {
         private BRIRONIX.BP.UserManager usrMgr;
         private BRIRONIX.BP.IF.Retr.IObjRetrieval objRetr;
-        private Telerik.Web.UI.GridSortExpression exp;
+        private Telerik.Web.UI.GridSortExpression sortExpression;
         private string DefaultCP
         {
             get
@@ -171,7 +171,7 @@ namespace SelreLio.User
                                 AttachSourcePath =  doc.UploadPath,
                                 DocumentID = doc.DocumentID,
                                 FileBytes = doc.FileBytes,
-                                IsMerge = doc.DocTypeID == 2,
+                                IsMerge = doc.DocTypeID == (int)BRIRONIX.Entity.Msg.DocTypes.CoverPage,
                                 Remove1stPage = false,
                                 Sequence = 1, //cover page has got sequence as 1
                                 StorageID = doc.StorageID
@@ -231,10 +231,10 @@ namespace SelreLio.User
             string pgNum = (grdMsg.CurrentPageIndex + 1).ToString();
             string sortField = string.Empty;
             string sortOrder = string.Empty;
-            if (exp != null) //sorting
+            if (sortExpression != null) //sorting
             {
-                sortField = exp.FieldName;
-                sortOrder = exp.SortOrder.ToString();
+                sortField = sortExpression.FieldName;
+                sortOrder = sortExpression.SortOrder.ToString();
             }
             else if (grdMsg.MasterTableView.SortExpressions.Count > 0) //existing sorting
             {
@@ -288,9 +288,9 @@ namespace SelreLio.User
                         BRIRONIX.Entity.Dir.Contact c = objRetr.GetContact(Convert.ToInt64(dtItem["xContactID"].Text.Trim()));
                         foreach (BRIRONIX.Entity.Dir.ContactAddress addr in c.AddressList)
                         {
-                            if (addr.AddressTypeID == 2 || addr.AddressTypeID == 9)
+                            if (addr.AddressTypeID == (int)BRIRONIX.Entity.Sdk.AddressType.Fax || addr.AddressTypeID == (int)BRIRONIX.Entity.Sdk.AddressType.RawFax)
                             {
-                                Telerik.Web.UI.RadComboBoxItem item = new Telerik.Web.UI.RadComboBoxItem(String.Format("{0} ({1})", addr.DisplayAddress, addr.AddressTypeID == 9 ? "Raw Fax" : "Fax"), addr.CanonicalAddress);
+                                Telerik.Web.UI.RadComboBoxItem item = new Telerik.Web.UI.RadComboBoxItem(String.Format("{0} ({1})", addr.DisplayAddress, addr.AddressTypeID == (int)BRIRONIX.Entity.Sdk.AddressType.RawFax ? "Raw Fax" : "Fax"), addr.CanonicalAddress);
                                 item.Attributes["AddrType"] = addr.AddressTypeID.ToString();
                                 item.Attributes["RowIndex"] = dtItem.ItemIndex.ToString();
                                 dropNumber.Items.Add(item);
@@ -328,9 +328,9 @@ namespace SelreLio.User
         }
         protected void grdMsg_SortCommand(object source, Telerik.Web.UI.GridSortCommandEventArgs e)
         {
-            exp = new Telerik.Web.UI.GridSortExpression();
-            exp.SortOrder = e.NewSortOrder;
-            exp.FieldName = e.SortExpression;
+            sortExpression = new Telerik.Web.UI.GridSortExpression();
+            sortExpression.SortOrder = e.NewSortOrder;
+            sortExpression.FieldName = e.SortExpression;
             grdMsg.Rebind();
         }
     }
