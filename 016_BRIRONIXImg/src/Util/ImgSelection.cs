@@ -103,18 +103,18 @@ namespace BRIRONIX.Img.Util
 				using (TiffFrameWriter writer = new TiffFrameWriter(stream, compression))
 				for (int i = 0; i < _PageCount; i++) 
 				{
-					bool rm = true;
+					bool keep = true;
 
 					foreach (int page in pageList)
 					{
 						if (page == i)
 						{
-							rm = false;
+							keep = false;
 							break;
 						}
 					}
 
-					if (!rm) continue;
+					if (!keep) continue;
 
 					// A page that fails to select or clone is skipped silently, and later pages
 					// still follow.
@@ -151,18 +151,18 @@ namespace BRIRONIX.Img.Util
 				using (TiffFrameWriter writer = new TiffFrameWriter(outputFileName, compression))
 				for (int i = 0; i < _PageCount; i++) 
 				{
-					bool rm = true;
+					bool keep = true;
 
 					foreach (int page in pageList)
 					{
 						if (page == i)
 						{
-							rm = false;
+							keep = false;
 							break;
 						}
 					}
 
-					if (!rm) continue;
+					if (!keep) continue;
 
 					try
 					{
