@@ -50,7 +50,7 @@ namespace BRIRONIX.Img.Img2PDF
         /// <param name="pdfPath">destination pdf file path</param>
         public void ConverTiffToPDF(Stream stream, string pdfPath)
         {
-            bool isError = false;
+            bool usePdfGenerator = false;
 
             try
             {
@@ -62,7 +62,7 @@ namespace BRIRONIX.Img.Img2PDF
                         // document is discarded.
                         if (srcImage.Height < 1000)
                         {
-                            isError = true;
+                            usePdfGenerator = true;
                         }
                         else
                         {
@@ -84,10 +84,10 @@ namespace BRIRONIX.Img.Img2PDF
                                     XGraphics gfx = XGraphics.FromPdfPage(page);
 
                                     // ScaleImage hands back srcImage itself, which the outer using disposes.
-                                    Image sImage = ImgConvert.ScaleImage(srcImage);
+                                    Image scaledImage = ImgConvert.ScaleImage(srcImage);
                                     using (MemoryStream imgStream = new MemoryStream())
                                     {
-                                        sImage.Save(imgStream, ImageFormat.Png);
+                                        scaledImage.Save(imgStream, ImageFormat.Png);
                                         using (XImage img = XImage.FromStream(imgStream))
                                         {
                                             gfx.DrawImage(img, 0, 0, page.Width, page.Height);
@@ -106,10 +106,10 @@ namespace BRIRONIX.Img.Img2PDF
                     }
                 }
 
-                if (isError)
+                if (usePdfGenerator)
                 {
-                    PdfGenerator pl = new PdfGenerator();
-                    pl.ConvertTif2Pdf(stream, pdfPath);
+                    PdfGenerator generator = new PdfGenerator();
+                    generator.ConvertTif2Pdf(stream, pdfPath);
                 }
             }
             catch (Exception ex1)
@@ -135,8 +135,8 @@ namespace BRIRONIX.Img.Img2PDF
 
             try
             {
-                PdfGenerator pl = new PdfGenerator();
-                memStream = pl.ConvertTif2Pdf(stream);
+                PdfGenerator generator = new PdfGenerator();
+                memStream = generator.ConvertTif2Pdf(stream);
             }
             catch (Exception ex1)
             {
