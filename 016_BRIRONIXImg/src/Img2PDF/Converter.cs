@@ -66,13 +66,13 @@ namespace BRIRONIX.Img.Img2PDF
                         }
                         else
                         {
-                            FrameDimension _FrameDi = new FrameDimension(srcImage.FrameDimensionsList[0]);
-                            int pages = srcImage.GetFrameCount(_FrameDi);
+                            FrameDimension frameDimension = new FrameDimension(srcImage.FrameDimensionsList[0]);
+                            int pages = srcImage.GetFrameCount(frameDimension);
                             for (int i = 0; i < pages; i++)
                             {
                                 try
                                 {
-                                    srcImage.SelectActiveFrame(_FrameDi, i);
+                                    srcImage.SelectActiveFrame(frameDimension, i);
 
                                     PdfPage page = pdf.AddPage();
 

@@ -98,7 +98,7 @@ namespace BRIRONIX.Img.Util
 			{
                 // The GDI+ multi-frame order (Save with MultiFrame for the first page, SaveAdd
                 // with FrameDimensionPage for each later page, then Flush) is TiffFrameWriter's.
-				FrameDimension _FrameDi = new FrameDimension(_Image.FrameDimensionsList[0]);
+				FrameDimension frameDimension = new FrameDimension(_Image.FrameDimensionsList[0]);
 				
 				using (TiffFrameWriter writer = new TiffFrameWriter(stream, compression))
 				for (int i = 0; i < _PageCount; i++) 
@@ -121,7 +121,7 @@ namespace BRIRONIX.Img.Util
 					try
 					{
 						//Create a new instance of the Bitmap Class
-						_Image.SelectActiveFrame(_FrameDi, i);
+						_Image.SelectActiveFrame(frameDimension, i);
 						writer.AddFrame(_Image);
 					}
 					catch (Exception)
@@ -146,7 +146,7 @@ namespace BRIRONIX.Img.Util
 		{
 			try
 			{
-				FrameDimension _FrameDi = new FrameDimension(_Image.FrameDimensionsList[0]);
+				FrameDimension frameDimension = new FrameDimension(_Image.FrameDimensionsList[0]);
 				
 				using (TiffFrameWriter writer = new TiffFrameWriter(outputFileName, compression))
 				for (int i = 0; i < _PageCount; i++) 
@@ -167,7 +167,7 @@ namespace BRIRONIX.Img.Util
 					try
 					{
 						//Create a new instance of the Bitmap Class
-						_Image.SelectActiveFrame(_FrameDi, i);
+						_Image.SelectActiveFrame(frameDimension, i);
 						writer.AddFrame(_Image);
 					}
 					catch (Exception)
@@ -199,12 +199,12 @@ namespace BRIRONIX.Img.Util
 				{
 					Bitmap tempImg = (Bitmap)Image.FromStream(sTemp);
 
-					FrameDimension _FrameDi = new FrameDimension(tempImg.FrameDimensionsList[0]);
+					FrameDimension frameDimension = new FrameDimension(tempImg.FrameDimensionsList[0]);
 					int tempPages = ImgConvert.GetFrameCount(tempImg);
 
 					for (int x = 0; x < tempPages; x++)
 					{
-						tempImg.SelectActiveFrame(_FrameDi, x);
+						tempImg.SelectActiveFrame(frameDimension, x);
 						writer.AddFrame(tempImg);
 					}
 				}
