@@ -287,9 +287,9 @@ namespace BRIRONIX.Img.Util
             int sourceIndex = 0;
             int destinationIndex = 0;
             byte pixelValue = 0;
-            // The threshold is a bit mask that starts at 128, so the leftmost pixel of each group
+            // The bit mask starts at 128, so the leftmost pixel of each group
             // of eight lands in the high bit of the 1bpp byte.
-            int threshold = 128;
+            int bitMask = 128;
 
             for (int y = 0; y < source.Height; y++)
             {
@@ -298,22 +298,22 @@ namespace BRIRONIX.Img.Util
                 // width*4 or width/8.
                 destinationIndex = y * data.Stride;
                 pixelValue = 0;
-                threshold = 128;
+                bitMask = 128;
 
                 for (int x = 0; x < source.Width; x++)
                 {
                     // Sum the channel values of each pixel
                     // Uses a threshold to set to black or white value
 
-                    int th = 500;
+                    int threshold = 500;
                     // This sums bytes 0 to 2 of the 4-byte pixel (GDI+ memory order is B,G,R,A).
                     // The pixel's bit is set only when the sum exceeds 500.
-                    if (sourceBuffer[sourceIndex] + sourceBuffer[sourceIndex + 1] + sourceBuffer[sourceIndex + 2] > th)
+                    if (sourceBuffer[sourceIndex] + sourceBuffer[sourceIndex + 1] + sourceBuffer[sourceIndex + 2] > threshold)
                     {
-                        pixelValue += (byte)threshold;
+                        pixelValue += (byte)bitMask;
                     }
 
-                    if (threshold == 1)
+                    if (bitMask == 1)
                     {
                         // Eight pixels processed, write byte into 
                         // bitmap buffer
@@ -321,12 +321,12 @@ namespace BRIRONIX.Img.Util
 
                         destinationIndex++;
                         pixelValue = 0;
-                        threshold = 128;
+                        bitMask = 128;
                     }
                     else
                     {
-                        // Bit-shift the threshold unit right until it's zero
-                        threshold >>= 1;
+                        // Bit-shift the bit mask right until it's zero
+                        bitMask >>= 1;
                     }
 
                     sourceIndex += 4;
@@ -335,7 +335,7 @@ namespace BRIRONIX.Img.Util
                 // Write the remainder of the pixel byte into the  
                 // destination buffer
 
-                if (threshold != 128)
+                if (bitMask != 128)
                 {
                     // Flushes the last partial byte of a row when the width is not a multiple of
                     // 8. For example, width 1730 leaves 2 pixels in the last byte.
