@@ -40,12 +40,12 @@ namespace BRIRONIX.Img.BC
             Marshal.PtrToStructure(bitmap, this.bmi);
             // Rows are padded to whole 32-bit words. For example, width 101 at 24 bits gives 2424
             // bits, rounded up to 2432, so each row is 304 bytes.
-            int num = (((this.bmi.biWidth * this.bmi.biBitCount) + 0x1f) & -32) >> 3;
+            int stride = (((this.bmi.biWidth * this.bmi.biBitCount) + 0x1f) & -32) >> 3;
             if (this.bmi.biSizeImage == 0)
             {
                 // A zero image size is allowed in the header, so it is derived from the row size
                 // and the height.
-                this.bmi.biSizeImage = num * this.bmi.biHeight;
+                this.bmi.biSizeImage = stride * this.bmi.biHeight;
             }
             int biClrUsed = this.bmi.biClrUsed;
             if ((biClrUsed == 0) && (this.bmi.biBitCount <= 8))
@@ -56,13 +56,13 @@ namespace BRIRONIX.Img.BC
             }
             // This skips the header and the 4-byte palette entries, then moves to the last stored
             // row. Rows are stored bottom-up, so that row is the top of the image.
-            biClrUsed = (biClrUsed * 4) + this.bmi.biSize + (this.bmi.biSizeImage - num);
+            biClrUsed = (biClrUsed * 4) + this.bmi.biSize + (this.bmi.biSizeImage - stride);
             return new IntPtr(bitmap.ToInt64() + biClrUsed);
         }
 
         public void Save(string filename)
         {
-            ImageFormat bmp = ImageFormat.Png;
+            ImageFormat format = ImageFormat.Png;
             string extension = Path.GetExtension(filename);
             if (extension != null)
             {
@@ -70,23 +70,23 @@ namespace BRIRONIX.Img.BC
                 switch (extension)
                 {
                     case ".bmp":
-                        bmp = ImageFormat.Bmp;
+                        format = ImageFormat.Bmp;
                         break;
 
                     case ".gif":
-                        bmp = ImageFormat.Gif;
+                        format = ImageFormat.Gif;
                         break;
 
                     case ".jpg":
-                        bmp = ImageFormat.Jpeg;
+                        format = ImageFormat.Jpeg;
                         break;
 
                     case ".png":
-                        bmp = ImageFormat.Png;
+                        format = ImageFormat.Png;
                         break;
 
                     case ".tif":
-                        bmp = ImageFormat.Tiff;
+                        format = ImageFormat.Tiff;
                         break;
                 }
             }
@@ -103,7 +103,7 @@ namespace BRIRONIX.Img.BC
             {
                 pixelFormat = PixelFormat.Format8bppIndexed;
             }
-            this.Save(filename, bmp, pixelFormat);
+            this.Save(filename, format, pixelFormat);
         }
 
         public void Save(string filename, ImageFormat fmt, PixelFormat pixelFormat)
@@ -113,16 +113,16 @@ namespace BRIRONIX.Img.BC
             {
                 int stride = (((this.bmi.biWidth * this.bmi.biBitCount) + 0x1f) & -32) >> 3;
                 // The negative stride walks upward from scan0, so the image comes out upright.
-                Bitmap bitmap2 = new Bitmap(this.bmi.biWidth, this.bmi.biHeight, -stride, pixelFormat, this.scan0);
+                Bitmap image = new Bitmap(this.bmi.biWidth, this.bmi.biHeight, -stride, pixelFormat, this.scan0);
                 if ((this.bmi.biXPelsPerMeter != 0) && (this.bmi.biYPelsPerMeter != 0))
                 {
                     // Pixels per metre are divided by about 39.37 inches per metre to get DPI. For
                     // example, 3937 becomes 100.
-                    float num2 = (float) Math.Round((double) (this.bmi.biXPelsPerMeter / 39.366665f));
-                    float num3 = (float) Math.Round((double) (this.bmi.biYPelsPerMeter / 39.366665f));
-                    bitmap2.SetResolution(num2, num3);
+                    float dpiX = (float) Math.Round(this.bmi.biXPelsPerMeter / 39.366665f);
+                    float dpiY = (float) Math.Round(this.bmi.biYPelsPerMeter / 39.366665f);
+                    image.SetResolution(dpiX, dpiY);
                 }
-                bitmap2.Save(filename, fmt);
+                image.Save(filename, fmt);
             }
         }
     }
