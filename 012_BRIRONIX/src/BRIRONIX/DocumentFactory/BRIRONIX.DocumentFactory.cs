@@ -42,7 +42,7 @@ namespace BRIRONIX.DocumentFactory
             imgStream.Write(imageBinary, 0, imageBinary.Length);
             // Rewind so that both the LibTiff reader and SplitTif start reading at the first byte.
             imgStream.Position = 0;
-            int blankPages = 0;
+            int pagesWritten = 0;
 
             using (Tiff image = Tiff.ClientOpen("in-memory", "r", imgStream, new TiffStream()))
             {
@@ -53,10 +53,10 @@ namespace BRIRONIX.DocumentFactory
                 compressionFV = image.GetField(TiffTag.COMPRESSION);
                 log.DebugFormat("Compression: {0}", compressionFV[0].ToString());
 
-                List<Image> tifAfterBlankPageRemoval = SplitTif(imgStream);
+                List<Image> splitPages = SplitTif(imgStream);
                 var pageCount = 0;
 
-                foreach (Image img in tifAfterBlankPageRemoval)
+                foreach (Image img in splitPages)
                 {
                     bool isBlankPage = false;
                     // IsBlank locks the bits in the bitmap's own pixel format, so each page is
@@ -77,17 +77,17 @@ namespace BRIRONIX.DocumentFactory
                 switch (compressionFV[0].ToString())
                 {
                     case "CCITT_T6":
-                        blankPages = ProcessBlankPageRemoval(imgList, EncoderValue.CompressionCCITT4, outputTempFile);
+                        pagesWritten = ProcessBlankPageRemoval(imgList, EncoderValue.CompressionCCITT4, outputTempFile);
                         break;
                     case "CCITTFAX3":
-                        blankPages = ProcessBlankPageRemoval(imgList, EncoderValue.CompressionCCITT4, outputTempFile);
+                        pagesWritten = ProcessBlankPageRemoval(imgList, EncoderValue.CompressionCCITT4, outputTempFile);
                         break;
                     default:
                         break;
                 }
             }
 
-            return blankPages;
+            return pagesWritten;
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace BRIRONIX.DocumentFactory
             // 1000 at 24 bpp with stride 3000 gives 0.
             int nOffset = stride - bitmap.Width * (GetBitsPerPixel(bitmap) / 8);
 
-            byte bitsPerPixel = (byte)(GetBitsPerPixel(bitmap) / 8);
+            byte bytesPerPixel = (byte)(GetBitsPerPixel(bitmap) / 8);
             unsafe
             {
                 byte* p = (byte*)(void*)scan0;
@@ -166,7 +166,7 @@ namespace BRIRONIX.DocumentFactory
                         var mean = sum / numPixels;
                         sum2 += Math.Pow(val - (mean), 2);
                         stdDev = Math.Sqrt(sum2 / numPixels);
-                        p += bitsPerPixel;
+                        p += bytesPerPixel;
                     }
                     p += nOffset;
                 }
@@ -180,7 +180,7 @@ namespace BRIRONIX.DocumentFactory
         /// </summary>
         private static byte GetBitsPerPixel(Bitmap bitmap)
         {
-            byte bits = (byte)1;
+            byte bits = 1;
             switch (bitmap.PixelFormat)
             {
                 case PixelFormat.Format1bppIndexed:
@@ -235,13 +235,13 @@ namespace BRIRONIX.DocumentFactory
 
             // total number of frames
             var totalframe = enteredImage.GetFrameCount(newFrameDimension);
-            foreach (Guid duid in enteredImage.FrameDimensionsList)
+            foreach (Guid dimensionId in enteredImage.FrameDimensionsList)
             {
                 for (int frameIndex = 0; frameIndex < totalframe; frameIndex++)
                 {
                     Image imgTempImg = null;
                     Stream ms = new MemoryStream();
-                    FrameDimension frameDimension = new FrameDimension(duid);
+                    FrameDimension frameDimension = new FrameDimension(dimensionId);
                     enteredImage.SelectActiveFrame(frameDimension, frameIndex);
                     enteredImage.Save(ms, ImageFormat.Jpeg);
                     ms.Flush();
