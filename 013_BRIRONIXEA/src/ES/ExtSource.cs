@@ -239,8 +239,8 @@ namespace BRIRONIX.EA.ES
             string schemaFile = string.Format("{0}\\schema.ini", Path.GetDirectoryName(_FilePath));
             using (FileManager fileMgr = new FileManager())
             {
-                int flag = 0;
-                if (!fileMgr.WriteFile(schemaFile, buf.ToString(), out flag))
+                int fileSize = 0;
+                if (!fileMgr.WriteFile(schemaFile, buf.ToString(), out fileSize))
                 {
                     throw new Exception("Failed to write schema file!");
                 }
