@@ -328,16 +328,16 @@ namespace BRIRONIX.EA.Exch._2003
                             }
                             if (childN.ChildNodes[1]["d:facsimiletelephonenumber"] != null)
                             {
-                                TelcoParser url = new TelcoParser(childN.ChildNodes[1]["d:facsimiletelephonenumber"].InnerText);
-                                if (url.IsValid)
+                                TelcoParser fax = new TelcoParser(childN.ChildNodes[1]["d:facsimiletelephonenumber"].InnerText);
+                                if (fax.IsValid)
                                 {
-                                    ContactAddress caInfo = new ContactAddress()
+                                    ContactAddress caFax = new ContactAddress()
                                     {
                                         AddressTypeID = 2,//facsimile address
-                                        CanonicalAddress = url.CanonicalAddr,
-                                        DisplayAddress = url.DisplayAddr
+                                        CanonicalAddress = fax.CanonicalAddr,
+                                        DisplayAddress = fax.DisplayAddr
                                     };
-                                    ec.AddressList.Add(caInfo);
+                                    ec.AddressList.Add(caFax);
                                 }
                             }
                         }
