@@ -281,7 +281,7 @@ namespace BRIRONIX.EA.Exch._2003
                         }
                         else
                         {
-                            ec.ContactTypeID = 1; //individual
+                            ec.ContactTypeID = (int)ContactTypes.Personal; //individual
                             ec.FirstName = childN.ChildNodes[1]["d:givenName"] == null ? string.Empty : childN.ChildNodes[1]["d:givenName"].InnerText;
                             ec.LastName = childN.ChildNodes[1]["d:sn"] == null ? string.Empty : childN.ChildNodes[1]["d:sn"].InnerText;
                             ec.CompName = childN.ChildNodes[1]["d:o"] == null ? string.Empty : childN.ChildNodes[1]["d:o"].InnerText;
@@ -304,7 +304,7 @@ namespace BRIRONIX.EA.Exch._2003
                                 {
                                     ContactAddress caEmail = new ContactAddress()
                                     {
-                                        AddressTypeID = 1,//email address
+                                        AddressTypeID = (int)ContactAddress.AddressTypes.Email,//email address
                                         CanonicalAddress = em.CanonicalAddr,
                                         DisplayAddress = em.DisplayAddr
                                     };
@@ -333,7 +333,7 @@ namespace BRIRONIX.EA.Exch._2003
                                 {
                                     ContactAddress caFax = new ContactAddress()
                                     {
-                                        AddressTypeID = 2,//facsimile address
+                                        AddressTypeID = (int)ContactAddress.AddressTypes.TelCo,//facsimile address
                                         CanonicalAddress = fax.CanonicalAddr,
                                         DisplayAddress = fax.DisplayAddr
                                     };
