@@ -175,12 +175,12 @@ namespace BRIRONIX.EA.ExtSource.Exch._2010
             // Only the business phone is carried over. Other phone numbers are dropped.
             if (c.PhoneNumbers.Contains(PhoneNumberKey.BusinessPhone))
             {
-                BRIRONIX.BL.UT.Parser.TelcoParser pserBizPhone = new BRIRONIX.BL.UT.Parser.TelcoParser(c.PhoneNumbers[PhoneNumberKey.BusinessPhone]);
+                BRIRONIX.BL.UT.Parser.TelcoParser bizPhoneParser = new BRIRONIX.BL.UT.Parser.TelcoParser(c.PhoneNumbers[PhoneNumberKey.BusinessPhone]);
                 addrList.Add(new ContactAddress()
                     {
                         AddressTypeID = (int)ContactAddress.AddressTypes.TelCo,
-                        CanonicalAddress = pserBizPhone.CanonicalAddr,
-                        DisplayAddress = pserBizPhone.DisplayAddr
+                        CanonicalAddress = bizPhoneParser.CanonicalAddr,
+                        DisplayAddress = bizPhoneParser.DisplayAddr
                     }
                 );
             }
@@ -212,13 +212,13 @@ namespace BRIRONIX.EA.ExtSource.Exch._2010
         {
             Microsoft.Exchange.WebServices.Data.Folder wkFolder = null;
             Collection<Microsoft.Exchange.WebServices.Data.Item> items = new Collection<Item>();
-            int totalFolderCount = 0;
+            int totalItemCount = 0;
             ContactsFolder rootContactFolder = null;
             if (name == WellKnownFolderName.Contacts)
             {
-                Microsoft.Exchange.WebServices.Data.FolderId f = new FolderId(folder);
-                wkFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(_ES, f);
-                totalFolderCount = wkFolder.TotalCount;
+                Microsoft.Exchange.WebServices.Data.FolderId folderId = new FolderId(folder);
+                wkFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(_ES, folderId);
+                totalItemCount = wkFolder.TotalCount;
                 rootContactFolder = wkFolder as ContactsFolder;
             }
             else
@@ -236,16 +236,16 @@ namespace BRIRONIX.EA.ExtSource.Exch._2010
                 {
                     rootContactFolder = results.Folders[0] as ContactsFolder;
                     rootContactFolder.Load();
-                    totalFolderCount = rootContactFolder.TotalCount;
+                    totalItemCount = rootContactFolder.TotalCount;
                 }
             }
             // An empty folder skips FindItems and returns the empty collection.
-            if (totalFolderCount > 0)
+            if (totalItemCount > 0)
             {
                 // The view is sized to TotalCount; if the server caps the page, the remaining
                 // pages are requested by offset. The filter keeps only items whose class is
                 // exactly "IPM.Contact".
-                Microsoft.Exchange.WebServices.Data.ItemView iv = new Microsoft.Exchange.WebServices.Data.ItemView(totalFolderCount);
+                Microsoft.Exchange.WebServices.Data.ItemView iv = new Microsoft.Exchange.WebServices.Data.ItemView(totalItemCount);
                 Microsoft.Exchange.WebServices.Data.SearchFilter sf = new SearchFilter.IsEqualTo(Microsoft.Exchange.WebServices.Data.ItemSchema.ItemClass, "IPM.Contact");
                 Microsoft.Exchange.WebServices.Data.FindItemsResults<Microsoft.Exchange.WebServices.Data.Item> results;
                 do
