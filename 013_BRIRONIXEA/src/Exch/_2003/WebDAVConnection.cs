@@ -110,17 +110,17 @@ namespace BRIRONIX.EA.Exch._2003
             }
         }
 
-        private HttpWebResponse GetResponse(HttpWebRequest request, string encodedStr)
+        private HttpWebResponse GetResponse(HttpWebRequest request, string body)
         {
             try
             {
                 HttpWebResponse response;
-                byte[] ba = Encoding.UTF8.GetBytes(encodedStr);
+                byte[] bodyBytes = Encoding.UTF8.GetBytes(body);
                 // ContentLength must be set before the request stream is opened.
-                request.ContentLength = ba.Length;
-                Stream reqStr = request.GetRequestStream();
-                reqStr.Write(ba, 0, ba.Length);
-                reqStr.Close();
+                request.ContentLength = bodyBytes.Length;
+                Stream requestStream = request.GetRequestStream();
+                requestStream.Write(bodyBytes, 0, bodyBytes.Length);
+                requestStream.Close();
                 response = (HttpWebResponse)request.GetResponse();
                 return response;
             }
@@ -134,9 +134,9 @@ namespace BRIRONIX.EA.Exch._2003
         {
             HttpWebRequest request;
             HttpWebResponse response = null;
-            int iPos = Server.Trim().IndexOf("/", Server.Trim().IndexOf("//") + 2);
+            int pathStart = Server.Trim().IndexOf("/", Server.Trim().IndexOf("//") + 2);
             string outlookMasterUrl
-                = string.Format("{0}/exchweb/bin/auth/owaauth.dll", iPos == -1 ? Server.Trim() : Server.Trim().Substring(0, iPos));
+                = string.Format("{0}/exchweb/bin/auth/owaauth.dll", pathStart == -1 ? Server.Trim() : Server.Trim().Substring(0, pathStart));
             try
             {
                 request = GetRequest(outlookMasterUrl, "POST", "application/x-www-form-urlencoded");
@@ -144,7 +144,7 @@ namespace BRIRONIX.EA.Exch._2003
                 request.CookieContainer = new CookieContainer();// capture login cookies
                 response = GetResponse(
                     request,
-                    string.Format("destination={0}&username={1}\\{2}&password={3}", iPos == -1 ? string.Format("{0}/", Server) : Server.Trim()
+                    string.Format("destination={0}&username={1}\\{2}&password={3}", pathStart == -1 ? string.Format("{0}/", Server) : Server.Trim()
                                                                                     , Uri.EscapeDataString(Domain.Trim()), Uri.EscapeDataString(UserName.Trim()), Uri.EscapeDataString(Password.Trim())));
 
                 // Fewer than two cookies means the OWA login did not succeed.
