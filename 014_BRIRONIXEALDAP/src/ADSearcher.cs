@@ -229,26 +229,26 @@ namespace BRIRONIX.EA.LDAP
         private string[] BuildPropertiesToLoad(string data)
         {
             string[] properties = new string[0];
-            ArrayList arList = new ArrayList();
+            ArrayList uniqueProps = new ArrayList();
 
             if (!string.IsNullOrWhiteSpace(data.Trim()))
             {
                 foreach (string prop in data.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     bool isExist = false;
-                    foreach (string item in arList)
+                    foreach (string item in uniqueProps)
                     {
                         if (prop.Trim().ToLower().Equals(item.Trim().ToLower())) { isExist = true; break; }
                     }
 
                     if (!isExist)
                     {
-                        arList.Add(prop.Trim());
+                        uniqueProps.Add(prop.Trim());
                     }
                 }
 
-                properties = new string[arList.Count];
-                arList.CopyTo(properties);
+                properties = new string[uniqueProps.Count];
+                uniqueProps.CopyTo(properties);
             }
 
             return properties;
@@ -774,17 +774,17 @@ namespace BRIRONIX.EA.LDAP
             {
                 string dn = prop[attr][0].ToString().Trim();
                 user.DistinguishedName = dn;
-                string[] oParts = dn.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                StringBuilder oObjectUnit = new StringBuilder();
-                foreach (string item in oParts)
+                string[] dnParts = dn.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                StringBuilder orgUnitBuilder = new StringBuilder();
+                foreach (string item in dnParts)
                 {
                     if (item.Trim().ToUpper().StartsWith("OU="))
                     {
-                        oObjectUnit.AppendFormat("{0},", item.Trim());
+                        orgUnitBuilder.AppendFormat("{0},", item.Trim());
                     }
                 }
 
-                string derivedOu = oObjectUnit.ToString().Trim();
+                string derivedOu = orgUnitBuilder.ToString().Trim();
 
                 if (derivedOu.EndsWith(","))
                 {
@@ -870,10 +870,10 @@ namespace BRIRONIX.EA.LDAP
             // normalised form, e.g. " 05" becomes "5".
             if (!string.IsNullOrWhiteSpace(attr) && prop.Contains(attr))
             {
-                int iPriority = 0;
-                if (int.TryParse(prop[attr][0].ToString().Trim(), out iPriority))
+                int priority = 0;
+                if (int.TryParse(prop[attr][0].ToString().Trim(), out priority))
                 {
-                    user.Priority = iPriority.ToString();
+                    user.Priority = priority.ToString();
                 }
             }
 
@@ -954,14 +954,14 @@ namespace BRIRONIX.EA.LDAP
                         try
                         {
                             SearchResultCollection results = GetSearchResults(path.Trim());
-                            foreach (SearchResult sRes in results)
+                            foreach (SearchResult searchResult in results)
                             {
                                 // A result that cannot be mapped is skipped so that the remaining
                                 // users of the path are still collected.
                                 try
                                 {
-                                    ADUser userRow = GetADUserProp(sRes.Path, sRes.Properties);
-                                    _ADUserList.Add(userRow);
+                                    ADUser user = GetADUserProp(searchResult.Path, searchResult.Properties);
+                                    _ADUserList.Add(user);
                                 }
                                 catch (System.Exception)
                                 {
