@@ -979,7 +979,7 @@ namespace BRIRONIX.EA.LDAP
                 }
                 else
                 {
-                    throw new GARTEVIOException(4003001, "Connection to external directory failed!", new System.Exception(_AdConnection.AuthError));
+                    throw new GARTEVIOException(ErrorCodeRef.ADConn, "Connection to external directory failed!", new System.Exception(_AdConnection.AuthError));
                 }
             }
             catch (GARTEVIOException ex)
@@ -992,7 +992,7 @@ namespace BRIRONIX.EA.LDAP
             catch (System.Exception ex)
             {
                 _HasError = true;
-                throw new GARTEVIOException(4003002, "Error occurred during searching external directory!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.ADSearch, "Error occurred during searching external directory!", ex);
             }
         }
 
