@@ -810,11 +810,11 @@ namespace BRIRONIX.EA.LDAP
                 TelcoParser fax = new TelcoParser(prop[attr][0].ToString().Trim());
 
                 ContactAddress faxAddr = new ContactAddress();
-                faxAddr.AddressTypeID = 2;
+                faxAddr.AddressTypeID = (int)ContactAddress.AddressTypes.TelCo;
                 faxAddr.CanonicalAddress = fax.CanonicalAddr;
                 faxAddr.DisplayAddress = fax.DisplayAddr;
                 faxAddr.IsSync = true;
-                if (_PreferAddrType == 2) { faxAddr.IsPrimary = true; }
+                if (_PreferAddrType == (int)ContactAddress.AddressTypes.TelCo) { faxAddr.IsPrimary = true; }
 
                 user.UserContact.AddressList.Add(faxAddr);
             }
@@ -826,13 +826,13 @@ namespace BRIRONIX.EA.LDAP
                 EmailParser email = new EmailParser(prop[attr][0].ToString().Trim(), _DefaultEmailFormat);
 
                 ContactAddress emailAddr = new ContactAddress();
-                emailAddr.AddressTypeID = 1;
+                emailAddr.AddressTypeID = (int)ContactAddress.AddressTypes.Email;
                 emailAddr.CanonicalAddress = email.CanonicalAddr;
                 emailAddr.DisplayAddress = email.DisplayAddr;
                 emailAddr.NOR = true;
                 emailAddr.NOS = true;
                 emailAddr.IsSync = true;
-                if (_PreferAddrType == 1) { emailAddr.IsPrimary = true; }
+                if (_PreferAddrType == (int)ContactAddress.AddressTypes.Email) { emailAddr.IsPrimary = true; }
 
 
                 user.UserContact.AddressList.Add(emailAddr);
