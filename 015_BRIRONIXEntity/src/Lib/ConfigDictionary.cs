@@ -115,7 +115,7 @@ namespace BRIRONIX.Entity.Lib
         /// <summary>
         /// Raw fax uses slot _9, not the next free number.
         /// </summary>
-        public const String RecvCtrlDmnFwdFaxRaw = "RECV.CTRL.DOMAIN.FORWARD_9"; //FFS36-164: FaxRaw
+        public const String RecvCtrlDmnFwdFaxRaw = "RECV.CTRL.DOMAIN.FORWARD_9"; // FaxRaw
 
         // Recv.Control.User
         public const String RecvCtrlUsrFwdAttachSizeEmail = "RECV.CTRL.USER.FORWARD.ATTACH.MAXBYTES_1";
@@ -131,7 +131,7 @@ namespace BRIRONIX.Entity.Lib
         public const String RecvCtrlUsrFwdFile = "RECV.CTRL.USER.FORWARD_5";
         public const String RecvCtrlUsrFwdPrinter = "RECV.CTRL.USER.FORWARD_6";
         public const String RecvCtrlUsrFwdMobile = "RECV.CTRL.USER.FORWARD_7";
-        public const String RecvCtrlUsrFwdFaxRaw = "RECV.CTRL.USER.FORWARD_9"; //FFS36-164: FaxRaw
+        public const String RecvCtrlUsrFwdFaxRaw = "RECV.CTRL.USER.FORWARD_9"; // FaxRaw
 
         // Render
         public const String RenderDitherMode = "RENDER.DITHER.MODE";
@@ -161,7 +161,7 @@ namespace BRIRONIX.Entity.Lib
         public const String SendCtrlDmnFile = "SEND.CTRL.DOMAIN_5";
         public const String SendCtrlDmnPrinter = "SEND.CTRL.DOMAIN_6";
         public const String SendCtrlDmnMobile = "SEND.CTRL.DOMAIN_7";
-        public const String SendCtrlDmnFaxRaw = "SEND.CTRL.DOMAIN_9"; //FFS36-164: FaxRaw
+        public const String SendCtrlDmnFaxRaw = "SEND.CTRL.DOMAIN_9"; // FaxRaw
 
         // Send.Control.User
         public const String SendCtrlUsrOn = "SEND.CTRL.USER.ON";
@@ -177,7 +177,7 @@ namespace BRIRONIX.Entity.Lib
         public const String SendCtrlUsrFile = "SEND.CTRL.USER_5";
         public const String SendCtrlUsrPrinter = "SEND.CTRL.USER_6";
         public const String SendCtrlUsrMobile = "SEND.CTRL.USER_7";
-        public const String SendCtrlUsrFaxRaw = "SEND.CTRL.USER_9"; //FFS36-164: FaxRaw
+        public const String SendCtrlUsrFaxRaw = "SEND.CTRL.USER_9"; // FaxRaw
 
         /// <summary>
         /// The _1 suffix limits this size to the e-mail send channel, SendCtrlUsrEmail.
@@ -197,7 +197,7 @@ namespace BRIRONIX.Entity.Lib
         public const String SendXmitMxAttemptFile = "SEND.XMIT.MX_ATTEMPT_5";
         public const String SendXmitMxAttemptPrinter = "SEND.XMIT.MX_ATTEMPT_6";
         public const String SendXmitMxAttemptMobile = "SEND.XMIT.MX_ATTEMPT_7";
-        public const String SendXmitMxAttemptFaxRaw = "SEND.XMIT.MX_ATTEMPT_9"; //FFS36-164: FaxRaw
+        public const String SendXmitMxAttemptFaxRaw = "SEND.XMIT.MX_ATTEMPT_9"; // FaxRaw
 
         /// <summary>
         /// Only e-mail (_1) and HTTP (_3) have a RES key. The other channels define none.
@@ -216,7 +216,7 @@ namespace BRIRONIX.Entity.Lib
         public const String SendXmitRetryDelayFile = "SEND.XMIT.RETRY.DELAY_5";
         public const String SendXmitRetryDelayPrinter = "SEND.XMIT.RETRY.DELAY_6";
         public const String SendXmitRetryDelayMobile = "SEND.XMIT.RETRY.DELAY_7";
-        public const String SendXmitRetryDelayFaxRaw = "SEND.XMIT.RETRY.DELAY_9"; //FFS36-164: FaxRaw
+        public const String SendXmitRetryDelayFaxRaw = "SEND.XMIT.RETRY.DELAY_9"; // FaxRaw
         // Support
         public const String SupportAddr = "SUPPORT.ADDRESS";
         public const String SupportComp = "SUPPORT.COMPANY";
