@@ -55,7 +55,7 @@ namespace BRIRONIX.Entity.Dir {
         /// Starts at 2, the fax type in the list below, so a new address is a fax address unless it
         /// is set otherwise.
         /// </summary>
-        private int _AddressTypeID = 2;
+        private int _AddressTypeID = (int)AddressTypes.TelCo;
         /// <summary>
         /// Address Type (0 - unknown, 1 - telephone, 2 - Fax, 3- Email, 4 - Postal)
         /// </summary>

@@ -21,7 +21,7 @@ namespace BRIRONIX.Entity.Msg
         /// <summary>
         /// Defaults to 2. OBNotify maps the same column name, xAddressTypeID, but defaults to 1.
         /// </summary>
-        private int _AddressType = 2;
+        private int _AddressType = (int)FXGenericAddressType.FAX;
         /// <summary>
         /// Starts as the zero value of RecvType.
         /// </summary>
