@@ -26,8 +26,8 @@ namespace BRIRONIX.Log
         /// <param name="ipAddr"></param>
         public static void LogActionTrail(DbConnectionString connStr, int actionID, long userID, string secUserID, string sourceID, string ipAddr)
         {
-            string _ActionMessage = string.Empty;
-            bool _IsError = false;
+            string actionMessage = string.Empty;
+            bool isError = false;
 
             try
             {
@@ -42,15 +42,15 @@ namespace BRIRONIX.Log
                 // The refusal check runs before the insert, but the insert still happens when the
                 // action is refused; the exception is raised only after the trail row is stored,
                 // so refused attempts are still recorded.
-                Respond(actionID, connStr, out _IsError, out _ActionMessage);
+                Respond(actionID, connStr, out isError, out actionMessage);
                 CreateActionLog(userID, secUserID, sourceID, actionID, ipAddr, connStr);
-                log.DebugFormat("[LogActionTrail]Respond: {0}", _IsError);
+                log.DebugFormat("[LogActionTrail]Respond: {0}", isError);
 
-                if (_IsError)
+                if (isError)
                 {
                     // Raised inside the try so the GARTEVIOException handler below logs it once
                     // with its code and description before passing it on to the caller.
-                    throw new GARTEVIOException(actionID, _ActionMessage, true);
+                    throw new GARTEVIOException(actionID, actionMessage, true);
                 }
             }
             catch (GARTEVIOException _Ex)
@@ -335,8 +335,8 @@ namespace BRIRONIX.Log
 
         #region Data
         /// <summary>
-        /// The logger is shared by every static method; the static _IsError and _ActionMessage
-        /// fields are hidden by the locals of the same names in LogActionTrail.
+        /// The logger is shared by every static method. The static _IsError and _ActionMessage
+        /// fields are not used; LogActionTrail keeps its own isError and actionMessage locals.
         /// </summary>
         private static log4net.ILog log = log4net.LogManager.GetLogger(typeof(LoggerManager));
         private static bool _IsError = false;
