@@ -157,12 +157,12 @@ namespace BRIRONIX.Network.IO
                 ImpersonateIfValid();
                 foreach (string item in inputs)
                 {
-                    string _ExTest = Path.GetExtension(item);
-                    if (String.IsNullOrWhiteSpace(_ExTest))
+                    string extension = Path.GetExtension(item);
+                    if (String.IsNullOrWhiteSpace(extension))
                     {
                         DecryptFolder(item, inclSubFolders);
                     }
-                    else if (_ExTest.ToLowerInvariant().Equals(".enc"))
+                    else if (extension.ToLowerInvariant().Equals(".enc"))
                     {
                         DecryptFile(item, item.Remove(item.Length - ".enc".Length));
                     }
@@ -254,22 +254,22 @@ namespace BRIRONIX.Network.IO
                 }
                 ImpersonateIfValid();
 
-                string _TempPath = FilePath.GetUNCPath(destination);
-                string _TempPath2 = FilePath.GetUNCPath(newDestination);
-                CreateDirIfNotExist(_TempPath2);
+                string sourcePath = FilePath.GetUNCPath(destination);
+                string targetPath = FilePath.GetUNCPath(newDestination);
+                CreateDirIfNotExist(targetPath);
                 
-                FileInfo fInfo = new FileInfo(_TempPath);
+                FileInfo fInfo = new FileInfo(sourcePath);
                 if (fInfo.Exists)
                 {
-                    if (Path.GetExtension(_TempPath).ToLowerInvariant().Equals(".enc")
-                        || Path.GetExtension(_TempPath2).ToLowerInvariant().Equals(".enc")) //file to new file, enc to dec and vice versa, MUST read and create manually
+                    if (Path.GetExtension(sourcePath).ToLowerInvariant().Equals(".enc")
+                        || Path.GetExtension(targetPath).ToLowerInvariant().Equals(".enc")) //file to new file, enc to dec and vice versa, MUST read and create manually
                     {
-                        using (FileStream fs = new FileStream(_TempPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        using (FileStream fs = new FileStream(sourcePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             byte[] readBytes = new byte[fs.Length];
                             fs.Read(readBytes, 0, readBytes.Length);
                             byte[] writeBytes = null;
-                            if (Path.GetExtension(_TempPath).ToLowerInvariant().Equals(".enc"))
+                            if (Path.GetExtension(sourcePath).ToLowerInvariant().Equals(".enc"))
                             {        //ORIGIN .enc NEW .dec                    
                                 writeBytes = FileSecure.DecryptFile(readBytes, _FileKey);
                             }
@@ -278,16 +278,16 @@ namespace BRIRONIX.Network.IO
                                 writeBytes = FileSecure.EncryptFile(readBytes, _FileKey);
                             }
 
-                            using (FileStream fs2 = new FileStream(_TempPath2, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                            using (FileStream outStream = new FileStream(targetPath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
                             {
-                                fs2.Write(writeBytes, 0, writeBytes.Length);
+                                outStream.Write(writeBytes, 0, writeBytes.Length);
                             }
                         }
                         fInfo.Delete();
                     }
                     else //file to new file, same extensions
                     {
-                        fInfo.MoveTo(_TempPath2);
+                        fInfo.MoveTo(targetPath);
                     }
                 }
                 else
@@ -895,8 +895,8 @@ namespace BRIRONIX.Network.IO
                     }
                     if ((dirInfo.GetDirectories().Length != 0) & inclSubFolders)
                     {
-                        DirectoryInfo[] dirInfo2 = dirInfo.GetDirectories();
-                        foreach (DirectoryInfo dir in dirInfo2)
+                        DirectoryInfo[] subDirs = dirInfo.GetDirectories();
+                        foreach (DirectoryInfo dir in subDirs)
                         {
                             EncryptFolder(dir.FullName.Trim(), inclSubFolders);
                         }
@@ -918,11 +918,11 @@ namespace BRIRONIX.Network.IO
                 {
                     byte[] fileBytes = new byte[fs.Length];
                     fs.Read(fileBytes, 0, fileBytes.Length);
-                    byte[] enBytes = FileSecure.DecryptFile(fileBytes, _FileKey);
+                    byte[] decBytes = FileSecure.DecryptFile(fileBytes, _FileKey);
 
                     using (FileStream fs2 = new FileStream(output, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
                     {
-                        fs2.Write(enBytes, 0, enBytes.Length);
+                        fs2.Write(decBytes, 0, decBytes.Length);
                     }
                 }
             }
@@ -948,8 +948,8 @@ namespace BRIRONIX.Network.IO
                     }
                     if ((dirInfo.GetDirectories().Length != 0) & inclSubFolders)
                     {
-                        DirectoryInfo[] dirInfo2 = dirInfo.GetDirectories();
-                        foreach (DirectoryInfo dir in dirInfo2)
+                        DirectoryInfo[] subDirs = dirInfo.GetDirectories();
+                        foreach (DirectoryInfo dir in subDirs)
                         {
                             DecryptFolder(dir.FullName.Trim(), inclSubFolders);
                         }
