@@ -39,12 +39,11 @@ namespace BRIRONIX.Network.Print {
         private Impersonation _Impersonate = null;
         private bool _SameMachine = false;
 
-		// subsequent to set	
-		private string pName = string.Empty;
-        private PaperKind pKind = PaperKind.Custom;
-        private string dName = string.Empty;
+		private string htmlPrinterName = string.Empty;
+        private PaperKind htmlPaperKind = PaperKind.Custom;
+        private string htmlDocName = string.Empty;
         private string htmlText = string.Empty;
-        private ManualResetEvent mre =  new ManualResetEvent(false);
+        private ManualResetEvent htmlPrintWait =  new ManualResetEvent(false);
 
 		public NetworkPrint(
 			string domain,
@@ -334,29 +333,29 @@ namespace BRIRONIX.Network.Print {
         /// </summary>
         public int PrintHtml(string html, string printerName, PaperKind paperKind, string docName)
         {
-            this.pName = printerName;
-            this.pKind = paperKind;
+            this.htmlPrinterName = printerName;
+            this.htmlPaperKind = paperKind;
             this.htmlText = html;
-            this.dName = docName;
+            this.htmlDocName = docName;
             System.Threading.Thread newThread = new System.Threading.Thread(new ThreadStart(Html2Image));
             newThread.SetApartmentState(System.Threading.ApartmentState.STA);
-            this.mre.Reset();
+            this.htmlPrintWait.Reset();
             newThread.Start();
             // Blocks until the render thread signals, which happens only after 30 seconds have
             // passed, even when printing finished sooner.
-            this.mre.WaitOne();
+            this.htmlPrintWait.WaitOne();
             newThread.Abort();
             return 1;
         }
 
         private void Html2Image()
         {
-            WebBrowser webBrowser1 = new WebBrowser();
+            WebBrowser browser = new WebBrowser();
 
             DateTime webBrowserStartTime = System.DateTime.Now;
 
-            webBrowser1.DocumentText = this.htmlText;
-            webBrowser1.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.webBrowser_DocumentCompleted);
+            browser.DocumentText = this.htmlText;
+            browser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.webBrowser_DocumentCompleted);
 
             while (true)
             {
@@ -365,7 +364,7 @@ namespace BRIRONIX.Network.Print {
                 // TimeSpan.Seconds is only the seconds part (0 to 59), not the total elapsed time.
                 if (((System.DateTime.Now - webBrowserStartTime).Seconds) >= 30)
                 {
-                    this.mre.Set();
+                    this.htmlPrintWait.Set();
                 }
                 // Pumping messages lets the browser load the document and raise DocumentCompleted
                 // on this thread.
@@ -375,11 +374,11 @@ namespace BRIRONIX.Network.Print {
 
         private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            var webBrowser1 = (WebBrowser)sender;
+            var browser = (WebBrowser)sender;
             // 826 by 1169 pixels is an A4 sheet at about 100 DPI, and the bitmap below matches it.
-            webBrowser1.ClientSize = new System.Drawing.Size(826, 1169);
-            webBrowser1.ScrollBarsEnabled = true;
-            webBrowser1.Document.Body.SetAttribute("scroll", "no");
+            browser.ClientSize = new System.Drawing.Size(826, 1169);
+            browser.ScrollBarsEnabled = true;
+            browser.Document.Body.SetAttribute("scroll", "no");
             Bitmap bitmap = new Bitmap(826, 1169);
             // The bitmap is filled white so areas the page does not cover print blank instead of
             // black.
@@ -390,13 +389,13 @@ namespace BRIRONIX.Network.Print {
                     bitmap.SetPixel(i, j, Color.White);
                 }
             }
-            webBrowser1.BringToFront();
+            browser.BringToFront();
             // Content beyond the 826x1169 bitmap is cut off, so the output is a single page.
-            webBrowser1.DrawToBitmap(bitmap, webBrowser1.Document.Body.ScrollRectangle);
+            browser.DrawToBitmap(bitmap, browser.Document.Body.ScrollRectangle);
             MemoryStream memoryStream = new MemoryStream();
             bitmap.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
             memoryStream.Position = 0;
-            this.PrintImage(memoryStream, this.pName, this.pKind, this.dName);
+            this.PrintImage(memoryStream, this.htmlPrinterName, this.htmlPaperKind, this.htmlDocName);
         }
 
         /// <summary>
