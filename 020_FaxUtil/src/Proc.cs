@@ -31,28 +31,28 @@ namespace FaxUtil
         private static readonly ILog log = LogManager.GetLogger(typeof(Proc));
 
         #region properties
-        private string connPath;
+        private string connString;
 
         public string ConnectString
         {
-            get { return connPath; }
-            set { connPath = value; }
+            get { return connString; }
+            set { connString = value; }
         }
 
-        private string destPath;
+        private string faxPath;
 
         public string FaxPath
         {
-            get { return destPath; }
-            set { destPath = value; }
+            get { return faxPath; }
+            set { faxPath = value; }
         }
 
-        private string filePathIn;
+        private string inPath;
 
         public string InPath
         {
-            get { return filePathIn; }
-            set { filePathIn = value; }
+            get { return inPath; }
+            set { inPath = value; }
         }
 
         public string SelectQuery
