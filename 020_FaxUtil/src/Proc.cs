@@ -185,21 +185,20 @@ namespace FaxUtil
             string dirPath = Path.Combine(FaxPath, DateTime.Parse(obj.CreateDate).ToString("yyyyMMdd"));
 
             string searchString = string.Format("<RoutingInfo>{0}</RoutingInfo>", obj.CSID);
-            string directoryPath = dirPath;
 
             DateTime msgCreatedate = DateTime.Parse(obj.CreateDate);
 
-            Console.WriteLine("locating file for job at {0} - routing info:{1} - crdate:{2}", directoryPath, searchString, msgCreatedate);
-            log.DebugFormat("locating file for job at {0} - routing info:{1} - crdate:{2}", directoryPath, searchString, msgCreatedate);
-            DirectoryInfo dir = new DirectoryInfo(directoryPath);
+            Console.WriteLine("locating file for job at {0} - routing info:{1} - crdate:{2}", dirPath, searchString, msgCreatedate);
+            log.DebugFormat("locating file for job at {0} - routing info:{1} - crdate:{2}", dirPath, searchString, msgCreatedate);
+            DirectoryInfo dir = new DirectoryInfo(dirPath);
 
             // A missing day folder holds no files, so the message is skipped and the pass goes on.
             if (!dir.Exists)
             {
                 return;
             }
-            FileInfo[] Files = dir.GetFiles("*.xml", SearchOption.AllDirectories);
-            foreach (FileInfo file in Files)
+            FileInfo[] xmlFiles = dir.GetFiles("*.xml", SearchOption.AllDirectories);
+            foreach (FileInfo file in xmlFiles)
             {
                 // A cheap filter on creation day, hour and minute before opening the file; seconds
                 // are not compared.
@@ -213,25 +212,25 @@ namespace FaxUtil
                         FileStream fs = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
                         XmlReader xmlReader = new XmlTextReader(fs) { XmlResolver = null };
                         XmlSerializer ser = new XmlSerializer(typeof(BRIRONIX.Entity.Job.FaxJobIn));
-                        BRIRONIX.Entity.Job.FaxJobIn newTransact = (BRIRONIX.Entity.Job.FaxJobIn)ser.Deserialize(xmlReader);
+                        BRIRONIX.Entity.Job.FaxJobIn faxJob = (BRIRONIX.Entity.Job.FaxJobIn)ser.Deserialize(xmlReader);
                         fs.Close();
                         xmlReader.Close();
 
-                        Console.WriteLine("Timestamp: [Job:{0}] - [XML:{1}]", DateTime.Parse(obj.CreateDate).ToString(), newTransact.DateIn.ToString());
-                        log.DebugFormat("Timestamp: [Job:{0}] - [XML:{1}]", DateTime.Parse(obj.CreateDate).ToString(), newTransact.DateIn.ToString());
+                        Console.WriteLine("Timestamp: [Job:{0}] - [XML:{1}]", DateTime.Parse(obj.CreateDate).ToString(), faxJob.DateIn.ToString());
+                        log.DebugFormat("Timestamp: [Job:{0}] - [XML:{1}]", DateTime.Parse(obj.CreateDate).ToString(), faxJob.DateIn.ToString());
 
                         // The real match compares date strings in the current culture plus the
                         // remote id against the sender name; either differing leaves the file in
                         // place.
-                        if (newTransact.DateIn.ToString() == DateTime.Parse(obj.CreateDate).ToString() &&
-                            newTransact.RemoteId == obj.CSID)
+                        if (faxJob.DateIn.ToString() == DateTime.Parse(obj.CreateDate).ToString() &&
+                            faxJob.RemoteId == obj.CSID)
                         {
                             Console.WriteLine("job matched. moving files.");
                             log.DebugFormat("job matched. moving files.");
                             // The received image goes to a fixed temp folder before the job file
                             // moves; if this throws, nothing else moves and the row stays.
-                            MoveFile(Path.Combine(file.DirectoryName, Path.GetFileName(newTransact.ReceiveFile)),
-                                Path.Combine(@"c:\windows\temp\welsarix.server", Path.GetFileName(newTransact.ReceiveFile)));
+                            MoveFile(Path.Combine(file.DirectoryName, Path.GetFileName(faxJob.ReceiveFile)),
+                                Path.Combine(@"c:\windows\temp\welsarix.server", Path.GetFileName(faxJob.ReceiveFile)));
                             //mv xml file to in folder
                             file.MoveTo(Path.Combine(InPath, file.Name.Split('.')[0] + "-1" + file.Extension));
                             // The message row is deleted only after both files moved.
