@@ -9,7 +9,7 @@ namespace FaxUtil
     {
         static string interval = string.Empty;
         static string archivePath = string.Empty;
-        static string conn = string.Empty;
+        static string connString = string.Empty;
         static string inPath = string.Empty;
         static string query = string.Empty;
         static readonly ManualResetEvent stopEvent = new ManualResetEvent(false);
@@ -29,7 +29,7 @@ namespace FaxUtil
             LoadConfigurations();
             // The interval setting must be whole minutes; anything else throws here.
             Proc p = new Proc(Convert.ToInt32(interval));
-            p.ConnectString = conn;
+            p.ConnectString = connString;
             p.FaxPath = archivePath;
             p.InPath = inPath;
             p.SelectQuery = query;
@@ -46,7 +46,7 @@ namespace FaxUtil
             interval = ConfigurationManager.AppSettings["interval"].ToString();
             archivePath = ConfigurationManager.AppSettings["archive"].ToString();
             inPath = ConfigurationManager.AppSettings["inFolder"].ToString();
-            conn = ConfigurationManager.ConnectionStrings["WelsaRixConnect"].ConnectionString;
+            connString = ConfigurationManager.ConnectionStrings["WelsaRixConnect"].ConnectionString;
             query = ConfigurationManager.AppSettings["selectQry"].ToString();
         }
     }
