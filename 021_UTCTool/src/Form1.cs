@@ -98,8 +98,8 @@ namespace UTCTool
 
         private void btnConvert_Click(object sender, EventArgs e)
         {
-            var MsgBoxResult = MessageBox.Show("Are you sure?", "Confirmation", MessageBoxButtons.YesNo);
-            if (MsgBoxResult == DialogResult.Yes)
+            var answer = MessageBox.Show("Are you sure?", "Confirmation", MessageBoxButtons.YesNo);
+            if (answer == DialogResult.Yes)
             {
                 // CallSql catches its own exceptions, so the cursor reset below is reached.
                 this.Cursor = Cursors.WaitCursor;
@@ -433,18 +433,18 @@ namespace UTCTool
                     // but does not stop the ones after it.
                     try
                     {
-                        SQL Objs = new SQL();
+                        SQL scripts = new SQL();
 
                         // GetProperty returns null when no property of that name exists, and the
                         // next line then throws; the error is caught below and the loop moves on.
-                        PropertyInfo Props = Objs.GetType().GetProperty(propName);
-                        string soldScriptValue = (string)Props.GetValue(this);
+                        PropertyInfo scriptProperty = scripts.GetType().GetProperty(propName);
+                        string script = (string)scriptProperty.GetValue(this);
 
-                        DbUtil.ExecuteQuery(soldScriptValue, colParameter, conn);                        
+                        DbUtil.ExecuteQuery(script, colParameter, conn);                        
                         // This runs after the script has executed, so an exception while building
                         // the label, such as a script without "--" or a line break, is reported as
                         // a failure of a script that was already applied.
-                        string labelName = soldScriptValue.Substring(soldScriptValue.IndexOf("--") + 2, soldScriptValue.IndexOf("\r\n") - soldScriptValue.IndexOf("--") - 2).Trim();
+                        string labelName = script.Substring(script.IndexOf("--") + 2, script.IndexOf("\r\n") - script.IndexOf("--") - 2).Trim();
                         lblUpdate.Text = labelName;
                         // The scripts run on the UI thread, so pending messages are pumped here to
                         // let the label and progress bar repaint between scripts.
