@@ -111,7 +111,6 @@ namespace UTCTool
         private int GetTimeZoneDiff()
         {
             double timeZoneDiff=  0;
-            int realTimeZOneDiff = 0;
             #region GetTimeZone
             
             // The values are the Value column from TimeZone.xml, matched exactly after trimming.
@@ -400,8 +399,7 @@ namespace UTCTool
             // Minutes to add to a local time to reach UTC, ignoring daylight saving. For example,
             // India at -5.5 hours gives -330, Nepal at -5.75 gives -345 and Newfoundland at 3.5
             // gives 210. Every value is a multiple of a quarter hour, so the cast loses nothing.
-            realTimeZOneDiff = (int)(timeZoneDiff * 60);
-            return realTimeZOneDiff;            
+            return (int)(timeZoneDiff * 60);
         }
 
        
