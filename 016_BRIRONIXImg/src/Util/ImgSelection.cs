@@ -98,30 +98,30 @@ namespace BRIRONIX.Img.Util
 			{
                 // The GDI+ multi-frame order (Save with MultiFrame for the first page, SaveAdd
                 // with FrameDimensionPage for each later page, then Flush) is TiffFrameWriter's.
-				FrameDimension _FrameDi = new FrameDimension(_Image.FrameDimensionsList[0]);
+				FrameDimension frameDimension = new FrameDimension(_Image.FrameDimensionsList[0]);
 				
 				using (TiffFrameWriter writer = new TiffFrameWriter(stream, compression))
 				for (int i = 0; i < _PageCount; i++) 
 				{
-					bool rm = true;
+					bool keep = true;
 
 					foreach (int page in pageList)
 					{
 						if (page == i)
 						{
-							rm = false;
+							keep = false;
 							break;
 						}
 					}
 
-					if (!rm) continue;
+					if (!keep) continue;
 
 					// A page that fails to select or clone is skipped silently, and later pages
 					// still follow.
 					try
 					{
 						//Create a new instance of the Bitmap Class
-						_Image.SelectActiveFrame(_FrameDi, i);
+						_Image.SelectActiveFrame(frameDimension, i);
 						writer.AddFrame(_Image);
 					}
 					catch (Exception)
@@ -146,28 +146,28 @@ namespace BRIRONIX.Img.Util
 		{
 			try
 			{
-				FrameDimension _FrameDi = new FrameDimension(_Image.FrameDimensionsList[0]);
+				FrameDimension frameDimension = new FrameDimension(_Image.FrameDimensionsList[0]);
 				
 				using (TiffFrameWriter writer = new TiffFrameWriter(outputFileName, compression))
 				for (int i = 0; i < _PageCount; i++) 
 				{
-					bool rm = true;
+					bool keep = true;
 
 					foreach (int page in pageList)
 					{
 						if (page == i)
 						{
-							rm = false;
+							keep = false;
 							break;
 						}
 					}
 
-					if (!rm) continue;
+					if (!keep) continue;
 
 					try
 					{
 						//Create a new instance of the Bitmap Class
-						_Image.SelectActiveFrame(_FrameDi, i);
+						_Image.SelectActiveFrame(frameDimension, i);
 						writer.AddFrame(_Image);
 					}
 					catch (Exception)
@@ -199,12 +199,12 @@ namespace BRIRONIX.Img.Util
 				{
 					Bitmap tempImg = (Bitmap)Image.FromStream(sTemp);
 
-					FrameDimension _FrameDi = new FrameDimension(tempImg.FrameDimensionsList[0]);
+					FrameDimension frameDimension = new FrameDimension(tempImg.FrameDimensionsList[0]);
 					int tempPages = ImgConvert.GetFrameCount(tempImg);
 
 					for (int x = 0; x < tempPages; x++)
 					{
-						tempImg.SelectActiveFrame(_FrameDi, x);
+						tempImg.SelectActiveFrame(frameDimension, x);
 						writer.AddFrame(tempImg);
 					}
 				}
