@@ -45,7 +45,7 @@ namespace BRIRONIX.BP
       // An unknown user ID stops construction, so _User is never null in instances built by these
       // constructors. The parameterless constructor leaves it null.
       if (_User == null)
-        throw new GARTEVIOException( 5000001,"Invalid user ID!");
+        throw new GARTEVIOException( ErrorCodeRef.InvalidUsrID,"Invalid user ID!");
       _RoleID = _User.RoleID;
       BRIRONIX.BL.IF.Data.ICfgRetrieval cfgRetr = BRIRONIX.BL.ProviderBL.CreateCfgRetrProvider(_ConnStr);
       // The culture set by the field initializer is replaced by the user's stored setting, even
@@ -58,7 +58,7 @@ namespace BRIRONIX.BP
     {
       _User = Retrieval.GetUserByID(userID, connStr);
       if (_User == null)
-        throw new GARTEVIOException( 5000001,"Invalid user ID!");
+        throw new GARTEVIOException( ErrorCodeRef.InvalidUsrID,"Invalid user ID!");
       _RoleID = _User.RoleID;
       BRIRONIX.BL.IF.Data.ICfgRetrieval cfgRetr = BRIRONIX.BL.ProviderBL.CreateCfgRetrProvider(connStr);
       _Culture = cfgRetr.GetConfigValueByID(userID, "CULTURE.LANGUAGE");
@@ -90,7 +90,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 3001001,"Failed save user config!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.UserCfgSave,"Failed save user config!", ex);
       }
     }
 
@@ -108,7 +108,7 @@ namespace BRIRONIX.BP
       {
         if (!addrBook.IsAddrBookExt)
         {
-          throw new GARTEVIOException( 3004004,"Internal address book not supported!");
+          throw new GARTEVIOException( ErrorCodeRef.DmnAddrBookIntNotSupport,"Internal address book not supported!");
         }
         else
         {
@@ -172,7 +172,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, ErrorGroup.DirWebService, ErrorLevel.High);
-        throw new GARTEVIOException( 3004002,"Failed to test authentication!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DmnAddrBookTest,"Failed to test authentication!", ex);
       }
 
       return ret;
@@ -193,7 +193,7 @@ namespace BRIRONIX.BP
       {
         if (!addrBook.IsAddrBookExt)
         {
-          throw new GARTEVIOException( 3004004,"Internal address book not supported!");
+          throw new GARTEVIOException( ErrorCodeRef.DmnAddrBookIntNotSupport,"Internal address book not supported!");
         }
         else
         {
@@ -221,7 +221,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, ErrorGroup.DirWebService, ErrorLevel.Simple);
-        throw new GARTEVIOException( 3004003,"Failed to read domain address book!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DmnAddrBookRead,"Failed to read domain address book!", ex);
       }
 
       return dtData;
@@ -262,7 +262,7 @@ namespace BRIRONIX.BP
             }
             catch (System.Exception ex)
             {
-              throw new GARTEVIOException( 3002203,"Failed to delete contact address!", ex);
+              throw new GARTEVIOException( ErrorCodeRef.ContactAddrDel,"Failed to delete contact address!", ex);
             }
           }
         }
@@ -285,7 +285,7 @@ namespace BRIRONIX.BP
           }
           catch (System.Exception ex)
           {
-            throw new GARTEVIOException( isNew ? 3002201 : 3002202, isNew ? "Failed to create new contact address!" : "Failed to update contact address!", ex);
+            throw new GARTEVIOException( isNew ? ErrorCodeRef.ContactAddrCr : ErrorCodeRef.ContactAddrUp, isNew ? "Failed to create new contact address!" : "Failed to update contact address!", ex);
           }
         }
       }
@@ -351,7 +351,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( isNew ? 3002001 : 3002002, isNew ? "Failed to create new contact!" : "Failed to update contact!", ex);
+        throw new GARTEVIOException( isNew ? ErrorCodeRef.ContactCr : ErrorCodeRef.ContactUp, isNew ? "Failed to create new contact!" : "Failed to update contact!", ex);
       }
 
       return contactID;
@@ -401,7 +401,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, ErrorGroup.AddressBookGroup, isNew ? ErrorLevel.Verbouse : ErrorLevel.Medium);
-        throw new GARTEVIOException( isNew ? 3002101 : 3002102, isNew ? "Failed to create new contact group!" : "Failed to update contact group!", ex);
+        throw new GARTEVIOException( isNew ? ErrorCodeRef.ContactGrpCr : ErrorCodeRef.ContactGrpUp, isNew ? "Failed to create new contact group!" : "Failed to update contact group!", ex);
       }
 
       // The current members are read after the group is saved, so a new group starts with an empty
@@ -435,7 +435,7 @@ namespace BRIRONIX.BP
         }
         catch (System.Exception ex)
         {
-          throw new GARTEVIOException( 3002104,"Failed to create new contact group entry!", ex);
+          throw new GARTEVIOException( ErrorCodeRef.ContactGrpEntryCr,"Failed to create new contact group entry!", ex);
         }
       }
 
@@ -468,7 +468,7 @@ namespace BRIRONIX.BP
         }
         catch (System.Exception ex)
         {
-          throw new GARTEVIOException( 3002105,"Failed to delete contact group entry!", ex);
+          throw new GARTEVIOException( ErrorCodeRef.ContactGrpEntryDel,"Failed to delete contact group entry!", ex);
         }
       }
       return grpID;
@@ -501,7 +501,7 @@ namespace BRIRONIX.BP
         }
         catch (System.Exception ex)
         {
-          throw new GARTEVIOException( contact.ContactTypeID == (int)ContactType.Individual ? 3002003 : 3002103, contact.ContactTypeID == (int)ContactType.Individual ? "Failed to delete list of contacts!" : "Failed to delete list of contact groups!", ex);
+          throw new GARTEVIOException( contact.ContactTypeID == (int)ContactType.Individual ? ErrorCodeRef.ContactDelList : ErrorCodeRef.ContactGrpDelList, contact.ContactTypeID == (int)ContactType.Individual ? "Failed to delete list of contacts!" : "Failed to delete list of contact groups!", ex);
         }
       }
     }
@@ -533,7 +533,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 3002004,"Failed to move list of contacts!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.ContactMoveList,"Failed to move list of contacts!", ex);
       }
     }
 
@@ -728,7 +728,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.AddressBookContact, ErrorLevel.None);
-        throw new GARTEVIOException( 3002005,"Failed to import contacts!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.ContactImport,"Failed to import contacts!", ex);
       }
 
       return retTable;
@@ -855,7 +855,7 @@ namespace BRIRONIX.BP
           // get storage for upload documents
           string storageID = Retrieval.GetConfigValue(_UserID, "101.UPLOAD.DOCUMENT", _ConnStr);
           if (string.IsNullOrWhiteSpace(storageID))
-            throw new GARTEVIOException( 1004106,"Storage for uploading document is setup!");
+            throw new GARTEVIOException( ErrorCodeRef.DocStorage,"Storage for uploading document is setup!");
           // A non-numeric storage value makes Convert.ToInt32 throw, and that is reported through
           // the generic create failure.
           doc.StorageID = Convert.ToInt32(storageID);
@@ -919,7 +919,7 @@ namespace BRIRONIX.BP
           catch (System.Exception ex)
           {
             BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Document, ErrorLevel.Verbouse);
-            throw new GARTEVIOException( 1004105,"Failed to upload document to server!", ex);
+            throw new GARTEVIOException( ErrorCodeRef.DocUpload,"Failed to upload document to server!", ex);
           }
         }
 
@@ -951,7 +951,7 @@ namespace BRIRONIX.BP
         {
           DocHelper.RemoveDoc(doc.StorageID, doc.UploadPath, _ConnStr);
         }
-        throw new GARTEVIOException( isNew ? 1004101 : 1004102, isNew ? "Failed to create new document!" : "Failed to update document!", ex);
+        throw new GARTEVIOException( isNew ? ErrorCodeRef.DocCr : ErrorCodeRef.DocUp, isNew ? "Failed to create new document!" : "Failed to update document!", ex);
       }
     }
 
@@ -1018,7 +1018,7 @@ namespace BRIRONIX.BP
             // integer division, so 2500 shows as "2 MB".
             string szKB = quotaKB < 1000 ? string.Format("{0} KB", quotaKB.ToString()) : string.Format("{0} MB", (quotaKB / 1000).ToString());
             string excMsg = string.Format(errorFormat, objName, szKB);
-            throw new GARTEVIOException( 3007001, excMsg);
+            throw new GARTEVIOException( ErrorCodeRef.UploadExceedQuota, excMsg);
           }
         }
       }
@@ -1064,7 +1064,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 1004103,"Failed to delete list of documents!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DocDelList,"Failed to delete list of documents!", ex);
       }
 
     }
@@ -1095,7 +1095,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 1004104,"Failed to move list of documents!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DocMoveList,"Failed to move list of documents!", ex);
       }
     }
     // --- END: Document ---
@@ -1116,7 +1116,7 @@ namespace BRIRONIX.BP
         string secMode = BRIRONIX.BL.ProviderBL.CreateCfgRetrProvider(_ConnStr).GetConfigValueByID(_UserID, "USER.MSG.DELETE.PERMANENT.ALLOW");
         // Only the exact value "0" blocks a permanent delete. A missing or other value allows it.
         if (secMode == "0")
-          throw new GARTEVIOException( 1001002,"User not allow to delete permanently!");
+          throw new GARTEVIOException( ErrorCodeRef.UserPermDelPermanent,"User not allow to delete permanently!");
 
         MsgAction msgAction = new MsgAction(_UserID, _DelegatorID, _IsDelegated, _IPAddress, _Culture, _ConnStr);
         msgAction.ExeActionMsgList(ActionType.DeletePermanent, msgList, new List<long>());
@@ -1129,7 +1129,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Low);
-        throw new GARTEVIOException( 1002103,"Failed to delete list of messages permanently!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActDelPermList,"Failed to delete list of messages permanently!", ex);
       }
     }
 
@@ -1155,7 +1155,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Low);
-        throw new GARTEVIOException( 1002104,"Failed to delete list of messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActDelList,"Failed to delete list of messages!", ex);
       }
     }
 
@@ -1182,7 +1182,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002105,"Failed to forward list of messages to internal users!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActFwdUsrList,"Failed to forward list of messages to internal users!", ex);
       }
 
       // Notifications go out only after the forward succeeded, one for each message and user pair.
@@ -1232,7 +1232,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002108,"Failed to cancel list of messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActCancelList,"Failed to cancel list of messages!", ex);
       }
       return errMsgList;
     }
@@ -1259,7 +1259,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002109,"Failed to Pause list of messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActPauseList,"Failed to Pause list of messages!", ex);
       }
     }
 
@@ -1285,7 +1285,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002110,"Failed to resume list of messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActResumeList,"Failed to resume list of messages!", ex);
       }
     }
 
@@ -1311,7 +1311,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002111,"Failed to resend list of messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActResendList,"Failed to resend list of messages!", ex);
       }
     }
 
@@ -1339,7 +1339,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002112,"Failed to retry list of failed messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActRetryList,"Failed to retry list of failed messages!", ex);
       }
     }
 
@@ -1366,7 +1366,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002113,"Failed to assign list of messages!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActAssignList,"Failed to assign list of messages!", ex);
       }
 
       // An assign notification (true) is sent to each assignee for each message, but only after
@@ -1402,7 +1402,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         BRIRONIX.Log.LoggerManager.LogError(_ConnStr, ex, BRIRONIX.Log.ErrorGroup.Message, ErrorLevel.Medium);
-        throw new GARTEVIOException( 1002118,"Failed to retry list of messages that have failed notification!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.MsgActRetryListFailedNotify,"Failed to retry list of messages that have failed notification!", ex);
       }
     }
 
@@ -1451,7 +1451,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( isNew ? 3003001 : 3003002, isNew ? "Failed to create new delegation profile!" : "Failed to update delegation profile!", ex);
+        throw new GARTEVIOException( isNew ? ErrorCodeRef.DelgProfileCr : ErrorCodeRef.DelgProfileUp, isNew ? "Failed to create new delegation profile!" : "Failed to update delegation profile!", ex);
       }
 
       return profileID;
@@ -1475,7 +1475,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 3003003,"Failed to delete delegation profile!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DelgProfileDel,"Failed to delete delegation profile!", ex);
       }
     }
 
@@ -1498,7 +1498,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 3003003,"Failed to delete delegation profile!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DelgProfileDel,"Failed to delete delegation profile!", ex);
       }
     }
 
@@ -1526,7 +1526,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 3003004,"Failed to assign delegatee to profile!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DelgProfileAssign,"Failed to assign delegatee to profile!", ex);
       }
     }
 
@@ -1548,7 +1548,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException( 3003005,"Failed to unassign delegatee!", ex);
+        throw new GARTEVIOException( ErrorCodeRef.DelgProfileUnassign,"Failed to unassign delegatee!", ex);
       }
     }
     #endregion
