@@ -81,7 +81,7 @@ namespace BRIRONIX.BP.Dir
             catch(System.Exception ex)
             {
                 GARTEVIOException gartevioEx = ex as GARTEVIOException;
-                if (gartevioEx != null && gartevioEx.ErrorCode == 1000001)
+                if (gartevioEx != null && gartevioEx.ErrorCode == ErrorCodeRef.LoginInvalid)
                 {
                     uid = 1;
                 }
@@ -105,11 +105,11 @@ namespace BRIRONIX.BP.Dir
         {
             if (_UserID < 3)
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             if (!_WCFSdk && !ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
             {
-                throw new GARTEVIOException(1001001, "User is inactive!");
+                throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
             }
             if (!string.IsNullOrWhiteSpace(scheduleDate))
             {
@@ -134,7 +134,7 @@ namespace BRIRONIX.BP.Dir
                 }
                 else
                 {
-                    throw new GARTEVIOException(5003001, "Invalid delegator ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidDelegator, "Invalid delegator ID!");
                 }
             }
             OBMsgCreated newMessageCreate = userMgr.SendSDKMessage(newMessage, newDocList, newRecpList, trackRecList, byPassRender);
@@ -161,11 +161,11 @@ namespace BRIRONIX.BP.Dir
         {
             if (_UserID < 3)
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             if (!_WCFSdk && !ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
             {
-                throw new GARTEVIOException(1001001, "User is inactive!");
+                throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
             }
 
             return SendSDKMessage(0, senderName, senderCompName, subject, note, billingCode, scheduleDate, priority, isOnHold, mss, msf, msb,
@@ -186,14 +186,14 @@ namespace BRIRONIX.BP.Dir
             {
                 if (_UserID < 3)
                 {
-                    throw new GARTEVIOException(5000001, "Invalid user ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
                 }
             }
             else
             {
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
             }
 
@@ -204,12 +204,12 @@ namespace BRIRONIX.BP.Dir
                 delegatorID = bl_delg.GetDelegatorByUserName(userName, _UserID);
                 if (delegatorID <= 1)
                 {
-                    throw new GARTEVIOException(5003001, "Invalid delegator ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidDelegator, "Invalid delegator ID!");
                 }
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(5003001, "Invalid delegator ID!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.InvalidDelegator, "Invalid delegator ID!", ex);
             }
 
             return SendSDKMessage(delegatorID, senderName, senderCompName, subject, note,
@@ -578,7 +578,7 @@ namespace BRIRONIX.BP.Dir
             {
                 if (_UserID < 3)
                 {
-                    throw new GARTEVIOException(5000001, "Invalid user ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
                 }
                 long msgID = id;
                 if (!isMsg)
@@ -587,7 +587,7 @@ namespace BRIRONIX.BP.Dir
                 }
                 if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
             }
             if (isMsg)
@@ -624,26 +624,26 @@ namespace BRIRONIX.BP.Dir
                 {
                     if (_UserID < 3)
                     {
-                        throw new GARTEVIOException(5000001, "Invalid user ID!");
+                        throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
                     }
 
                     IUsrRetrieval bl_usr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
                     if (bl_usr.GetUserByID(_UserID) == null)
                     {
-                        throw new GARTEVIOException(1001001, "User is inactive!");
+                        throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                     }
                     if (!bl_usr.IsUserActive(_UserID))
                     {
-                        throw new GARTEVIOException(1001001, "User is inactive!");
+                        throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                     }
                     if (bl_msg.GetOBMessageByID(msgID) == null)
                     {
-                        throw new GARTEVIOException(5001002, "Message not found!");
+                        throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                     }
                     MessageDetails2 msgDetails = bl_msg.GetMessageDetailsByMIDnUID(msgID, _UserID);
                     if (msgDetails == null)
                     {
-                        throw new GARTEVIOException(5001001, "Not message owner!");
+                        throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                     }
                     msgDetails.Transactions = FillXsactDetails(bl_msg, msgID);
                     msgDetails.Barcodes = bl_msg.GetBarcodeListByMsg(msgID);
@@ -654,7 +654,7 @@ namespace BRIRONIX.BP.Dir
                     MessageDetails msgDetails = bl_msg.GetMessageDetailsByID(msgID);
                     if (msgDetails == null)
                     {
-                        throw new GARTEVIOException(5001002, "Message not found!");
+                        throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                     }
                     msgDetails.Transactions = FillXsactDetails(bl_msg, msgID);
                     msgDetails.Barcodes = bl_msg.GetBarcodeListByMsg(msgID);
@@ -695,17 +695,17 @@ namespace BRIRONIX.BP.Dir
 
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             if (bl_msg.GetMessageInfoByID(msgID) == null)
             {
-                throw new GARTEVIOException(5001002, "Message not found!");
+                throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
             }
             if (_WCFSdk)
             {
                 if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
             }
 
@@ -716,7 +716,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             bool bIsDeleted = false;
             try
@@ -726,17 +726,17 @@ namespace BRIRONIX.BP.Dir
                     IMsgRetrieval bl_msg = ProviderBL.CreateMsgRetrProvider(_ConnStr);
                     if (bl_msg.GetMessageInfoByID(msgID) == null)
                     {
-                        throw new GARTEVIOException(5001002, "Message not found!");
+                        throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                     }
                     if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                     {
-                        throw new GARTEVIOException(5001001, "Not message owner!");
+                        throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                     }
                     bIsDeleted = bl_msg.IsMessageDeleted(msgID, _UserID);
                 }
                 else
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
             }
             catch(GARTEVIOException ex)
@@ -755,28 +755,28 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             bool bIsRead = false;
             try
             {
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
                 IMsgRetrieval bl_msg = ProviderBL.CreateMsgRetrProvider(_ConnStr);
                 if (bl_msg.GetOBMessageByID(msgID) == null)
                 {
-                    throw new GARTEVIOException(5001002, "Message not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                 }
                 if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
                 Owner ownerInfo = bl_msg.GetOwnerByMsgAndUser(msgID, _UserID, false);
                 if (ownerInfo == null)
                 {
-                    throw new GARTEVIOException(5001002, "Message not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                 }
                 if (ownerInfo.ProcessSignID == 2)
                 {
@@ -799,7 +799,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             string strMsgID = string.Empty;
             try
@@ -808,7 +808,7 @@ namespace BRIRONIX.BP.Dir
                 MsgDetails msgDetails = bl_msg.GetMessageInfoByID(msgID);
                 if (msgDetails == null)
                 {
-                    throw new GARTEVIOException(5001002, "Message not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                 }
 
                 long userID = _UserID;
@@ -816,23 +816,23 @@ namespace BRIRONIX.BP.Dir
                 {
                     if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                     {
-                        throw new GARTEVIOException(1001001, "User is inactive!");
+                        throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                     }
 
                     if (actionID == 5)
                     {
                         if (Retrieval.GetConfigValue(_UserID, "USER.MSG.ASSIGN", _ConnStr) == "0")
                         {
-                            throw new GARTEVIOException(5001005, "Assign message is not allow!");
+                            throw new GARTEVIOException(ErrorCodeRef.AssignNotAllow, "Assign message is not allow!");
                         }
                         if (!long.TryParse(Retrieval.GetConfigValue(_UserID, "FAX.RECV.UNASSIGNED.USER", _ConnStr), out userID))
                         {
-                            throw new GARTEVIOException(5001006, "Invalid unassigned user!");
+                            throw new GARTEVIOException(ErrorCodeRef.InvalidUnassignUser, "Invalid unassigned user!");
                         }
                     }
                     if (!bl_msg.IsMsgAccessibleBy(userID, msgID))
                     {
-                        throw new GARTEVIOException(5001001, "Not message owner!");
+                        throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                     }
                 }
 
@@ -842,7 +842,7 @@ namespace BRIRONIX.BP.Dir
                     case 1:
                         if (msgDetails.FolderID == (long)MsgFolders.Outbox)
                         {
-                            throw new GARTEVIOException(5001003, "Message in process!");
+                            throw new GARTEVIOException(ErrorCodeRef.MsgInProcess, "Message in process!");
                         }
                         msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, _UserID, false);
                         MsgAction ma_pv = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
@@ -861,7 +861,7 @@ namespace BRIRONIX.BP.Dir
                         }
                         else
                         {
-                            throw new GARTEVIOException(5001004, "Cancel message is not allow!");
+                            throw new GARTEVIOException(ErrorCodeRef.CancelNotAllow, "Cancel message is not allow!");
                         }
                         break;
                     case 4:
@@ -870,7 +870,7 @@ namespace BRIRONIX.BP.Dir
                         msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, userID, false);
                         if (msgOwner == null)
                         {
-                            throw new GARTEVIOException(5001001, "Not message owner!");
+                            throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                         }
                         MsgAction ma_coas = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
                         ma_coas.ExeActionMsg(actionID == 4 ? ActionType.Copy : ActionType.Assign, msgOwner, userIDList);
@@ -908,7 +908,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
 
             string[] xsactIDList = null;
@@ -916,7 +916,7 @@ namespace BRIRONIX.BP.Dir
             {
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
                 int folderID = 0;
                 
@@ -971,23 +971,23 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
 
             try
             {
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
                 IMsgRetrieval bl_msg = ProviderBL.CreateMsgRetrProvider(_ConnStr);
                 if (bl_msg.GetOBMessageByID(msgID) == null)
                 {
-                    throw new GARTEVIOException(5001002, "Message not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
                 }
                 if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
                 if (markAsType == 1)
                 {
@@ -1023,23 +1023,23 @@ namespace BRIRONIX.BP.Dir
             {
                 if (_UserID < 3)
                 {
-                    throw new GARTEVIOException(5000001, "Invalid user ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
                 }
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
             }
             IMsgRetrieval bl_msg = ProviderBL.CreateMsgRetrProvider(_ConnStr);
             if (bl_msg.GetMessageInfoByID(msgID) == null)
             {
-                throw new GARTEVIOException(5001002, "Message not found!");
+                throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
             }
             if (_WCFSdk)
             {
                 if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
             }
 
@@ -1079,23 +1079,23 @@ namespace BRIRONIX.BP.Dir
             {
                 if (_UserID < 3)
                 {
-                    throw new GARTEVIOException(5000001, "Invalid user ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
                 }
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
             }
             IMsgRetrieval bl_msg = ProviderBL.CreateMsgRetrProvider(_ConnStr);
             if (bl_msg.GetMessageInfoByID(msgID) == null)
             {
-                throw new GARTEVIOException(5001002, "Message not found!");
+                throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
             }
             if (_WCFSdk)
             {
                 if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
             }
             try
@@ -1128,26 +1128,26 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
 
             if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
             {
-                throw new GARTEVIOException(1001001, "User is inactive!");
+                throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
             }
             IMsgRetrieval bl_msg = ProviderBL.CreateMsgRetrProvider(_ConnStr);
             MsgDetails msgDetails = bl_msg.GetMessageInfoByID(msgID);
             if (msgDetails == null)
             {
-                throw new GARTEVIOException(5001002, "Message not found!");
+                throw new GARTEVIOException(ErrorCodeRef.MsgNotFound, "Message not found!");
             }
             if (msgDetails.FolderID == (long)MsgFolders.Outbox)
             {
-                throw new GARTEVIOException(5001003, "Message in process!");
+                throw new GARTEVIOException(ErrorCodeRef.MsgInProcess, "Message in process!");
             }
             if (!bl_msg.IsMsgAccessibleBy(_UserID, msgID))
             {
-                throw new GARTEVIOException(5001001, "Not message owner!");
+                throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
             }
             try
             {
@@ -1155,13 +1155,13 @@ namespace BRIRONIX.BP.Dir
                 Owner msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, _UserID, false);
                 if (msgOwner == null)
                 {
-                    throw new GARTEVIOException(5001001, "Not message owner!");
+                    throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                 }
 
                 Folder f = ProviderBL.CreateDocRetrProvider(_ConnStr).GetPFolderByUser(_UserID, folderName);
                 if (f == null)
                 {
-                    throw new GARTEVIOException(5001007, "Found name not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.FolderNotFound, "Found name not found!");
                 }
                 int toFolderID = f.FolderID;
                 ma.MoveMsg(msgOwner, toFolderID);
@@ -1180,14 +1180,14 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             string[] folders = null;
             try
             {
                 if (!ProviderBL.CreateUsrRetrProvider(_ConnStr).IsUserActive(_UserID))
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
 
                 List<string> currentFolders = new List<string>() 
@@ -1227,7 +1227,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             int newAbID = 0;
             try
@@ -1251,7 +1251,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             try
             {
@@ -1272,7 +1272,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             try
             {
@@ -1323,7 +1323,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             long newContactID = 0;
             try
@@ -1462,7 +1462,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             try
             {
@@ -1483,7 +1483,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             try
             {
@@ -1503,7 +1503,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             try
             {
@@ -1523,7 +1523,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             string[] contactList = null;
             try
@@ -1553,7 +1553,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             string strCD = string.Empty;
             try
@@ -1562,7 +1562,7 @@ namespace BRIRONIX.BP.Dir
                 Contact c = bl_ab.GetContactByID(contactID);
                 if (c == null)
                 {
-                    throw new GARTEVIOException(9000001, "Contact not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.ContactNotFound, "Contact not found!");
                 }
 
                 List<ContactAddress> caList = bl_ab.GetAddrListByContact(contactID);
@@ -1621,7 +1621,7 @@ namespace BRIRONIX.BP.Dir
         {
             if ((_WCFSdk) && (_UserID < 3))
             {
-                throw new GARTEVIOException(5000001, "Invalid user ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
             }
             string[] cpList = null;
             try
@@ -1656,25 +1656,25 @@ namespace BRIRONIX.BP.Dir
             IUsrRetrieval bl_usr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
             if (!bl_usr.IsUserActive(_UserID))
             {
-                throw new GARTEVIOException(5000002, "Invalid admin ID!");
+                throw new GARTEVIOException(ErrorCodeRef.InvalidAdminID, "Invalid admin ID!");
             }
             if (!bl_usr.IsAdminRole(_UserID))
             {
-                throw new GARTEVIOException(2000002, "Non admin role!");
+                throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
             }
             if (userID > 0)
             {
                 if (bl_usr.GetUserByID(userID) == null)
                 {
-                    throw new GARTEVIOException(5000001, "Invalid user ID!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidUsrID, "Invalid user ID!");
                 }
                 if ((!bl_usr.IsUserActive(userID)) && checkUserActive)
                 {
-                    throw new GARTEVIOException(1001001, "User is inactive!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserPermInactive, "User is inactive!");
                 }
                 if (!bl_usr.IsAdminAllowToUpdate(_UserID, userID))
                 {
-                    throw new GARTEVIOException(5000003, "Admin not allow to update!");
+                    throw new GARTEVIOException(ErrorCodeRef.AdminNotAllow, "Admin not allow to update!");
                 }
             }
         }
@@ -2029,13 +2029,13 @@ namespace BRIRONIX.BP.Dir
                     domainID = ProviderBL.CreateDmnRetrProvider(_ConnStr).GetDomainIDByName(domain);
                     if (domainID < 0)
                     {
-                        throw new GARTEVIOException(5000005, "Invalid domain name!");
+                        throw new GARTEVIOException(ErrorCodeRef.InvalidDomain, "Invalid domain name!");
                     }
                 }
                 IUsrRetrieval bl_usr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
                 if (!bl_usr.IsDomainChildToUserDomain(domainID, _UserID))
                 {
-                    throw new GARTEVIOException(5000003, "Admin not allow to update!");
+                    throw new GARTEVIOException(ErrorCodeRef.AdminNotAllow, "Admin not allow to update!");
                 }
                 List<User> users = bl_usr.GetUserListByDomain(domainID);
                 userList = new string[users.Count];
@@ -2068,7 +2068,7 @@ namespace BRIRONIX.BP.Dir
                 {
                     if (!long.TryParse(user, out userID))
                     {
-                        throw new GARTEVIOException(9000002, "User name not found!");
+                        throw new GARTEVIOException(ErrorCodeRef.UsnNotFound, "User name not found!");
                     }
                 }
                 else
@@ -2079,11 +2079,11 @@ namespace BRIRONIX.BP.Dir
                     }
                     catch(System.Exception ex)
                     {
-                        throw new GARTEVIOException(9000002, "User name not found!", ex);
+                        throw new GARTEVIOException(ErrorCodeRef.UsnNotFound, "User name not found!", ex);
                     }
                     if (userID == 0)
                     {
-                        throw new GARTEVIOException(9000002, "User name not found!");
+                        throw new GARTEVIOException(ErrorCodeRef.UsnNotFound, "User name not found!");
                     }
                 }
                 CheckAdminID(userID, true);
@@ -2135,13 +2135,13 @@ namespace BRIRONIX.BP.Dir
 
                 if (string.IsNullOrWhiteSpace(sByString.Trim()))
                 {
-                    throw new GARTEVIOException(5002001, "No route by string created!");
+                    throw new GARTEVIOException(ErrorCodeRef.NoRouteString, "No route by string created!");
                 }
 
                 long forwardedUserID = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetUserIDByName(forwardedUserName);
                 if (forwardedUserID == 0)
                 {
-                    throw new GARTEVIOException(5003002, "Invalid forward user name!",
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidFwdUsn, "Invalid forward user name!",
                         new System.Exception("[SDK-CreateIBRouteRule]Invalid forward to username"));
                 }
 
@@ -2239,7 +2239,7 @@ namespace BRIRONIX.BP.Dir
                 IBRoute route = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetInboundRouteByID(routeID);
                 if (route == null)
                 {
-                    throw new GARTEVIOException(5002002, "Route not found!", false);
+                    throw new GARTEVIOException(ErrorCodeRef.RouteNotFound, "Route not found!", false);
                 }
                 route.IsActive = false;
 
@@ -2299,11 +2299,11 @@ namespace BRIRONIX.BP.Dir
                     }
                     catch (System.Exception ex)
                     {
-                        throw new GARTEVIOException(9000002, "User name not found!", ex);
+                        throw new GARTEVIOException(ErrorCodeRef.UsnNotFound, "User name not found!", ex);
                     }
                     if (userID == 0)
                     {
-                        throw new GARTEVIOException(9000002, "User name not found!");
+                        throw new GARTEVIOException(ErrorCodeRef.UsnNotFound, "User name not found!");
                     }
                 }
                 CheckAdminID(userID, true);
