@@ -79,7 +79,7 @@ namespace BRIRONIX.BP.Helper
             {
                 // A CSV without a header row (FileType 1) is read by position, so the value stores
                 // the column index as text. Otherwise it stores the source column name.
-                if (importInfo.FileType == 1 && !importInfo.HasHeader)
+                if (importInfo.FileType == (int)ImportFileType.CSV && !importInfo.HasHeader)
                 {
                     // NameValueCollection.Add appends to an existing key, so a duplicate default
                     // header gives a comma-joined value and a second Columns.Add of the same name
@@ -131,12 +131,12 @@ namespace BRIRONIX.BP.Helper
                         // line is used, and any source name is ignored. A target key that is not a
                         // default header adds a new mapping, which the row loop skips because no
                         // table column matches it.
-                        nvc[kv[0].Trim().ToLower()] = importInfo.FileType == 1 && !importInfo.HasHeader ? idx.ToString() : kv[1].Trim();
+                        nvc[kv[0].Trim().ToLower()] = importInfo.FileType == (int)ImportFileType.CSV && !importInfo.HasHeader ? idx.ToString() : kv[1].Trim();
                     }
                     else
                     {
                         nvc[customHeaders[idx].Trim().ToLower()] =
-                            importInfo.FileType == 1 && !importInfo.HasHeader
+                            importInfo.FileType == (int)ImportFileType.CSV && !importInfo.HasHeader
                                 ? idx.ToString()
                                 : customHeaders[idx].Trim().ToLower();
                     }
@@ -169,7 +169,7 @@ namespace BRIRONIX.BP.Helper
                             // headerless CSV is read by parsed index, e.g. "3" reads the fourth
                             // field.
                             r[nvc.GetKey(idx).Trim()] =
-                                (importInfo.FileType == 1 && importInfo.HasHeader)
+                                (importInfo.FileType == (int)ImportFileType.CSV && importInfo.HasHeader)
                                     || importInfo.FileType == 2
                                         ? dr[nvc[idx].Trim()].ToString()
                                         : dr[int.Parse(nvc[idx].Trim())].ToString();
@@ -199,7 +199,7 @@ namespace BRIRONIX.BP.Helper
                 string.Format("{0}_{1}.{2}",
                     DateTime.UtcNow.ToString("yyyyMMddHHmmss"),
                     Guid.NewGuid().ToString("N"),
-                    importInfo.FileType == 1 ? "csv" : "mdb")
+                    importInfo.FileType == (int)ImportFileType.CSV ? "csv" : "mdb")
             );
 
             FileManager fileManager = new FileManager();
@@ -258,7 +258,7 @@ namespace BRIRONIX.BP.Helper
 
             // CSV imports have a companion .ini next to the temp file with the same base name, and
             // it is moved alongside the CSV.
-            if (importInfo.FileType == 1)
+            if (importInfo.FileType == (int)ImportFileType.CSV)
             {
                 string destIni = Path.ChangeExtension(destFilePath, ".ini");
 
