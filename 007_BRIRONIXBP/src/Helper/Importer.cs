@@ -46,7 +46,7 @@ namespace BRIRONIX.BP.Helper
 
             if (ConfigurationManager.AppSettings[defHeaderKey] != null)
             {
-                defFilePath = ConfigurationManager.AppSettings[defHeaderKey].ToString().Trim();
+                defFilePath = ConfigurationManager.AppSettings[defHeaderKey].Trim();
             }
 
             // An empty or missing setting falls back to the default header file shipped under
