@@ -1193,7 +1193,7 @@ namespace BRIRONIX.BP
         /// </summary>
         public DataTable ImportUser(ImportUser importInfo)
         {
-            ((ImportInfo)importInfo).ImportType = ImportTypes.User;
+            importInfo.ImportType = ImportTypes.User;
             DataTable retTable = new DataTable();
 
             try

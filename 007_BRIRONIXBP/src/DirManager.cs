@@ -544,7 +544,7 @@ namespace BRIRONIX.BP
     /// <returns>Returns data table containing contact information with add user result.</returns>
     public virtual DataTable ImportContact(ImportContact importInfo)
     {
-      ((ImportInfo)importInfo).ImportType = ImportTypes.Contact;
+      importInfo.ImportType = ImportTypes.Contact;
       DataTable retTable = new DataTable();
 
       try
@@ -556,13 +556,13 @@ namespace BRIRONIX.BP
 
         string filePath = Importer.SaveImportToTemp(importInfo);
 
-        if (((ImportInfo)importInfo).FileType == (int)ImportFileType.CSV)
+        if (importInfo.FileType == (int)ImportFileType.CSV)
         {
-          exSource = new BRIRONIX.EA.ES.CSV(filePath, ((ImportInfo)importInfo).HasHeader, ((ImportInfo)importInfo).DelimiterFormat);
+          exSource = new BRIRONIX.EA.ES.CSV(filePath, importInfo.HasHeader, importInfo.DelimiterFormat);
         }
         else
         {
-          exSource = new BRIRONIX.EA.ES.Access(filePath, ((ImportInfo)importInfo).TableName);
+          exSource = new BRIRONIX.EA.ES.Access(filePath, importInfo.TableName);
         }
 
         BRIRONIX.BL.IF.Data.IABRetrieval abRetr = BRIRONIX.BL.ProviderBL.CreateABRetrProvider(_ConnStr);
@@ -589,7 +589,7 @@ namespace BRIRONIX.BP
           User user = BRIRONIX.BL.ProviderBL.CreateUsrRetrProvider(_ConnStr).GetUserByID(importInfo.UserID);
           List<ContactAddress> contactList = new List<ContactAddress>();
           Contact targetGrp = null;
-          int preferAddrTypeID = ((ImportInfo)importInfo).PreferAddrTypeID;
+          int preferAddrTypeID = importInfo.PreferAddrTypeID;
 
           // contact
           foreach (DataRow dr in retTable.Rows)
