@@ -89,7 +89,7 @@ namespace BRIRONIX.BL.UT.Merge
                                 break;
                         }
 
-                        strData.Append(inputText.Substring(0, startDelimIndex) + dataProcessed.ToString());
+                        strData.Append(inputText.Substring(0, startDelimIndex) + dataProcessed);
                         inputText = inputText.Substring(endDelimIndex + 1);
                     }
                     else
