@@ -191,7 +191,7 @@ namespace BRIRONIX.BL.UT.Merge
 
             string[] tblDef = multiValuesStr.Split(new char[] { ',' });
             string[] header = new string[tblDef.Length];
-            string[] tblButDef = new string[tblDef.Length];
+            string[] columnValues = new string[tblDef.Length];
 
             bool hasHeaderDef = multiValuesStr.Contains("=");
 
@@ -202,21 +202,21 @@ namespace BRIRONIX.BL.UT.Merge
                 header[i] = tblMapToken.Length == 2 ? tblMapToken[0].Trim() : string.Empty;
                 string tokenVal = tblMapToken.Length == 2 ? tblMapToken[1].Trim() : tblDef[i].Trim();
 
-                tblButDef[i] = FormatData(fileMergeType, GetTokenValue(tokenVal.Replace(delimiterToken, "").Trim(), token, connStr));
+                columnValues[i] = FormatData(fileMergeType, GetTokenValue(tokenVal.Replace(delimiterToken, "").Trim(), token, connStr));
             }
 
             string[,] tblData = null;
-            for (int i = 0; i < tblButDef.Length; i++)
+            for (int i = 0; i < columnValues.Length; i++)
             {
-                string[] tblUIRows = tblButDef[i].Trim().Split(new string[] { "||" }, StringSplitOptions.None);
+                string[] tblUIRows = columnValues[i].Trim().Split(new string[] { "||" }, StringSplitOptions.None);
                 if (i == 0)
                 {
                     int maxRows = 0;
-                    foreach (string colData in tblButDef)
+                    foreach (string colData in columnValues)
                     {
                         maxRows = Math.Max(maxRows, colData.Trim().Split(new string[] { "||" }, StringSplitOptions.None).Length);
                     }
-                    tblData = new string[maxRows, tblButDef.Length];
+                    tblData = new string[maxRows, columnValues.Length];
                 }
 
                 for (int j = 0; j < tblData.GetLength(0); j++)
