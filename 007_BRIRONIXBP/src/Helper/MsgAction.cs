@@ -74,9 +74,9 @@ namespace BRIRONIX.BP.Helper
                     // list of canceled address, serverip||port||msgid||efdr
                     cancelList.AddRange(oneCancelList);
                 }
-                // Owner update type 2 runs after every action in the list, whatever the action
+                // The Sent owner update runs after every action in the list, whatever the action
                 // type.
-                UpdateMsgOwner(msg.MessageID, true, 2);
+                UpdateMsgOwner(msg.MessageID, true, (int)ViewType.Sent);
             }
 
             return cancelList;
@@ -102,7 +102,7 @@ namespace BRIRONIX.BP.Helper
                 {
                     // should check the remote party from the 1st xsact
                     Transact xsact = provider.GetXsactByID(provider.Get1stXsactIDByMsg(msg.MessageID));
-                    if (MsgHelper.IsBlackListed(this._UserID, xsact.CanonicalAddr, this._ConnStr, 2))
+                    if (MsgHelper.IsBlackListed(this._UserID, xsact.CanonicalAddr, this._ConnStr, (int)MsgType.Inbound))
                     {
                         // A blacklisted sender is sent to the spam user folder instead of the
                         // requested folder.
@@ -143,7 +143,7 @@ namespace BRIRONIX.BP.Helper
             {
                 // should check the remote party from the 1st xsact
                 Transact xsact = provider.GetXsactByID(provider.Get1stXsactIDByMsg(msg.MessageID));
-                if (MsgHelper.IsBlackListed(this._UserID, xsact.CanonicalAddr, this._ConnStr, 2))
+                if (MsgHelper.IsBlackListed(this._UserID, xsact.CanonicalAddr, this._ConnStr, (int)MsgType.Inbound))
                 {
                     // A blacklisted sender is sent to the spam user folder instead of the
                     // requested folder.
@@ -225,7 +225,7 @@ namespace BRIRONIX.BP.Helper
                             }
                         }
 
-                        UpdateMsgOwner(msg.MessageID, true, 2);
+                        UpdateMsgOwner(msg.MessageID, true, (int)ViewType.Sent);
                         delegatorLogCtrlNum = 7002;
                         break;
 
@@ -354,9 +354,9 @@ namespace BRIRONIX.BP.Helper
                     this._UserID, this._IsDelegated ? this._DelegatorID.ToString() : this._UserID.ToString(),
                     xsactID.ToString(), this._IPAddress);
 
-                // Owner update type 3 and the delegation entry run for every message, whether or
+                // The Print owner update and the delegation entry run for every message, whether or
                 // not the file was produced.
-                UpdateMsgOwner(msgID, true, 3);
+                UpdateMsgOwner(msgID, true, (int)ViewType.Print);
 
                 if (this._IsDelegated)
                     CreateDelgHistory(msgID, 7004);
@@ -394,7 +394,7 @@ namespace BRIRONIX.BP.Helper
                 xsactID.ToString(), this._IPAddress);
 
             // Here id is an xsact ID, so UpdateMsgOwner resolves its message first.
-            UpdateMsgOwner(xsactID, false, 3);
+            UpdateMsgOwner(xsactID, false, (int)ViewType.Print);
 
             if (this._IsDelegated)
                 CreateDelgHistory(xsactID, 7004);

@@ -188,7 +188,7 @@ namespace BRIRONIX.BP.Helper
 
                 log.Debug("[IsBlackListed]GetBlackList Begin");
 
-                List<BlackListEntry> blacklist = msgType == 1 ? cfgRetr.GetUserBlackList(userID) : cfgRetr.GetUserInboundBlackList(userID);
+                List<BlackListEntry> blacklist = msgType == (int)MsgType.Outbound ? cfgRetr.GetUserBlackList(userID) : cfgRetr.GetUserInboundBlackList(userID);
 
                 log.Debug("[IsBlackListed]GetBlackList End");
 
@@ -200,7 +200,7 @@ namespace BRIRONIX.BP.Helper
                     // On the outbound list, '*' turns an entry into a regex anchored only at the
                     // start. For example, "1900*" becomes "^1900.*" and matches "19005551234".
                     // Other characters are passed to Regex as written.
-                    if (msgType == 1 && entry.DialString.Contains("*"))
+                    if (msgType == (int)MsgType.Outbound && entry.DialString.Contains("*"))
                     {
                         var r = new System.Text.RegularExpressions.Regex(string.Format("^{0}", entry.DialString.Replace("*", ".*")));
 
