@@ -238,7 +238,7 @@ namespace BRIRONIX.BP.Dir
         /// </summary>
         private void CreateUser(ExtProfile profile, ADUser adUser)
         {
-            ContactAddress primaryEmail = adUser.UserContact.AddressList.Find(a => a.AddressTypeID == 1 && a.IsPrimary);
+            ContactAddress primaryEmail = adUser.UserContact.AddressList.Find(a => a.AddressTypeID == (int)AddressType.email && a.IsPrimary);
             User user = new User
             {
                 DomainID = profile.DomainID,
