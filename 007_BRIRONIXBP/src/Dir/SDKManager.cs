@@ -1593,7 +1593,7 @@ namespace BRIRONIX.BP.Dir
                     NotifyOnSuccess = c.IsRRSOn,
                     PreferAddrType = GetAddrTypeDef(c.PreferAddressTypeID),
                     Visibility = GetVisibilityDef(c.VisibilityID),
-                    ContactType = c.ContactTypeID == 1 ? "Contact" : "Distribution List",
+                    ContactType = c.ContactTypeID == (int)ContactType.Individual ? "Contact" : "Distribution List",
                     AddressList = sdkCAList
                 };
 
@@ -1712,32 +1712,32 @@ namespace BRIRONIX.BP.Dir
                 if (!string.IsNullOrWhiteSpace(email))
                 {
                     parser = new EmailParser(email);
-                    addrList.Add(new ContactAddress() { AddressTypeID = 1, DisplayAddress = parser.DisplayAddr, 
-                        CanonicalAddress = parser.CanonicalAddr, NOR = nor, NOS = nos, IsPrimary = preferAddrType == 1 ? true : false });
+                    addrList.Add(new ContactAddress() { AddressTypeID = (int)AddressType.Email, DisplayAddress = parser.DisplayAddr, 
+                        CanonicalAddress = parser.CanonicalAddr, NOR = nor, NOS = nos, IsPrimary = preferAddrType == (int)AddressType.Email ? true : false });
                 }
                 if (!string.IsNullOrWhiteSpace(fax))
                 {
                     parser = new TelcoParser(fax);
                     addrList.Add(new ContactAddress()
                     {
-                        AddressTypeID = 2,
+                        AddressTypeID = (int)AddressType.Fax,
                         DisplayAddress = parser.DisplayAddr,
                         CanonicalAddress = parser.CanonicalAddr,
                         NOR = nor,
                         NOS = nos,
-                        IsPrimary = preferAddrType == 2 ? true : false
+                        IsPrimary = preferAddrType == (int)AddressType.Fax ? true : false
                     });
                 }
                 if (!string.IsNullOrWhiteSpace(rawFax))
                 {
                     addrList.Add(new ContactAddress()
                     {
-                        AddressTypeID = 9,
+                        AddressTypeID = (int)AddressType.RawFax,
                         DisplayAddress = rawFax,
                         CanonicalAddress = rawFax,
                         NOR = nor,
                         NOS = nos,
-                        IsPrimary = preferAddrType == 9 ? true : false
+                        IsPrimary = preferAddrType == (int)AddressType.RawFax ? true : false
                     });
                 }
                 newUserID = userMgr.SaveUser(u, addrList, new List<UserConfig>());
