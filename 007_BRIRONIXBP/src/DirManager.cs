@@ -197,9 +197,9 @@ namespace BRIRONIX.BP
         }
         else
         {
-          // Connection types above 2 are treated as Exchange, and the connection string is rebuilt
+          // Connection types above ODBC are treated as Exchange, and the connection string is rebuilt
           // from server and login fields. This overwrites the caller's addrBook.ConnectionString.
-          if ((int)addrBook.ConnectionType > 2)
+          if (addrBook.ConnectionType > (int)BL.IF.AddressBookRef.ODBC)
           {
             ExchConnStrParser exchConnStr = new ExchConnStrParser(addrBook.ServerAddress
                                                                   , addrBook.FBAEnabled
