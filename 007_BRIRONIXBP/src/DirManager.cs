@@ -698,22 +698,22 @@ namespace BRIRONIX.BP
           }
 
           // contact group list
-          bool refEmpty = false;
+          bool hasImportGroup = false;
           // An explicit group ID wins over a group name. A name with no match in the address book
           // gives null, and a new group of that name is then created.
           if (importInfo.ContactGrpID > 0)
           {
-            refEmpty = true;
+            hasImportGroup = true;
             targetGrp = new Contact { ContactID = importInfo.ContactGrpID, AddressList = abRetr.GetContactGrpListByID(importInfo.ContactGrpID) };
           }
           else if (!string.IsNullOrWhiteSpace(importInfo.ContactGrpName) && addrBookID > 0)
           {
-            refEmpty = true;
+            hasImportGroup = true;
             targetGrp = abRetr.GetContactGrpByName(importInfo.UserID, addrBookID, importInfo.ContactGrpName);
             if (targetGrp != null)
               targetGrp.AddressList = abRetr.GetContactGrpListByID(targetGrp.ContactID);
           }
-          if (refEmpty)
+          if (hasImportGroup)
             ImportContactGroup(targetGrp, contactList, importInfo.ContactGrpName, importInfo.ContactGrpDesc, importInfo.UserID, addrBookID, importInfo.VisibilityID);
         }
         // The import file is saved only after every row has been processed. An exception thrown
