@@ -229,16 +229,16 @@ namespace BRIRONIX.BP.Helper
             IFaxRetrieval dataFrBL = ProviderBL.CreateFaxRetrProvider(_ConnStr);
             // A stored preset can pin this transaction to a port group; without a record the
             // preset is treated as absent (-1) and normal routing runs.
-            RouteResult attemptCount = dataFrBL.GetPresetAgentByXsact(xsact.TransactID);
+            RouteResult presetAgent = dataFrBL.GetPresetAgentByXsact(xsact.TransactID);
             int currAttemptCount = 0;
             int presetValue = -1;
             int presetType = 0;
 
-            if (null != attemptCount)
+            if (null != presetAgent)
             {
-                currAttemptCount = attemptCount.CurrAttemptCount;
-                presetValue = attemptCount.PresetValue;
-                presetType = attemptCount.PresetType;
+                currAttemptCount = presetAgent.CurrAttemptCount;
+                presetValue = presetAgent.PresetValue;
+                presetType = presetAgent.PresetType;
             }     
 
             OBRoute obRoute = null;
@@ -246,16 +246,16 @@ namespace BRIRONIX.BP.Helper
             // preset is cleared so routing falls back to GetOBRoute.
             if (presetType == (int)LBType.PortGroup)
             {
-                RouteResult lbPortlist = dataFrBL.GetLoadBalanceByChannelGrp(presetValue);
-                if (null != lbPortlist && lbPortlist.AgentID > 0)
+                RouteResult lbPort = dataFrBL.GetLoadBalanceByChannelGrp(presetValue);
+                if (null != lbPort && lbPort.AgentID > 0)
                 {
                     obRoute = new OBRoute()
                     {
-                        AgentID = lbPortlist.AgentID,
-                        ServerIP = lbPortlist.ServerIP,
-                        PortID = lbPortlist.PortNo,
+                        AgentID = lbPort.AgentID,
+                        ServerIP = lbPort.ServerIP,
+                        PortID = lbPort.PortNo,
                         PortAssignMethod = AssignMethod.PORTGROUP.ToString(),
-                        BoardID = lbPortlist.BoardID
+                        BoardID = lbPort.BoardID
                     };
                 }
                 else
@@ -696,25 +696,25 @@ namespace BRIRONIX.BP.Helper
                 
                 if (obRoute.ServerType == (int)ServerTypes.Device)//裝置
                 {
-                    RouteResult lbPortlist = null;
+                    RouteResult lbPort = null;
                     // PORT method with port 9999 means no fixed port, so any port of the agent is
                     // balanced; otherwise PortID is used as the channel group.
                     if (obRoute.PortAssignMethod.Trim().ToUpperInvariant().Equals(AssignMethod.PORT.ToString()) && obRoute.PortID == 9999)
                     {//固定一port且port為9999 ==> port尚不明確
-                        lbPortlist = dataFrBL.GetLoadBalanceByAgent(obRoute.AgentID);
+                        lbPort = dataFrBL.GetLoadBalanceByAgent(obRoute.AgentID);
                     }
                     else
                     {//固定port或任選兩台以上同port
-                        lbPortlist = dataFrBL.GetLoadBalanceByChannelGrp(obRoute.PortID);
+                        lbPort = dataFrBL.GetLoadBalanceByChannelGrp(obRoute.PortID);
                     }
 
-                    if (null != lbPortlist && lbPortlist.AgentID > 0)
+                    if (null != lbPort && lbPort.AgentID > 0)
                     {
-                        bool isPoolingOn = lbPortlist.IsPoolingOn;
-                        obRoute.ServerIP = lbPortlist.ServerIP;
-                        obRoute.AgentID = lbPortlist.AgentID;
-                        obRoute.PortID = lbPortlist.PortNo;
-                        obRoute.BoardID = lbPortlist.BoardID;
+                        bool isPoolingOn = lbPort.IsPoolingOn;
+                        obRoute.ServerIP = lbPort.ServerIP;
+                        obRoute.AgentID = lbPort.AgentID;
+                        obRoute.PortID = lbPort.PortNo;
+                        obRoute.BoardID = lbPort.BoardID;
 
                         // With pooling on, a duplicate-address match replaces the balanced route
                         // entirely, dropping its route id and server type.
@@ -752,20 +752,20 @@ namespace BRIRONIX.BP.Helper
             {
                 // Keys are cut after the last "$$", so sources sharing the same token merge only
                 // once. A key without "$$" becomes its first character.
-                string de_key = de.Key.ToString().Substring(0, de.Key.ToString().Trim().LastIndexOf("$$") + 2).Trim();
-                bool findCache = false;
+                string tokenKey = de.Key.ToString().Substring(0, de.Key.ToString().Trim().LastIndexOf("$$") + 2).Trim();
+                bool alreadyMerged = false;
                 for (int i = 0; i < nvcList.Count; i++)
                 {
-                    if (nvcList.GetKey(i).Trim().Equals(de_key))
+                    if (nvcList.GetKey(i).Trim().Equals(tokenKey))
                     {
-                        findCache = true;
+                        alreadyMerged = true;
                         break;
                     }
                 }
 
-                if (!findCache)
+                if (!alreadyMerged)
                 {
-                    nvcList.Add(de_key, Merger.MergeInputs(de_key, token, FileMergeType.HTML, _ConnStr));
+                    nvcList.Add(tokenKey, Merger.MergeInputs(tokenKey, token, FileMergeType.HTML, _ConnStr));
                 }
             }
             return nvcList;
@@ -805,16 +805,16 @@ namespace BRIRONIX.BP.Helper
                         //處理數值大小判斷
                         if (routeRule.TokenPattern.Trim().StartsWith("^>") || routeRule.TokenPattern.Trim().StartsWith("^<"))
                         {
-                            string mergedRegulation = routeRule.TokenPattern.Trim().Remove(0,1);
-                            int xnumber = Convert.ToInt32(routeRule.TokenValue);
-                            int expectedNumber = Convert.ToInt32(mergedRegulation.Remove(0, 1).Trim().TrimEnd('$').Trim());
-                            if (mergedRegulation.StartsWith(">"))
+                            string comparison = routeRule.TokenPattern.Trim().Remove(0,1);
+                            int tokenNumber = Convert.ToInt32(routeRule.TokenValue);
+                            int expectedNumber = Convert.ToInt32(comparison.Remove(0, 1).Trim().TrimEnd('$').Trim());
+                            if (comparison.StartsWith(">"))
                             {
-                                isMatchRegularExpression = xnumber > expectedNumber;
+                                isMatchRegularExpression = tokenNumber > expectedNumber;
                             }
                             else
                             {
-                                isMatchRegularExpression = xnumber < expectedNumber;
+                                isMatchRegularExpression = tokenNumber < expectedNumber;
                             }
                         }
                         else
