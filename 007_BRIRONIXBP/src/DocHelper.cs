@@ -30,9 +30,9 @@ namespace BRIRONIX.BP
                 {
                     using (var fileMger = new FileManager(pathParser.LoginName, pathParser.LoginDomain, pathParser.LoginPwd))
                     {
-                        var rezFlg = fileMger.DropFile(pathParser.FilePath, fileBytes);
+                        var dropped = fileMger.DropFile(pathParser.FilePath, fileBytes);
 
-                        if (!rezFlg)
+                        if (!dropped)
                         {
                             log.ErrorFormat("[UploadDocDropFileErr] Path:{0} -size:{2}; Err:{1}", inputExtPath, fileMger.Error, fileBytes.Length);
                             throw new Exception(fileMger.Error);
@@ -65,9 +65,9 @@ namespace BRIRONIX.BP
 
                 using (var fileMger = new FileManager(docStore.LoginName, docStore.LoginPwd))
                 {
-                    var rezFlg = fileMger.DropFile(doc.FilePathWithDocStore, fileBytes);
+                    var dropped = fileMger.DropFile(doc.FilePathWithDocStore, fileBytes);
 
-                    if (!rezFlg)
+                    if (!dropped)
                     {
                         throw new Exception(fileMger.Error);
                     }
@@ -170,9 +170,9 @@ namespace BRIRONIX.BP
             }
         }
 
-        private static string GetPath(string folderPath, long docID, int index, string ext)
+        private static string GetPath(string folderPath, long xsactID, int index, string ext)
         {
-            string fileName = string.Format("{0}_{1}", docID.ToString(), index.ToString());
+            string fileName = string.Format("{0}_{1}", xsactID.ToString(), index.ToString());
             return string.Format("{0}{1}{2}", string.Format("{0}{1}", folderPath, (folderPath.EndsWith("\\") ? string.Empty : "\\")), fileName, ext);
         }
 
