@@ -726,11 +726,11 @@ namespace BRIRONIX.BP.Helper
 
                         Transmit xmit = provider.GetXmitByIDAndAddrType(xmitID, addrTypeID);
                         Transact xsact = provider.GetXsactByID(xmit.TransactID);
-                        Router route = new Router(this._UserID, this._Culture, this._ConnStr);
+                        Router router = new Router(this._UserID, this._Culture, this._ConnStr);
                         // Fax resets route the xsact outbound again to choose a server, agent,
                         // board and port. DoOBRouting may change xsact through ref, including its
                         // dial string.
-                        OBRoute oneRoute = route.DoOBRouting(ref xsact, msgBL, xmitID);
+                        OBRoute oneRoute = router.DoOBRouting(ref xsact, msgBL, xmitID);
                         // With no route, the reset is sent with empty strings and -1 values, the
                         // same as a reschedule.
                         if (oneRoute != null)
