@@ -399,36 +399,36 @@ namespace BRIRONIX.BP.Dir
                 {
                     if (documentPath == null)
                     {
-                        Document doc1 = bl_doc.GetDocByNameUser(documentName[i].Trim(), userID);
-                        if (doc1 == null)
+                        Document storedDoc = bl_doc.GetDocByNameUser(documentName[i].Trim(), userID);
+                        if (storedDoc == null)
                         {
                             bvalid = false;
                         }
                         else
                         {
-                            doc.DocType = (DocTypes)Enum.Parse(typeof(DocTypes), doc1.DocTypeID.ToString());
-                            doc.DocumentID = doc1.DocumentID;
-                            doc.IsMerge = doc1.IsMerge;
-                            doc.FileName = doc1.FileName;
-                            doc.StorageID = doc1.StorageID;
+                            doc.DocType = (DocTypes)Enum.Parse(typeof(DocTypes), storedDoc.DocTypeID.ToString());
+                            doc.DocumentID = storedDoc.DocumentID;
+                            doc.IsMerge = storedDoc.IsMerge;
+                            doc.FileName = storedDoc.FileName;
+                            doc.StorageID = storedDoc.StorageID;
                         }
                     }
                     else
                     {
                         if (string.IsNullOrWhiteSpace(documentPath[i]))
                         {
-                            Document doc1 = bl_doc.GetDocByNameUser(documentName[i].Trim(), userID);
-                            if (doc1 == null)
+                            Document storedDoc = bl_doc.GetDocByNameUser(documentName[i].Trim(), userID);
+                            if (storedDoc == null)
                             {
                                 bvalid = false;
                             }
                             else
                             {
-                                doc.DocType = (DocTypes)Enum.Parse(typeof(DocTypes), doc1.DocTypeID.ToString());
-                                doc.DocumentID = doc1.DocumentID;
-                                doc.IsMerge = doc1.IsMerge;
-                                doc.FileName = doc1.FileName;
-                                doc.StorageID = doc1.StorageID;
+                                doc.DocType = (DocTypes)Enum.Parse(typeof(DocTypes), storedDoc.DocTypeID.ToString());
+                                doc.DocumentID = storedDoc.DocumentID;
+                                doc.IsMerge = storedDoc.IsMerge;
+                                doc.FileName = storedDoc.FileName;
+                                doc.StorageID = storedDoc.StorageID;
                             }
                         }
                         else
@@ -845,8 +845,8 @@ namespace BRIRONIX.BP.Dir
                             throw new GARTEVIOException(ErrorCodeRef.MsgInProcess, "Message in process!");
                         }
                         msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, _UserID, false);
-                        MsgAction ma_pv = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
-                        ma_pv.MoveMsgList(new List<Owner>() { msgOwner }, (int)MsgFolders.Trash);
+                        MsgAction trashAction = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
+                        trashAction.MoveMsgList(new List<Owner>() { msgOwner }, (int)MsgFolders.Trash);
                         break;
                     case 2:
                         MsgManager msgMgr = new MsgManager(_IPAddress, _ConnStr);
@@ -856,8 +856,8 @@ namespace BRIRONIX.BP.Dir
                         if (msgDetails.FolderID == (long)MsgFolders.Outbox)
                         {
                             msgOwner = bl_msg.GetOwnerByMsgAndUser(msgID, msgDetails.UserID, false);
-                            MsgAction ma_cc = new MsgAction(msgDetails.UserID, _IPAddress, "en-US", _ConnStr);
-                            ma_cc.ExeActionMsg(ActionType.Cancel, msgOwner, new List<long>());
+                            MsgAction cancelAction = new MsgAction(msgDetails.UserID, _IPAddress, "en-US", _ConnStr);
+                            cancelAction.ExeActionMsg(ActionType.Cancel, msgOwner, new List<long>());
                         }
                         else
                         {
@@ -872,8 +872,8 @@ namespace BRIRONIX.BP.Dir
                         {
                             throw new GARTEVIOException(ErrorCodeRef.NotMsgOwner, "Not message owner!");
                         }
-                        MsgAction ma_coas = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
-                        ma_coas.ExeActionMsg(actionID == 4 ? ActionType.Copy : ActionType.Assign, msgOwner, userIDList);
+                        MsgAction copyOrAssignAction = new MsgAction(_UserID, _IPAddress, "en-US", _ConnStr);
+                        copyOrAssignAction.ExeActionMsg(actionID == 4 ? ActionType.Copy : ActionType.Assign, msgOwner, userIDList);
                         break;
                 }
             }
@@ -1100,15 +1100,15 @@ namespace BRIRONIX.BP.Dir
             }
             try
             {
-                IMessageBL bl_p = ProviderBL.CreateMsgProvider(_UserID, _IPAddress, _ConnStr);
-                TrackRec tk = new TrackRec()
+                IMessageBL msgBL = ProviderBL.CreateMsgProvider(_UserID, _IPAddress, _ConnStr);
+                TrackRec trackRec = new TrackRec()
                 {
                     TrackRecID = trackID,
                     TrackValue = trackValue,
                     UserID = _UserID,
                     MessageID = msgID
                 };
-                bl_p.UpdateTrackRec(tk);
+                msgBL.UpdateTrackRec(trackRec);
             }
             catch (GARTEVIOException ex)
             {
@@ -2117,7 +2117,7 @@ namespace BRIRONIX.BP.Dir
             {
                 CheckAdminID(0, false);
 
-                string sByString = string.Empty;
+                string routeByString = string.Empty;
                 string c1RouteByString = string.Empty;
                 string c2RouteByString = string.Empty;
 
@@ -2130,10 +2130,10 @@ namespace BRIRONIX.BP.Dir
                     c2RouteByString = string.Format("{0} = {1}", GetConditionType(condition2), conditionExp2);
                 }
 
-                sByString = string.Format(@"{0} {1} {2}", c1RouteByString,
+                routeByString = string.Format(@"{0} {1} {2}", c1RouteByString,
                     string.IsNullOrWhiteSpace(c2RouteByString) ? "" : (isAndOperator ? "AND" : "OR"), c2RouteByString).Trim();
 
-                if (string.IsNullOrWhiteSpace(sByString.Trim()))
+                if (string.IsNullOrWhiteSpace(routeByString.Trim()))
                 {
                     throw new GARTEVIOException(ErrorCodeRef.NoRouteString, "No route by string created!");
                 }
@@ -2145,21 +2145,21 @@ namespace BRIRONIX.BP.Dir
                         new System.Exception("[SDK-CreateIBRouteRule]Invalid forward to username"));
                 }
 
-                IAdminManager p = ProviderBP.CreateAdminManager(_UserID, _IPAddress);
-                IBRoute r = new IBRoute()
+                IAdminManager adminMgr = ProviderBP.CreateAdminManager(_UserID, _IPAddress);
+                IBRoute route = new IBRoute()
                 {
                     IsActive = isActive,
                     Priority = priority,
                     DestTypeID = 11,
                     DestExprID = forwardedUserID.ToString(),
-                    RouteByString = sByString,
+                    RouteByString = routeByString,
                     IsRestrict = false,
                     ValidBeginTime = string.Empty,
                     ValidDay = string.Empty,
                     ValidEndTime = string.Empty,
                     AllowLoopBack = false
                 };
-                p.SaveIBRoute(r);
+                adminMgr.SaveIBRoute(route);
             }
             catch (GARTEVIOException ex)
             {
@@ -2324,17 +2324,17 @@ namespace BRIRONIX.BP.Dir
                 }
                 ufs.DefaultSendFaxFormat = UserHelper.LookupUserConfig(uc, "FAX.SEND.DEFAULT.ADDR.TYPE").Trim().Equals("2") ? "Fax" : "Raw Fax";
                 ufs.DialPrefix = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.PREFIX");
-                string sRule = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.PREFIX.RULE");
-                ufs.DialPrefixRule = sRule.Trim().Equals("1") ? "Use agent configuration only" :
-                    (sRule.Trim().Equals("2") ? "Use domain configuration only" :
-                    (sRule.Trim().Equals("3") ? "Use agent then domain configuration (append)" :
-                    (sRule.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No prefix")));
+                string prefixRule = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.PREFIX.RULE");
+                ufs.DialPrefixRule = prefixRule.Trim().Equals("1") ? "Use agent configuration only" :
+                    (prefixRule.Trim().Equals("2") ? "Use domain configuration only" :
+                    (prefixRule.Trim().Equals("3") ? "Use agent then domain configuration (append)" :
+                    (prefixRule.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No prefix")));
                 ufs.DialSuffix = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.SUFFIX");
-                string sRule2 = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.SUFFIX.RULE");
-                ufs.DialSuffixRule = sRule2.Trim().Equals("1") ? "Use agent configuration only" :
-                    (sRule2.Trim().Equals("2") ? "Use domain configuration only" :
-                    (sRule2.Trim().Equals("3") ? "Use agent then domain configuration (append)" :
-                    (sRule2.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No suffix")));
+                string suffixRule = UserHelper.LookupUserConfig(uc, "FAX.SEND.DIAL.SUFFIX.RULE");
+                ufs.DialSuffixRule = suffixRule.Trim().Equals("1") ? "Use agent configuration only" :
+                    (suffixRule.Trim().Equals("2") ? "Use domain configuration only" :
+                    (suffixRule.Trim().Equals("3") ? "Use agent then domain configuration (append)" :
+                    (suffixRule.Trim().Equals("4") ? "Use domain then agent configuration (append)" : "No suffix")));
                 int maxByte = Convert.ToInt32(UserHelper.LookupUserConfig(uc, "FAX.RECV.FORWARD.ATTACH.MAXBYTES_1"));
                 ufs.EmailRecvAttachMaxSize = maxByte == 0 ? "Unlimited" : (maxByte > 1000 ? string.Format("{0} MB", maxByte / 1000) : string.Format("{0} KB", maxByte));
                 ufs.EmailRecvNotifyFormat = UserHelper.LookupUserConfig(uc, "FAX.RECV.FORWARD.ATTACH_1").Trim().Equals("1") ? "With Attachment" : "Without Attachment";
@@ -2346,8 +2346,8 @@ namespace BRIRONIX.BP.Dir
                 ufs.LocalCSID = UserHelper.LookupUserConfig(uc, "FAX.SEND.LOCAL.CSID");
                 ufs.LocalNumber = UserHelper.LookupUserConfig(uc, "FAX.SEND.LOCAL.NUMBER");
                 ufs.PageSendLimit = UserHelper.LookupUserConfig(uc, "FAX.SEND.PAGE.COUNT.LIMIT");
-                string sReso = UserHelper.LookupUserConfig(uc, "FAX.SEND.XMIT.RESO");
-                ufs.Resolution = string.Format("{0} ({1}dpi)", sReso.Trim().Equals("204x196") ? "Fine" : "Standard", sReso);
+                string resolution = UserHelper.LookupUserConfig(uc, "FAX.SEND.XMIT.RESO");
+                ufs.Resolution = string.Format("{0} ({1}dpi)", resolution.Trim().Equals("204x196") ? "Fine" : "Standard", resolution);
                 string unassignedUser = UserHelper.LookupUserConfig(uc, "FAX.RECV.UNASSIGNED.USER");
                 if (!string.IsNullOrWhiteSpace(unassignedUser))
                 {
@@ -2375,7 +2375,7 @@ namespace BRIRONIX.BP.Dir
 
         private string SerializeXml(System.Type type, object obj)
         {
-            string sb = string.Empty;
+            string xml = string.Empty;
             if (obj != null)
             {
                 System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(type);
@@ -2385,13 +2385,13 @@ namespace BRIRONIX.BP.Dir
                 xtwriter.Formatting = System.Xml.Formatting.Indented;
                 serializer.Serialize(xtwriter, obj);
                 mstream = (MemoryStream)xtwriter.BaseStream;
-                sb = System.Text.Encoding.UTF8.GetString(mstream.ToArray());
+                xml = System.Text.Encoding.UTF8.GetString(mstream.ToArray());
                 mstream.Close();
                 mstream.Flush();
                 mstream.Dispose();
             }
 
-            return sb;
+            return xml;
         }
 
         private string GetVisibilityDef(int visibilityID)
