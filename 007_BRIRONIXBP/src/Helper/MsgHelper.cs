@@ -79,30 +79,30 @@ namespace BRIRONIX.BP.Helper
             {
                 if (dmnRetr == null)
                     dmnRetr = ProviderBL.CreateDmnRetrProvider(connStr);
-                List<DomainConfig> v_CfgList = dmnRetr.GetSmtpRelay(domainID);
+                List<DomainConfig> domainCfgList = dmnRetr.GetSmtpRelay(domainID);
                 // An empty or whitespace port falls back to 25.
-                string v_PortStr = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PORT")).ConfigValue;
+                string portStr = domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PORT")).ConfigValue;
                 // An empty delivery method falls back to Network. Any other value must be an exact
                 // SmtpDeliveryMethod member name, such as "SpecifiedPickupDirectory", or
                 // Enum.Parse throws.
-                string v_DelvMethod = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DELIVERY.METHOD")).ConfigValue;
+                string deliveryMethod = domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DELIVERY.METHOD")).ConfigValue;
                 // The credential and SSL flags are stored as numeric strings, so "1" becomes true
                 // and "0" becomes false. A blank value makes Convert.ToInt32 throw. An empty
                 // timeout becomes 100.
-                SmtpRelay v_SmtpRelay = new SmtpRelay
+                SmtpRelay relay = new SmtpRelay
                 {
-                    UserName = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.USERNAME")).ConfigValue,
-                    Password = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.PWD")).ConfigValue,
-                    UseDefaultCredential = Convert.ToBoolean(Convert.ToInt32(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DEFAULT.CREDENTIAL.ON")).ConfigValue)),
-                    PickupLocation = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PICKUP.LOCATION")).ConfigValue,
-                    Port = string.IsNullOrWhiteSpace(v_PortStr) ? 25 : Convert.ToInt32(v_PortStr),
-                    IsSSLOn = Convert.ToInt32(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SSL.ON")).ConfigValue),
-                    Server = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SERVER")).ConfigValue,
-                    DeliveryMethod = string.IsNullOrWhiteSpace(v_DelvMethod) ? SmtpDeliveryMethod.Network : (SmtpDeliveryMethod)Enum.Parse(typeof(SmtpDeliveryMethod), v_DelvMethod),
-                    TimeOut = string.IsNullOrWhiteSpace(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue) ? 100 : Convert.ToInt32(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue)
+                    UserName = domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.USERNAME")).ConfigValue,
+                    Password = domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.PWD")).ConfigValue,
+                    UseDefaultCredential = Convert.ToBoolean(Convert.ToInt32(domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DEFAULT.CREDENTIAL.ON")).ConfigValue)),
+                    PickupLocation = domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PICKUP.LOCATION")).ConfigValue,
+                    Port = string.IsNullOrWhiteSpace(portStr) ? 25 : Convert.ToInt32(portStr),
+                    IsSSLOn = Convert.ToInt32(domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SSL.ON")).ConfigValue),
+                    Server = domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SERVER")).ConfigValue,
+                    DeliveryMethod = string.IsNullOrWhiteSpace(deliveryMethod) ? SmtpDeliveryMethod.Network : (SmtpDeliveryMethod)Enum.Parse(typeof(SmtpDeliveryMethod), deliveryMethod),
+                    TimeOut = string.IsNullOrWhiteSpace(domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue) ? 100 : Convert.ToInt32(domainCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue)
                 };
 
-                return v_SmtpRelay;
+                return relay;
             }
 
             /// <summary>
@@ -111,23 +111,23 @@ namespace BRIRONIX.BP.Helper
             /// </summary>
             public static SmtpRelay GetUserSmtpRelay(long userID, DbConnectionString connStr)
             {
-                List<UserConfig> v_CfgList = ProviderBL.CreateUsrRetrProvider(connStr).GetUserSMTPRelay(userID);
-                string v_PortStr = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PORT")).ConfigValue;
-                string v_DelvMethod = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DELIVERY.METHOD")).ConfigValue;
-                SmtpRelay v_SmtpRelay = new SmtpRelay
+                List<UserConfig> userCfgList = ProviderBL.CreateUsrRetrProvider(connStr).GetUserSMTPRelay(userID);
+                string portStr = userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PORT")).ConfigValue;
+                string deliveryMethod = userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DELIVERY.METHOD")).ConfigValue;
+                SmtpRelay relay = new SmtpRelay
                 {
-                    UserName = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.USERNAME")).ConfigValue,
-                    Password = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.PWD")).ConfigValue,
-                    UseDefaultCredential = Convert.ToBoolean(Convert.ToInt32(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DEFAULT.CREDENTIAL.ON")).ConfigValue)),
-                    PickupLocation = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PICKUP.LOCATION")).ConfigValue,
-                    Port = string.IsNullOrWhiteSpace(v_PortStr) ? 25 : Convert.ToInt32(v_PortStr),
-                    IsSSLOn = Convert.ToInt32(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SSL.ON")).ConfigValue),
-                    Server = v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SERVER")).ConfigValue,
-                    DeliveryMethod = string.IsNullOrWhiteSpace(v_DelvMethod) ? SmtpDeliveryMethod.Network : (SmtpDeliveryMethod)Enum.Parse(typeof(SmtpDeliveryMethod), v_DelvMethod),
-                    TimeOut = string.IsNullOrWhiteSpace(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue) ? 100 : Convert.ToInt32(v_CfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue)
+                    UserName = userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.USERNAME")).ConfigValue,
+                    Password = userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.AUTH.PWD")).ConfigValue,
+                    UseDefaultCredential = Convert.ToBoolean(Convert.ToInt32(userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.DEFAULT.CREDENTIAL.ON")).ConfigValue)),
+                    PickupLocation = userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.PICKUP.LOCATION")).ConfigValue,
+                    Port = string.IsNullOrWhiteSpace(portStr) ? 25 : Convert.ToInt32(portStr),
+                    IsSSLOn = Convert.ToInt32(userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SSL.ON")).ConfigValue),
+                    Server = userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.SERVER")).ConfigValue,
+                    DeliveryMethod = string.IsNullOrWhiteSpace(deliveryMethod) ? SmtpDeliveryMethod.Network : (SmtpDeliveryMethod)Enum.Parse(typeof(SmtpDeliveryMethod), deliveryMethod),
+                    TimeOut = string.IsNullOrWhiteSpace(userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue) ? 100 : Convert.ToInt32(userCfgList.Find(c => c.ConfigID.ToUpperInvariant().Equals("EMAIL.SEND.TIMEOUT")).ConfigValue)
                 };
 
-                return v_SmtpRelay;
+                return relay;
             }
 
             /// <summary>
@@ -141,7 +141,7 @@ namespace BRIRONIX.BP.Helper
             {
                 // The flag and MaxSize always come from the same branch, so a limit never pairs
                 // with another mode's flag. Each value must be numeric.
-                AttachPermission v_Perm = new AttachPermission
+                AttachPermission permission = new AttachPermission
                 {
                     AllowAttachment = isOutbound ?
                                         (isNotify ?
@@ -162,7 +162,7 @@ namespace BRIRONIX.BP.Helper
                                 ) :
                                 Convert.ToInt32(UserHelper.LookupUserConfig(cfgList, "FAX.RECV.FORWARD.ATTACH.MAXBYTES_1"))
                 };
-                return v_Perm;
+                return permission;
             }
 
             /// <summary>
@@ -418,13 +418,13 @@ namespace BRIRONIX.BP.Helper
                 if (msgRetr==null)
                     msgRetr = ProviderBL.CreateMsgRetrProvider(connStr);
 
-                NameValueCollection v_Col = new NameValueCollection();
+                NameValueCollection pathStorage = new NameValueCollection();
 
                     if (isMsg)
-                        v_Col = msgRetr.GetPathStorageByMsg(id);
+                        pathStorage = msgRetr.GetPathStorageByMsg(id);
                     else
-                        v_Col = msgRetr.GetPathStorageByXsact(id);
-                return v_Col;
+                        pathStorage = msgRetr.GetPathStorageByXsact(id);
+                return pathStorage;
             }
 
 
