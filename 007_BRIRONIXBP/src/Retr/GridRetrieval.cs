@@ -83,7 +83,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateDocRetrProvider (_ConnStr).GetDocStoreDt();
@@ -96,7 +96,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000008, "Error occurred during retrieving document store!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocStore, "Error occurred during retrieving document store!", ex);
             }
             return dt;
         }
@@ -111,7 +111,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetEmailMapDt();
@@ -124,7 +124,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000009, "Error occurred during retrieving email mapping!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetEmailMap, "Error occurred during retrieving email mapping!", ex);
             }
             return dt;
         }
@@ -139,7 +139,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 IFaxRetrieval dalFax = ProviderBL.CreateFaxRetrProvider(_ConnStr);
@@ -161,7 +161,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000010, "Error occurred during retrieving inbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetIBRoute, "Error occurred during retrieving inbound route!", ex);
             }
             return dt;
         }
@@ -176,7 +176,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetOutboundRouteList();
@@ -189,7 +189,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000011, "Error occurred during retrieving outbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetOBRoute, "Error occurred during retrieving outbound route!", ex);
             }
             return dt;
         }
@@ -204,7 +204,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
               
                 dt = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetOutbountRouteAttemptList(routeID);
@@ -217,7 +217,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000012, "Error occurred during retrieving alternative outbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetOBRouteAttempt, "Error occurred during retrieving alternative outbound route!", ex);
             }
             return dt;
         }
@@ -232,7 +232,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetPrinterDt();
@@ -245,7 +245,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000013, "Error occurred during retrieving network printer!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetPrinter, "Error occurred during retrieving network printer!", ex);
             }
             return dt;
         }
@@ -263,7 +263,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetBLPubDt();
@@ -276,7 +276,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000014, "Error occurred during retrieving black list publication!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetBLPub, "Error occurred during retrieving black list publication!", ex);
             }
             return dt;
         }
@@ -299,7 +299,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetConfigDtByDomain(domainID);
@@ -312,7 +312,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000017, "Error occurred during retrieving tracking config!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackConfig, "Error occurred during retrieving tracking config!", ex);
             }
             return dt;
         }
@@ -328,7 +328,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetDictDtByDomain(domainID);
@@ -341,7 +341,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000018, "Error occurred during retrieving track dictionary!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackDictionary, "Error occurred during retrieving track dictionary!", ex);
             }
             return dt;
         }
@@ -353,7 +353,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetDictValueDtByDict(dictValueID);
@@ -366,7 +366,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000019, "Error occurred during retrieving track dictionary entry!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackDictionaryEntry, "Error occurred during retrieving track dictionary entry!", ex);
             }
             return dt;
         }
@@ -389,7 +389,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetCustomDRDtByDomain(domainID);
@@ -402,7 +402,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000007, "Error occurred during retrieving domain custom dialing rule!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDomainCustRule, "Error occurred during retrieving domain custom dialing rule!", ex);
             }
             return dt;
         }
@@ -426,7 +426,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
                 ICfgRetrieval dalCfg = ProviderBL.CreateCfgRetrProvider(_ConnStr);
 
@@ -447,7 +447,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000014, "Error occurred during retrieving black list publication!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetBLPub, "Error occurred during retrieving black list publication!", ex);
             }
             return dt;
         }
@@ -470,7 +470,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 ICfgRetrieval dalCfg = ProviderBL.CreateCfgRetrProvider(_ConnStr);
@@ -492,7 +492,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000024, "Error occurred during retrieving user!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUser, "Error occurred during retrieving user!", ex);
             }
             return dt;
         }
@@ -504,7 +504,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetActiveUserDtByAdminID(_UserID);
@@ -517,7 +517,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000024, "Error occurred during retrieving user!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUser, "Error occurred during retrieving user!", ex);
             }
             return dt;
         }
@@ -533,7 +533,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
                 IUsrRetrieval dalUsr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
                 if (String.IsNullOrWhiteSpace(filter))
@@ -553,7 +553,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000024, "Error occurred during retrieving user!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUser, "Error occurred during retrieving user!", ex);
             }
             return dt;
         }
@@ -565,7 +565,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 IFaxRetrieval dalFax = ProviderBL.CreateFaxRetrProvider(_ConnStr);
@@ -587,7 +587,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000010, "Error occurred during retrieving inbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetIBRoute, "Error occurred during retrieving inbound route!", ex);
             }
             return dt;
         }
@@ -612,7 +612,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval dalUsr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
@@ -634,7 +634,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000024, "Error occurred during retrieving user!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUser, "Error occurred during retrieving user!", ex);
             }
             return dt;
         }
@@ -652,7 +652,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval dalUsr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
@@ -673,7 +673,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000025, "Error occurred during retrieving list of active users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetActiveUserList, "Error occurred during retrieving list of active users!", ex);
             }
             return dt;
         }
@@ -694,7 +694,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval dalUsr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
@@ -716,7 +716,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000021, "Error occurred during retrieving user group!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserGroup, "Error occurred during retrieving user group!", ex);
             }
             return dt;
         }
@@ -733,7 +733,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval dalUsr = ProviderBL.CreateUsrRetrProvider(_ConnStr);
@@ -754,7 +754,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000021, "Error occurred during retrieving user group!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserGroup, "Error occurred during retrieving user group!", ex);
             }
             return dt;
         }
@@ -775,7 +775,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateABRetrProvider(_ConnStr).GetDomainAddrBookDt(domainID);
@@ -788,7 +788,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001002, "Error occurred during retrieving domain address book!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDomainAddrBook, "Error occurred during retrieving domain address book!", ex);
             }
 
             return dt;
@@ -809,7 +809,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetTemplateDtByDomain(domainID);
@@ -822,7 +822,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000022, "Error occurred during retrieving delivery template!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTemplate, "Error occurred during retrieving delivery template!", ex);
             }
             return dt;
         }
@@ -841,7 +841,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateABRetrProvider(_ConnStr).GetSelfAddrDtByUser(userID);
@@ -854,7 +854,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001001, "Error occurred during retrieving address!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAddress, "Error occurred during retrieving address!", ex);
             }
             return dt;
         }
@@ -873,12 +873,12 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 if (Retrieval.GetConfigValue(userID, "USER.DELEGATION.ALLOW", _ConnStr).Trim().Equals("0"))
                 {
-                    throw new GARTEVIOException(3003006, "User[{0}] is not allow to do delegation!");
+                    throw new GARTEVIOException(ErrorCodeRef.DelgNotAllow, "User[{0}] is not allow to do delegation!");
                 }
 
                 dt = ProviderBL.CreateDelgRetrProvider(_ConnStr).GetProfileDtByUser(userID);
@@ -891,7 +891,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001005, "Error occurred during retrieving delegation profile!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelgProfile, "Error occurred during retrieving delegation profile!", ex);
             }
             return dt;
         }
@@ -911,12 +911,12 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 if (Retrieval.GetConfigValue(userID, "USER.DELEGATION.ALLOW", _ConnStr).Trim().Equals("0"))
                 {
-                    throw new GARTEVIOException(3003006, "User[{0}] is not allow to do delegation!");
+                    throw new GARTEVIOException(ErrorCodeRef.DelgNotAllow, "User[{0}] is not allow to do delegation!");
                 }
 
                 IDelgRetrieval dalDelg = ProviderBL.CreateDelgRetrProvider(_ConnStr);
@@ -938,7 +938,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000035, "Error occurred during retriving list of unassigned delegatee!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUnassignedDelegatee, "Error occurred during retriving list of unassigned delegatee!", ex);
             }
 
             return dt;
@@ -958,12 +958,12 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 if (Retrieval.GetConfigValue(userID, "USER.DELEGATION.ALLOW", _ConnStr).Trim().Equals("0"))
                 {
-                    throw new GARTEVIOException(3003006, "User[{0}] is not allow to do delegation!");
+                    throw new GARTEVIOException(ErrorCodeRef.DelgNotAllow, "User[{0}] is not allow to do delegation!");
                 }
 
                 dt = ProviderBL.CreateDelgRetrProvider(_ConnStr).GetDelegateeDt(userID, profileID);
@@ -976,7 +976,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000036, "Error occurred during retriving list of delegatees!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelegatee, "Error occurred during retriving list of delegatees!", ex);
             }
 
             return dt;
@@ -997,7 +997,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 dt = ProviderBL.CreateDocRetrProvider(_ConnStr).GetDmnDocFolderDtByDomain(domainID);
@@ -1010,7 +1010,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(7000011, "Error occurred during retrieving list of domain document folders!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDmnDocFolderList, "Error occurred during retrieving list of domain document folders!", ex);
             }
             return dt;
         }
@@ -1030,7 +1030,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetChannelDtByAgent(agentID);
@@ -1043,7 +1043,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000027, "Error occurred during retrieving fax channel!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetChannelByID, "Error occurred during retrieving fax channel!", ex);
             }
             return dt;
         }
@@ -1057,7 +1057,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetCustomDRDtByAgent(agentID);
@@ -1070,7 +1070,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000028, "Error occurred during retrieving agent's dialing rule!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDialingRuleByAgent, "Error occurred during retrieving agent's dialing rule!", ex);
             }
             return dt;
         }
@@ -1085,7 +1085,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetChannelGrpDtByAgent(agentID);
@@ -1098,7 +1098,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000037, "Error occurred during retriving fax channel groups!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetFaxChannelGrp, "Error occurred during retriving fax channel groups!", ex);
             }
             return dt;
         }
@@ -1113,7 +1113,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateMsgRetrProvider(_ConnStr).GetMessageInQueue(addrTypeID);
@@ -1126,7 +1126,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000038, "Error occurred during retrieving messages in queue!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMsgInQueue, "Error occurred during retrieving messages in queue!", ex);
             }
 
             return dt;
@@ -1142,7 +1142,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 dt = ProviderBL.CreateMsgRetrProvider(_ConnStr).GetMessageInSchedule(addrTypeID);
@@ -1155,7 +1155,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000039, "Error occurred during retrieving messages in schedule!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMsgInSchedule, "Error occurred during retrieving messages in schedule!", ex);
             }
 
             return dt;
@@ -1228,7 +1228,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (this._RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
                 _ItemCount = 0;
                 dt = ProviderBL.CreateMsgRetrProvider(_ConnStr).SearchDomainMsgDt(
@@ -1277,7 +1277,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000040, "Error occurred during searching message!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.SearchMsg, "Error occurred during searching message!", ex);
             }
 
             return dt;
@@ -1329,7 +1329,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
                 _ItemCount = 0;
                 dt = ProviderBL.CreateUsrRetrProvider(_ConnStr).SearchUserProfileGrid(
@@ -1359,7 +1359,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000041, "Error occurred during searching users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.SearchUser, "Error occurred during searching users!", ex);
             }
             return dt;
         }
@@ -1377,7 +1377,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 _ItemCount = 0;
@@ -1400,7 +1400,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000031, "Error occurred during retrieving action log!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetActionLog, "Error occurred during retrieving action log!", ex);
             }
 
             return dt;
@@ -1421,7 +1421,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 _ItemCount = 0;
@@ -1441,7 +1441,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000032, "Error occurred during retrieving error log!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetErrorLog, "Error occurred during retrieving error log!", ex);
             }
             return dt;
         }
@@ -1519,7 +1519,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002004, "Error occurred during retrieving message!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMessage, "Error occurred during retrieving message!", ex);
             }
 
             return dt;
@@ -1560,7 +1560,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002004, "Error occurred during retrieving message!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMessage, "Error occurred during retrieving message!", ex);
             }
             return dt;
         }
@@ -1582,7 +1582,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002026, "Error occurred during retriving message history!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMsgHistory, "Error occurred during retriving message history!", ex);
             }
 
             return dt;
@@ -1605,7 +1605,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002027, "Error occurred during retriving delegation's action trail!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelgActionTrail, "Error occurred during retriving delegation's action trail!", ex);
             }
 
             return dt;
@@ -1628,7 +1628,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002032, "Error occurred during retrieving message content!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMsgContent, "Error occurred during retrieving message content!", ex);
             }
             return dt;
 
@@ -1800,7 +1800,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002018, "Error occurred during retrieving contact!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetContact, "Error occurred during retrieving contact!", ex);
             }
             return dt;
         }
@@ -1822,7 +1822,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002018, "Error occurred during retrieving contact!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetContact, "Error occurred during retrieving contact!", ex);
             }
 
             return dt;
@@ -1860,7 +1860,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002028, "Error occurred during retrieving shared contacts!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetSharedContact, "Error occurred during retrieving shared contacts!", ex);
             }
 
             return dt;
@@ -1891,7 +1891,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002018, "Error occurred during retrieving contact!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetContact, "Error occurred during retrieving contact!", ex);
             }
 
             return extSourceTable;
@@ -1931,7 +1931,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002018, "Error occurred during retrieving contact!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetContact, "Error occurred during retrieving contact!", ex);
             }
             return dt;
         }
@@ -2013,7 +2013,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002029, "Error occurred during retrieving exchange contacts!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetExchangeContact, "Error occurred during retrieving exchange contacts!", ex);
             }
             return dt;
         }
@@ -2054,7 +2054,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001001, "Error occurred during retrieving address!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAddress, "Error occurred during retrieving address!", ex);
             }
             return dt;
         }
@@ -2085,7 +2085,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001001, "Error occurred during retrieving address!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAddress, "Error occurred during retrieving address!", ex);
             }
             return dt;
         }
@@ -2155,7 +2155,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(7000010, "Error occurred during retrieving list of documents!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocumentList, "Error occurred during retrieving list of documents!", ex);
             }
             return dt;
         }
@@ -2190,7 +2190,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002010, "Error occurred during retrieving list of shared documents!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetSharedDocList, "Error occurred during retrieving list of shared documents!", ex);
             }
             return dt;
         }
@@ -2225,7 +2225,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001001, "Error occurred during retrieving address!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAddress, "Error occurred during retrieving address!", ex);
             }
             return tempDataTable;
         }
@@ -2242,7 +2242,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (Retrieval.GetConfigValue(_UserID, "USER.DELEGATION.ALLOW", _ConnStr).Trim().Equals("0"))
                 {
-                    throw new GARTEVIOException(3003006, "User[{0}] is not allow to do delegation!");
+                    throw new GARTEVIOException(ErrorCodeRef.DelgNotAllow, "User[{0}] is not allow to do delegation!");
                 }
                 dt = ProviderBL.CreateDelgRetrProvider(_ConnStr).GetProfileDtByUser(_UserID);
             }
@@ -2254,7 +2254,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6001005, "Error occurred during retrieving delegation profile!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelgProfile, "Error occurred during retrieving delegation profile!", ex);
             }
             return dt;
         }
@@ -2272,7 +2272,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (Retrieval.GetConfigValue(_UserID, "USER.DELEGATION.ALLOW", _ConnStr).Trim().Equals("0"))
                 {
-                    throw new GARTEVIOException(3003006, "User[{0}] is not allow to do delegation!");
+                    throw new GARTEVIOException(ErrorCodeRef.DelgNotAllow, "User[{0}] is not allow to do delegation!");
                 }
 
                 IDelgRetrieval dalDelg = ProviderBL.CreateDelgRetrProvider(_ConnStr);
@@ -2294,7 +2294,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000035, "Error occurred during retriving list of unassigned delegatee!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUnassignedDelegatee, "Error occurred during retriving list of unassigned delegatee!", ex);
             }
 
             return dt;
@@ -2312,7 +2312,7 @@ namespace BRIRONIX.BP.Retr
             {
                 if (Retrieval.GetConfigValue(_UserID, "USER.DELEGATION.ALLOW", _ConnStr).Trim().Equals("0"))
                 {
-                    throw new GARTEVIOException(3003006, "User[{0}] is not allow to do delegation!");
+                    throw new GARTEVIOException(ErrorCodeRef.DelgNotAllow, "User[{0}] is not allow to do delegation!");
                 }
 
                 dt = ProviderBL.CreateDelgRetrProvider(_ConnStr).GetDelegateeDt(_UserID, profileID);
@@ -2325,7 +2325,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000036, "Error occurred during retriving list of delegatees!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelegatee, "Error occurred during retriving list of delegatees!", ex);
             }
 
             return dt;
@@ -2354,7 +2354,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6002030, "Error occurred during retrieving user's route setting!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserRouteSetting, "Error occurred during retrieving user's route setting!", ex);
             }
             return dt;
         }
@@ -2514,7 +2514,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(6000040, "Error occurred during searching message!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.SearchMsg, "Error occurred during searching message!", ex);
             }
 
             return dt;

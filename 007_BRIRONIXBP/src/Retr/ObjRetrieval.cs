@@ -116,7 +116,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1 && (cfgType == DomainConfigType.ServerSetting || cfgType == DomainConfigType.DomainPermission))
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 IDmnRetrieval dmnModel = ProviderBL.CreateDmnRetrProvider(_ConnStr);
@@ -186,7 +186,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2 && _UserID != userID && _UserID > 0)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 cfgList = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetAllSetting(userID);
@@ -198,7 +198,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000023, "Error occurred during retrieving list of user settings!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserConfigList, "Error occurred during retrieving list of user settings!", ex);
             }
 
             return cfgList;
@@ -226,7 +226,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000008, "Error occurred during retrieving document store!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocStore, "Error occurred during retrieving document store!", ex);
             }
 
             return dsParam;
@@ -248,7 +248,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 mapParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetEmailMapByID(emailMapID);
@@ -260,7 +260,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000009, "Error occurred during retrieving email mapping!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetEmailMap, "Error occurred during retrieving email mapping!", ex);
             }
 
             return mapParam;
@@ -282,7 +282,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 ibrParam = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetInboundRouteByID(routeID);
@@ -294,7 +294,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000010, "Error occurred during retrieving inbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetIBRoute, "Error occurred during retrieving inbound route!", ex);
             }
 
             return ibrParam;
@@ -316,7 +316,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 obrParam = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetOutboundRouteByID(routeID);
@@ -328,7 +328,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000011, "Error occurred during retrieving outbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetOBRoute, "Error occurred during retrieving outbound route!", ex);
             }
 
             return obrParam;
@@ -348,7 +348,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 obrAttParam = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetOutboundRouteAttemptByID(attemptID);
@@ -360,7 +360,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000012, "Error occurred during retrieving alternative outbound route!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetOBRouteAttempt, "Error occurred during retrieving alternative outbound route!", ex);
             }
 
             return obrAttParam;
@@ -382,7 +382,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 printerParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetPrinterByID(printerID);
@@ -394,7 +394,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000013, "Error occurred during retrieving network printer!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetPrinter, "Error occurred during retrieving network printer!", ex);
             }
 
             return printerParam;
@@ -416,7 +416,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 blPubParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetBLPubByID(blPubID);
@@ -428,7 +428,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000014, "Error occurred during retrieving black list publication!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetBLPub, "Error occurred during retrieving black list publication!", ex);
             }
 
             return blPubParam;
@@ -448,7 +448,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 blEntryList = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetBLEntryListByBLPub(blPubID);
@@ -460,7 +460,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000015, "Error occurred during retrieving list of black list entry!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetBLEntryList, "Error occurred during retrieving list of black list entry!", ex);
             }
 
             return blEntryList;
@@ -482,7 +482,7 @@ namespace BRIRONIX.BP.Retr
                 // checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 extParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetExtProfileByID(domainID);
@@ -494,7 +494,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000016, "Error occurred during retrieving directory sync profile!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetExtProfile, "Error occurred during retrieving directory sync profile!", ex);
             }
 
             return extParam;
@@ -516,7 +516,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 trackCfgParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetConfigByID(trackCfgID);
@@ -528,7 +528,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000017, "Error occurred during retrieving tracking config!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackConfig, "Error occurred during retrieving tracking config!", ex);
             }
 
             return trackCfgParam;
@@ -548,7 +548,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 trDictParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetDictByID(trackDictID);
@@ -560,7 +560,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000018, "Error occurred during retrieving track dictionary!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackDictionary, "Error occurred during retrieving track dictionary!", ex);
             }
 
             return trDictParam;
@@ -580,7 +580,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 trDictValParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetDictValue(dictValueID);
@@ -592,7 +592,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000019, "Error occurred during retrieving track dictionary entry!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackDictionaryEntry, "Error occurred during retrieving track dictionary entry!", ex);
             }
 
             return trDictValParam;
@@ -626,7 +626,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IDmnRetrieval dmnModel = ProviderBL.CreateDmnRetrProvider(_ConnStr);
@@ -652,7 +652,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000020, "Error occurred during retrieving domain!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDomain, "Error occurred during retrieving domain!", ex);
             }
 
             return dmnParam;
@@ -674,14 +674,14 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval usrModel = ProviderBL.CreateUsrRetrProvider(_ConnStr);
                 usrGrpParam = usrModel.GetUserGrpByID(usrGrpID);
                 if (usrGrpParam == null)
                 {
-                    throw new GARTEVIOException(2013107, "User group not found!");
+                    throw new GARTEVIOException(ErrorCodeRef.UserGrpNotFound, "User group not found!");
                 }
 
                 List<UserGroupEntry> groupEntryList = usrModel.GetUserListByGroup(usrGrpID);
@@ -694,7 +694,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000021, "Error occurred during retrieving user group!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserGroup, "Error occurred during retrieving user group!", ex);
             }
 
             return usrGrpParam;
@@ -716,7 +716,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 tempParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetTemplateByID(templateID, true);
@@ -728,7 +728,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000022, "Error occurred during retrieving delivery template!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTemplate, "Error occurred during retrieving delivery template!", ex);
             }
 
             return tempParam;
@@ -750,7 +750,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2 && _UserID != userID && _UserID > 0)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval usrModel = ProviderBL.CreateUsrRetrProvider(_ConnStr);
@@ -781,7 +781,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000024, "Error occurred during retrieving user!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUser, "Error occurred during retrieving user!", ex);
             }
 
             return usrParam;
@@ -802,7 +802,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 IUsrRetrieval usrModel = ProviderBL.CreateUsrRetrProvider(_ConnStr);
@@ -823,7 +823,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000025, "Error occurred during retrieving list of active users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetActiveUserList, "Error occurred during retrieving list of active users!", ex);
             }
 
             return usrList;
@@ -845,7 +845,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 folderParam = ProviderBL.CreateDocRetrProvider(_ConnStr).GetDmnDocFolder(folderID);
@@ -857,7 +857,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000043, "Error occurred during retrieving domain's document folder", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDmnDocFolder, "Error occurred during retrieving domain's document folder", ex);
             }
 
             return folderParam;
@@ -879,7 +879,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 faxAgentParam = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetAgentByID(agentID);
@@ -891,7 +891,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6000026, "Error occurred during retrieving fax agent!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetFaxAgentByID, "Error occurred during retrieving fax agent!", ex);
             }
 
             return faxAgentParam;
@@ -914,7 +914,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 faxChnlParam = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetChannelByID(channelID);
@@ -926,7 +926,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6000027, "Error occurred during retrieving fax channel!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetChannelByID, "Error occurred during retrieving fax channel!", ex);
             }
 
             return faxChnlParam;
@@ -950,7 +950,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID != 1)
                 {
-                    throw new GARTEVIOException(2000001, "Invalid admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.InvalidAdmin, "Invalid admin role!");
                 }
 
                 faxDlRuleParam = ProviderBL.CreateFaxRetrProvider(_ConnStr).GetDialingRule(agentID);
@@ -962,7 +962,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6000028, "Error occurred during retrieving agent's dialing rule!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDialingRuleByAgent, "Error occurred during retrieving agent's dialing rule!", ex);
             }
 
             return faxDlRuleParam;
@@ -1070,7 +1070,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6000042, "Error occurred during retrieving agent group!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAgentGroup, "Error occurred during retrieving agent group!", ex);
             }
 
             return agentGrpList;
@@ -1099,7 +1099,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6001005, "Error occurred during retrieving delegation profile!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelgProfile, "Error occurred during retrieving delegation profile!", ex);
             }
 
             return delgParam;
@@ -1122,7 +1122,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 ILogRetrieval logModel = ProviderBL.CreateLogRetrProvider(_ConnStr);
@@ -1138,7 +1138,7 @@ namespace BRIRONIX.BP.Retr
                         actionParam = logModel.GetNextAction(logID);
                         break;
                     default:
-                        throw new GARTEVIOException(2021001, "Invalid log position!");
+                        throw new GARTEVIOException(ErrorCodeRef.LogInvalidPos, "Invalid log position!");
                 }
             }
             catch (GARTEVIOException fex) 
@@ -1148,7 +1148,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000031, "Error occurred during retrieving action log!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetActionLog, "Error occurred during retrieving action log!", ex);
             }
 
             return actionParam;
@@ -1168,7 +1168,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 ILogRetrieval logModel = ProviderBL.CreateLogRetrProvider(_ConnStr);
@@ -1184,7 +1184,7 @@ namespace BRIRONIX.BP.Retr
                         errorParam = logModel.GetNextError(logID);
                         break;
                     default:
-                        throw new GARTEVIOException(2021001, "Invalid log position!");
+                        throw new GARTEVIOException(ErrorCodeRef.LogInvalidPos, "Invalid log position!");
                 }
             }
             catch (GARTEVIOException fex)
@@ -1194,7 +1194,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6000032, "Error occurred during retrieving error log!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetErrorLog, "Error occurred during retrieving error log!", ex);
             }
 
             return errorParam;
@@ -1217,7 +1217,7 @@ namespace BRIRONIX.BP.Retr
                 //checking for valid role
                 if (_RoleID > 2)
                 {
-                    throw new GARTEVIOException(2000002, "Non admin role!");
+                    throw new GARTEVIOException(ErrorCodeRef.NonAdminRole, "Non admin role!");
                 }
 
                 purgeParam = ProviderBL.CreateCfgRetrProvider(_ConnStr).GetPurgeProfileByID(domainID);
@@ -1229,7 +1229,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000033, "Error occurred during retrieving purge profile!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetPurgeProfile, "Error occurred during retrieving purge profile!", ex);
             }
 
             return purgeParam;
@@ -1392,7 +1392,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002025, "Error occurred during retrieving user profile!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserContact, "Error occurred during retrieving user profile!", ex);
             }
 
             return contParam;
@@ -1420,7 +1420,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6001001, "Error occurred during retrieving address!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAddress, "Error occurred during retrieving address!", ex);
             }
 
             return addrParam;
@@ -1458,7 +1458,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6001002, "Error occurred during retrieving domain address book!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDomainAddrBook, "Error occurred during retrieving domain address book!", ex);
             }
 
             return addrBParam;
@@ -1487,7 +1487,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6001003, "Error occurred during retrieving config value!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetConfigValue, "Error occurred during retrieving config value!", ex);
             }
 
             return retVal;
@@ -1515,7 +1515,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6001004, "Error occurred during retrieving username!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserName, "Error occurred during retrieving username!", ex);
             }
 
             return retVal;
@@ -1541,7 +1541,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             { 
-                throw new GARTEVIOException(6000004, "Error occurred during retrieving user permission!", ex); 
+                throw new GARTEVIOException(ErrorCodeRef.GetUserPermission, "Error occurred during retrieving user permission!", ex); 
             }
         }
 
@@ -1564,7 +1564,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6000044, "Error occurred during retrieving user's display.", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserDisplay, "Error occurred during retrieving user's display.", ex);
             }
         }
 
@@ -1604,7 +1604,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002004, "Error occurred during retrieving message!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMessage, "Error occurred during retrieving message!", ex);
             }
 
             return msgParam;
@@ -1632,7 +1632,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002005, "Error occurred during retrieving transaction details!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTransactDetails, "Error occurred during retrieving transaction details!", ex);
             }
 
             return xsactDetailsParam;
@@ -1659,7 +1659,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002006, "Error occurred during retrieving transmission details!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTransmitDetails, "Error occurred during retrieving transmission details!", ex);
             }
 
             return xmitDetailsParam;
@@ -1685,7 +1685,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002007, "Error occurred during retrieving list of transactions!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTransactDetailsList, "Error occurred during retrieving list of transactions!", ex);
             }
 
             return xsactDetailsList;
@@ -1713,7 +1713,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002001, "Error occurred during retrieving approval!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetApproval, "Error occurred during retrieving approval!", ex);
             }
 
             return apvlParam;
@@ -1748,7 +1748,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002002, "Error occurred during retrieving list of tracking records!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackRecList, "Error occurred during retrieving list of tracking records!", ex);
             }
 
             return trackRecList;
@@ -1774,7 +1774,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002003, "Error occurred during retrieving tracking record!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetTrackRec, "Error occurred during retrieving tracking record!", ex);
             }
 
             return trackRecParam;
@@ -1831,7 +1831,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002008, "Error occurred during retrieving user preference!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserPreference, "Error occurred during retrieving user preference!", ex);
             }
 
             return userPrefParam;
@@ -1904,7 +1904,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002009, "Error occurred during retrieving message config for resend/forward!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetRFMessage, "Error occurred during retrieving message config for resend/forward!", ex);
             }
 
             return rfParm;
@@ -1932,7 +1932,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002019, "Error occurred during retrieving document!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocument, "Error occurred during retrieving document!", ex);
             }
 
             return dcParam;
@@ -1959,7 +1959,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex) 
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.DocSummary, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002020, "Error occurred during retrieving cover page content!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetCoverPageContent, "Error occurred during retrieving cover page content!", ex);
             }
 
             return coverpg;
@@ -1986,7 +1986,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex) 
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002021, "Error occurred during retrieving document image!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocumentImage, "Error occurred during retrieving document image!", ex);
             }
 
             return resBytes;
@@ -2013,7 +2013,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002021, "Error occurred during retrieving document image!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocumentImage, "Error occurred during retrieving document image!", ex);
             }
 
             return resBytes;
@@ -2039,7 +2039,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002011, "Error occurred during retrieving list of documents!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocListByFolder, "Error occurred during retrieving list of documents!", ex);
             }
 
             return dcList;
@@ -2097,7 +2097,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002010, "Error occurred during retrieving list of shared documents!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetSharedDocList, "Error occurred during retrieving list of shared documents!", ex);
             }
 
             return dcList;
@@ -2123,7 +2123,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6002022, "Error occurred during retrieving list of images!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetImageListByFolder, "Error occurred during retrieving list of images!", ex);
             }
 
             return imgList;
@@ -2148,7 +2148,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6002023, "Error occurred during retrieving list of shared images!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetSharedImageList, "Error occurred during retrieving list of shared images!", ex);
             }
 
             return imgList;
@@ -2176,7 +2176,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002012, "Error occurred during retrieving send message setting!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetSendMsgSetting, "Error occurred during retrieving send message setting!", ex);
             }
 
             return usrConfigList;
@@ -2231,7 +2231,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex) 
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002014, "Error occurred during retrieving transction's image!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetXsactImage, "Error occurred during retrieving transction's image!", ex);
             }
 
             return rawFile;
@@ -2260,7 +2260,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex) 
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002015, "Error occurred during retrieving image!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetImage, "Error occurred during retrieving image!", ex);
             }
 
             return rawFile;
@@ -2284,7 +2284,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002015, "Error occurred during retrieving image!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetImage, "Error occurred during retrieving image!", ex);
             }
 
             return rawFile;
@@ -2313,7 +2313,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002016, "Error occurred during retrieving total count of unread messages!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetNewMsgCount, "Error occurred during retrieving total count of unread messages!", ex);
             }
 
             return count;
@@ -2341,7 +2341,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6000025, "Error occurred during retrieving list of active users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetActiveUserList, "Error occurred during retrieving list of active users!", ex);
             }
 
             return usrList;
@@ -2369,7 +2369,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002017, "Error occurred during retrieving list of internal users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetInternalUserList, "Error occurred during retrieving list of internal users!", ex);
             }
 
             return intUserList;
@@ -2396,7 +2396,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002031, "Error occurred during retrieving page count info!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetPageCount, "Error occurred during retrieving page count info!", ex);
             }
 
             return pgCntParam;
@@ -2424,7 +2424,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002033, "Error occurred during checking message is accessible!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.IsMsgAccessible, "Error occurred during checking message is accessible!", ex);
             }
 
             return result;
@@ -2452,7 +2452,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002034, "Error occurred during retrieving message's ownership!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMsgOwner, "Error occurred during retrieving message's ownership!", ex);
             }
 
             return ownrParam; 
@@ -2480,7 +2480,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002035, "Error occurred during retrieving delgator!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelegator, "Error occurred during retrieving delgator!", ex);
             }
 
             return delName;
@@ -2581,7 +2581,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002018, "Error occurred during retrieving contact!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetContact, "Error occurred during retrieving contact!", ex);
             }
 
             return contParam;
@@ -2605,7 +2605,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002017, "Error occurred during retrieving list of internal users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetInternalUserList, "Error occurred during retrieving list of internal users!", ex);
             }
 
             return pdImage;
@@ -2630,7 +2630,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.MsgPage, ErrorLevel.Critical);
-                throw new GARTEVIOException(6002017, "Error occurred during retrieving list of internal users!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetInternalUserList, "Error occurred during retrieving list of internal users!", ex);
             }
             finally
             {
@@ -2663,7 +2663,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6002024, "Error occurred during retrieving user's general setting!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetUserGeneralSetting, "Error occurred during retrieving user's general setting!", ex);
             }
 
             return ugsParam;
@@ -2690,7 +2690,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex) 
             {
-                throw new GARTEVIOException(6003001, "Error occurred during retrieving default user role!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDefaultUserRole, "Error occurred during retrieving default user role!", ex);
             }
 
             return retVal;
@@ -2716,7 +2716,7 @@ namespace BRIRONIX.BP.Retr
             }
             catch (Exception ex)
             {
-                throw new GARTEVIOException(6003002, "Error occurred during retrieving user's permission to upload document!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.AllowToUploadDoc, "Error occurred during retrieving user's permission to upload document!", ex);
             }
 
             return returnVal;

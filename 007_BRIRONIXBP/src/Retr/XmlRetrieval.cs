@@ -93,7 +93,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Retrieval, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000001, "Error occurred during retrieving user's message folders!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetMsgFolders, "Error occurred during retrieving user's message folders!", ex);
             }
 
             return strResult;
@@ -115,7 +115,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.AddressBook, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000002, "Error occurred during retrieving user's address books!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetAddrBooks, "Error occurred during retrieving user's address books!", ex);
             }
 
             return strResult;
@@ -137,7 +137,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.AddressBook, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000003, "Error occurred during retrieving user's document folders!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocFolders, "Error occurred during retrieving user's document folders!", ex);
             }
 
             return strResult;
@@ -159,7 +159,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Domain, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000004, "Error occurred during retrieving list of domains!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDomainList, "Error occurred during retrieving list of domains!", ex);
             }
 
             return strResult;
@@ -181,7 +181,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Message, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000005, "Error occurred during retrieving list of transactions!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetXsactList, "Error occurred during retrieving list of transactions!", ex);
             }
 
             return strResult;
@@ -223,7 +223,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Retrieval, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000006, "Error occurred during retrieving delegator's message folders!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDelgMsgFolders, "Error occurred during retrieving delegator's message folders!", ex);
             }
 
             return tvList;
@@ -273,7 +273,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.AddressBook, ErrorLevel.Critical);
-                throw new GARTEVIOException(6001002, "Error occurred during retrieving domain address book!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDomainAddrBook, "Error occurred during retrieving domain address book!", ex);
             }
 
             return tvList;
@@ -303,7 +303,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.AddressBook, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000007, "Error occurred during retrieving exchange address books!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetExchAddrBook, "Error occurred during retrieving exchange address books!", ex);
             }
 
             return tvList;
@@ -385,7 +385,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Transmission, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000008, "Error occurred during retrieving list of transmissions!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetXmitList, "Error occurred during retrieving list of transmissions!", ex);
             }
 
             return tvList;
@@ -435,7 +435,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Message, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000005, "Error occurred during retrieving list of transactions!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetXsactList, "Error occurred during retrieving list of transactions!", ex);
             }
 
             return tvList;
@@ -480,7 +480,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Document, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000010, "Error occurred during retrieving list of documents!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDocumentList, "Error occurred during retrieving list of documents!", ex);
             }
 
             return tvList;
@@ -513,7 +513,7 @@ namespace BRIRONIX.BP.Retr
             catch (Exception ex)
             {
                 LoggerManager.LogError(_ConnStr, ex, ErrorGroup.Document, ErrorLevel.Critical);
-                throw new GARTEVIOException(7000011, "Error occurred during retrieving list of domain document folders!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.GetDmnDocFolderList, "Error occurred during retrieving list of domain document folders!", ex);
             }
 
             return tvList;
