@@ -282,7 +282,7 @@ namespace BRIRONIX.BP
       catch (System.Exception e)
       {
         LoggerManager.LogError(_ConnStr, e, ErrorGroup.Message, ErrorLevel.High);
-        throw new GARTEVIOException(1002005, "Failed to receive message!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgRecv, "Failed to receive message!", e);
       }
 
       // Routing runs here only when no recognition pass was started. Otherwise OCRCallback calls
@@ -552,12 +552,12 @@ namespace BRIRONIX.BP
         log.DebugFormat("[SendMsg]UserID:{0}; IsDelegated:{1}; SendType: {2}; SendFrmType: {3}", _UserID, isDelegated ? delegatorID : 0, sendType, sendFrmType);
         if (recpList.Count == 0)
         {
-          throw new GARTEVIOException(1002001, "No recipient(s) added!");
+          throw new GARTEVIOException(ErrorCodeRef.MsgNoRecp, "No recipient(s) added!");
         }
 
         if (obDocList.Count == 0)
         {
-          throw new GARTEVIOException(1002002, "No document(s) added!");
+          throw new GARTEVIOException(ErrorCodeRef.MsgNoDoc, "No document(s) added!");
         }
 
         _IsDelegated = isDelegated;
@@ -567,7 +567,7 @@ namespace BRIRONIX.BP
 
         if (!sendPerm.On)
         {
-          throw new GARTEVIOException(1001003, "User has no permission to send!");
+          throw new GARTEVIOException(ErrorCodeRef.UserPermSend, "User has no permission to send!");
         }
 
         // Per-message notify choices can only narrow the sender's permission, never widen it.
@@ -817,7 +817,7 @@ namespace BRIRONIX.BP
         this.DeleteMessage();
 
         LoggerManager.LogError(_ConnStr, e, ErrorGroup.Message, ErrorLevel.High);
-        throw new GARTEVIOException(1002003, "Failed to send message!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgSend, "Failed to send message!", e);
       }
       return retVal;
     }
@@ -1187,18 +1187,18 @@ namespace BRIRONIX.BP
       }
       catch (GARTEVIOException fe)
       {
-        // Only a wrapped send failure (1002003) is rethrown as 1002004. Any other
+        // Only a wrapped send failure (MsgSend) is rethrown as MsgBroadcast. Any other
         // GARTEVIOException ends the loop and is rethrown as it is, so later recipients are not
         // sent.
-        if (fe.ErrorCode == 1002003)
+        if (fe.ErrorCode == ErrorCodeRef.MsgSend)
         {
-          throw new GARTEVIOException(1002004, "Failed to send broadcast message(s)!", fe.ExceptionObj);
+          throw new GARTEVIOException(ErrorCodeRef.MsgBroadcast, "Failed to send broadcast message(s)!", fe.ExceptionObj);
         }
         throw fe;
       }
       catch (System.Exception e)
       {
-        throw new GARTEVIOException(1002004, "Failed to send broadcast message(s)!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgBroadcast, "Failed to send broadcast message(s)!", e);
       }
     }
 
@@ -1619,7 +1619,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception e)
       {
-        throw new GARTEVIOException(isPick ? 1002010 : 1002011, isPick ? "Failed to pick job from rendering!" : "Failed to drop job to rendering!", e);
+        throw new GARTEVIOException(isPick ? ErrorCodeRef.MsgPickJob : ErrorCodeRef.MsgDropJob, isPick ? "Failed to pick job from rendering!" : "Failed to drop job to rendering!", e);
       }
       return retVal;
     }
@@ -1656,7 +1656,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException(1002012, "Failed to retrieve list of rendering failed!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.FailedRenderList, "Failed to retrieve list of rendering failed!", ex);
       }
       return retVal;
     }
@@ -1735,7 +1735,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception e)
       {
-        throw new GARTEVIOException(1002006, "Failed to update wf rendering!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgWFRendering, "Failed to update wf rendering!", e);
       }
     }
 
@@ -1837,7 +1837,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException(1002007, "Failed to send approval request!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.MsgSendApprReq, "Failed to send approval request!", ex);
       }
     }
 
@@ -1870,7 +1870,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         LoggerManager.LogError(_ConnStr, ex, ErrorGroup.OBResult, ErrorLevel.High);
-        throw new GARTEVIOException(1002008, "Failed to update outbound result returned by fax agent!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.MsgOBResultFA, "Failed to update outbound result returned by fax agent!", ex);
       }
     }
 
@@ -1899,7 +1899,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         LoggerManager.LogError(_ConnStr, ex, ErrorGroup.OBResult, ErrorLevel.High);
-        throw new GARTEVIOException(1002009, "Failed to update outbound result returned by other address types!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.MsgOBResultOth, "Failed to update outbound result returned by other address types!", ex);
       }
     }
 
