@@ -10,6 +10,7 @@ using BRIRONIX.BL.IF.Data;
 using BRIRONIX.BL.UT;
 using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BP;
+using BRIRONIX.BP.Helper;
 using BRIRONIX.BP.IF.Msg;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity;
@@ -141,7 +142,7 @@ namespace BRIRONIX.BP.Msg
             catch (System.Exception ex)
             {
                 LoggerManager.LogError(this._ConnStr, ex, ErrorGroup.Authen, ErrorLevel.Error);
-                throw new GARTEVIOException(4001001, "Failed to authenticate user via gateway!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.AuthenticateGateway, "Failed to authenticate user via gateway!", ex);
             }
 
             return userID;
@@ -168,7 +169,7 @@ namespace BRIRONIX.BP.Msg
             catch (System.Exception ex)
             {
                 LoggerManager.LogError(this._ConnStr, ex, ErrorGroup.GwFilter, ErrorLevel.Error);
-                throw new GARTEVIOException(4001002, "Failed to filter gateway!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.FilterGateway, "Failed to filter gateway!", ex);
             }
 
             return isNotEmpty;

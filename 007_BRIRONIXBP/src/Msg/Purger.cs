@@ -9,6 +9,7 @@ using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Msg;
 using BRIRONIX.BL.UT;
+using BRIRONIX.BP.Helper;
 
 namespace BRIRONIX.BP.Msg
 {
@@ -48,7 +49,7 @@ namespace BRIRONIX.BP.Msg
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(4002001, "Error during getting purge items!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.PurgeItems, "Error during getting purge items!", ex);
             }
 
             return deletedList;
@@ -70,7 +71,7 @@ namespace BRIRONIX.BP.Msg
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(4002001, "Error during getting purge items!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.PurgeItems, "Error during getting purge items!", ex);
             }
 
             return isPurged;
@@ -92,7 +93,7 @@ namespace BRIRONIX.BP.Msg
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(4002001, "Error during getting purge items!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.PurgeItems, "Error during getting purge items!", ex);
             }
 
             return isPurged;
