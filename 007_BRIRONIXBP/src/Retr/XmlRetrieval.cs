@@ -956,18 +956,18 @@ namespace BRIRONIX.BP.Retr
             {
                 case XmlTypes.MessageFolders:
                     {                        
-                        tvdList.Add(GetTreeViewData(1001, "Inbox", "2", "~/Images/Outlook/4inbox.gif", String.Empty, String.Empty, false, -1, true, new NameValueCollection()));
-                        tvdList.Add(GetTreeViewData(1002, "Outbox", "2", "~/Images/Outlook/outbox.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
-                        tvdList.Add(GetTreeViewData(1003, "Sent", "2", "~/Images/Outlook/sent.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
-                        tvdList.Add(GetTreeViewData(1004, "Failed", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
-                        tvdList.Add(GetTreeViewData(1005, "Cancelled", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
-                        tvdList.Add(GetTreeViewData(1006, "Hold", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
-                        tvdList.Add(GetTreeViewData(1007, "Trash", "2", "~/Images/Outlook/Deleted.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Inbox, "Inbox", "2", "~/Images/Outlook/4inbox.gif", String.Empty, String.Empty, false, -1, true, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Outbox, "Outbox", "2", "~/Images/Outlook/outbox.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Sent, "Sent", "2", "~/Images/Outlook/sent.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Failed, "Failed", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Cancelled, "Cancelled", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Hold, "Hold", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                        tvdList.Add(GetTreeViewData((Int64)MsgFolders.Trash, "Trash", "2", "~/Images/Outlook/Deleted.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
 
                         // The Unrouted folder appears only when the USER.MSG.ASSIGN setting is
                         // exactly "1".
                         if (Retrieval.GetConfigValue(_ID, "USER.MSG.ASSIGN", _ConnStr).Equals("1"))
-                            tvdList.Add(GetTreeViewData(1008, "Unrouted", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
+                            tvdList.Add(GetTreeViewData((Int64)MsgFolders.Unrouted, "Unrouted", "2", "~/Images/Outlook/Folder.gif", String.Empty, String.Empty, false, -1, false, new NameValueCollection()));
 
                         #region "Approval"
                         var msgRetr = ProviderBL.CreateMsgRetrProvider(_ConnStr);
@@ -1000,7 +1000,7 @@ namespace BRIRONIX.BP.Retr
 
                             if (approvalFolderWillShow)
                             {
-                                tvdList.Add(GetTreeViewData(1011, "Approval", "2", "~/Images/Outlook/Folder.gif", String.Empty,
+                                tvdList.Add(GetTreeViewData((Int64)MsgFolders.Approval, "Approval", "2", "~/Images/Outlook/Folder.gif", String.Empty,
                                     String.Empty, false, -1, false, new NameValueCollection()));
                             }
                         }
@@ -1019,7 +1019,7 @@ namespace BRIRONIX.BP.Retr
 
                             attributes.Add("Expanded", "false");
 
-                            tvdList.Add(GetTreeViewData(1009, "Personal Folder", "0", "~/Images/Outlook/1PersonalFolders.gif",
+                            tvdList.Add(GetTreeViewData((Int64)MsgFolders.PersonalFolder, "Personal Folder", "0", "~/Images/Outlook/1PersonalFolders.gif",
                                 "~/Images/Outlook/Folder.gif", String.Empty, true, -1, false, attributes));
                             
                             // The user's own folders go in only after Personal Folder, and they
