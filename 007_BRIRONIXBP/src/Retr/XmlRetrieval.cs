@@ -198,20 +198,20 @@ namespace BRIRONIX.BP.Retr
                 var tvdList = GetTvdList(XmlTypes.MessageFolders, _DelgProfile.UserID);
                 var resultTvList = GetStaticTVDList(XmlTypes.MessageFolders, tvdList, true);
 
-                foreach (var taTvd in resultTvList)
+                foreach (var tvd in resultTvList)
                 {
                     var tv = new TvNode
                     {
-                        Name = taTvd.Name,
-                        Value = taTvd.ID.ToString(),
-                        ImageUrl = taTvd.ImageUrl,
-                        Attributes = taTvd.Attributes,
-                        Category = taTvd.Category                        
+                        Name = tvd.Name,
+                        Value = tvd.ID.ToString(),
+                        ImageUrl = tvd.ImageUrl,
+                        Attributes = tvd.Attributes,
+                        Category = tvd.Category                        
                     };
 
                     // Attributes is shared with the TreeViewData, so xParentID is added to both.
                     // It lets the client rebuild the hierarchy from the flat list.
-                    tv.Attributes.Add("xParentID", taTvd.ParentID.ToString());
+                    tv.Attributes.Add("xParentID", tvd.ParentID.ToString());
                     tvList.Add(tv);
                 }
             }
@@ -778,11 +778,11 @@ namespace BRIRONIX.BP.Retr
                                 String.Empty : xReader.GetAttribute("ExpandedImageUrl").Trim();
                             
                             //Flag to indicate whether to add folder to XML
-                            var hasChild = true;
+                            var addNode = true;
                             //HasChild - Expanded if TRUE
-                            var isValid = false;
-                            //Parent ID
-                            var parentID = 0L;
+                            var hasChild = false;
+                            //Node ID
+                            var nodeID = 0L;
                             //Addr Category
                             var addrCategory = String.Empty;
 
@@ -795,20 +795,20 @@ namespace BRIRONIX.BP.Retr
 
                                 // A folder name that maps to 0 (unknown, or Unrouted/Approval when
                                 // disabled) is dropped from the tree.
-                                parentID = GetMsgFolderNodeValue(id, isDelegated);
+                                nodeID = GetMsgFolderNodeValue(id, isDelegated);
 
-                                if (parentID == 0)
-                                    hasChild = false;
-                                else if (parentID == (Int64) MsgFolders.PersonalFolder)
+                                if (nodeID == 0)
+                                    addNode = false;
+                                else if (nodeID == (Int64) MsgFolders.PersonalFolder)
                                 {
                                     // A delegated view hides Personal Folder when the delegation
                                     // profile allows zero levels. This needs _DelgProfile, so it
                                     // is set only by the two-argument constructor.
                                     if (isDelegated && _DelgProfile.AllowPersonalFolder == 0)
-                                        hasChild = false;
+                                        addNode = false;
                                     else
                                     {
-                                        isValid = true;
+                                        hasChild = true;
                                         addrCategory = "0";
                                         attributes.Add("Expanded", "false");
 
@@ -824,18 +824,18 @@ namespace BRIRONIX.BP.Retr
                             else if (xmlTypes == XmlTypes.AddressBook)
                             {
                                 /********** ADDRESSBOOKS **********/
-                                parentID = id.Trim().ToLowerInvariant().Contains("addressbook") ? 9999 : 0;
+                                nodeID = id.Trim().ToLowerInvariant().Contains("addressbook") ? 9999 : 0;
 
                                 //My AddressBooks
                                 if (id.Trim().ToLowerInvariant().Equals("myaddressbooks"))
                                 {
-                                    isValid = true;
+                                    hasChild = true;
                                     addrCategory = "0";
                                 }
                                 else if (id.Trim().ToLowerInvariant().Equals("exchangeaddressbook") &&
                                     !Retrieval.GetUserPermission(_ID, "USER.EXCHANGE.INTEGRATION.ENABLE", _ConnStr))
                                 {
-                                    hasChild = false;
+                                    addNode = false;
                                 }
                                 else
                                     addrCategory = id.Trim().ToLowerInvariant().Equals("exchangeaddressbook") ?
@@ -846,34 +846,34 @@ namespace BRIRONIX.BP.Retr
                                 /********** MY DOCUMENTS **********/
                                 if (id.Trim().ToLowerInvariant().Equals("documents"))
                                 {
-                                    parentID = 9999;
+                                    nodeID = 9999;
                                     addrCategory = "0";
-                                    isValid = true;
+                                    hasChild = true;
                                 }
                                 else if (id.Trim().ToLowerInvariant().Equals("shareddocuments"))
                                 {
-                                    parentID = 0;
+                                    nodeID = 0;
                                     addrCategory = "1";
-                                    isValid = false;
+                                    hasChild = false;
                                 }
                                 else
                                 {
-                                    parentID = 0;
+                                    nodeID = 0;
                                     addrCategory = "2";
                                 }
                             }
 
-                            if (hasChild)
+                            if (addNode)
                             {
                                 // Only the first matching message-folder element is marked
                                 // Selected, because walker is still 0 only for it. Address-book
                                 // and document entries are never preselected here.
-                                tvdList.Add(GetTreeViewData(parentID, value, addrCategory, imgUrl, childFolderImage, expandedImage, isValid, -1, (walker == 0 && xmlTypes == XmlTypes.MessageFolders), attributes));
+                                tvdList.Add(GetTreeViewData(nodeID, value, addrCategory, imgUrl, childFolderImage, expandedImage, hasChild, -1, (walker == 0 && xmlTypes == XmlTypes.MessageFolders), attributes));
 
                                 // The user's own items are attached only under the entry marked
-                                // valid (Personal Folder, My Address Books, My Documents). With no
-                                // valid entry in the file, the user's data is left out entirely.
-                                if (isValid && dataList.Count > 0)
+                                // hasChild (Personal Folder, My Address Books, My Documents). With
+                                // no such entry in the file, the user's data is left out entirely.
+                                if (hasChild && dataList.Count > 0)
                                 {
                                     if (xmlTypes == XmlTypes.AddressBook || xmlTypes == XmlTypes.DocumentFolders)
                                     {
@@ -948,7 +948,7 @@ namespace BRIRONIX.BP.Retr
         /// 1001 to 1008 for the standard folders, 1009 for Personal Folder and 1011 for Approval.
         /// The other trees hang the user's items under ID 9999.
         /// </summary>
-        private List<TreeViewData> GetStaticDataManually(XmlTypes xmlTypes, List<TreeViewData> dataList, Boolean isDelegator)
+        private List<TreeViewData> GetStaticDataManually(XmlTypes xmlTypes, List<TreeViewData> dataList, Boolean isDelegated)
         {
             var tvdList = new List<TreeViewData>();
 
@@ -974,7 +974,7 @@ namespace BRIRONIX.BP.Retr
 
                         var approvalFolderWillShow = true;
                         var checkUserID = _ID;
-                        if (isDelegator)
+                        if (isDelegated)
                         {
                             if (_DelgProfile != null)
                             {
@@ -1007,8 +1007,8 @@ namespace BRIRONIX.BP.Retr
                         #endregion
 
                         //Personal Folder                      
-                        if (!isDelegator ||
-                            (isDelegator && _DelgProfile.AllowPersonalFolder > 0))
+                        if (!isDelegated ||
+                            (isDelegated && _DelgProfile.AllowPersonalFolder > 0))
                         {
                             var attributes = new NameValueCollection();
 
@@ -1265,7 +1265,7 @@ namespace BRIRONIX.BP.Retr
                 case "APPROVAL":
                 {
                     var approvalFolder = true;
-                    var delegatorID = _ID;
+                    var approverID = _ID;
 
                     if (isDelegated)
                     {
@@ -1278,12 +1278,12 @@ namespace BRIRONIX.BP.Retr
                             if (!_DelgProfile.AllowApproval)
                                 approvalFolder = false;
 
-                            delegatorID = _DelgProfile.UserID;
+                            approverID = _DelgProfile.UserID;
                         }
                     }
 
                     if (approvalFolder &&
-                        Int32.Parse(ProviderBL.CreateMsgRetrProvider(_ConnStr).GetApprovalCountByApprover(delegatorID)["xTotalCount"]) > 0)
+                        Int32.Parse(ProviderBL.CreateMsgRetrProvider(_ConnStr).GetApprovalCountByApprover(approverID)["xTotalCount"]) > 0)
                         id = (Int64) MsgFolders.Approval;
                     break;
                 }
