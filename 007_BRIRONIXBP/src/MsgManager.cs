@@ -257,10 +257,10 @@ namespace BRIRONIX.BP
 
           foreach (long intUserID in intUserList)
           {
-            Owner owner = this.GetMsgOwnerObj(intUserID, 1, 1001, _UserID);
+            Owner owner = this.GetMsgOwnerObj(intUserID, 1, (int)MsgFolders.Inbox, _UserID);
             // Blocklisted callers are filed in folder 1012 and get no shadow, so no notice is
             // raised for them.
-            if (MsgHelper.IsBlackListed(intUserID, job.CallingNumber, _ConnStr, 2))
+            if (MsgHelper.IsBlackListed(intUserID, job.CallingNumber, _ConnStr, (int)MsgType.Inbound))
             {
               owner.FolderID = 1012;
             }
@@ -323,8 +323,8 @@ namespace BRIRONIX.BP
           Transact destInfo = xsact;
           destInfo.AdditionalInfo["NotifyType"] = "N";
 
-          Owner owner = this.GetMsgOwnerObj(destID, 1, 1001, _UserID);
-          if (MsgHelper.IsBlackListed(destID, xsact.DisplayAddr, _ConnStr, 2))
+          Owner owner = this.GetMsgOwnerObj(destID, 1, (int)MsgFolders.Inbox, _UserID);
+          if (MsgHelper.IsBlackListed(destID, xsact.DisplayAddr, _ConnStr, (int)MsgType.Inbound))
           {
             owner.FolderID = 1012;
           }
@@ -603,7 +603,7 @@ namespace BRIRONIX.BP
         }
         else if(sendPerm.Approval)
         {
-          overallStatus = 10;
+          overallStatus = (int)MessageStatus.APPROVALREQUIRED;
         }
         else if(!string.IsNullOrWhiteSpace(ob.ScheduleDate))
         {
@@ -668,7 +668,7 @@ namespace BRIRONIX.BP
           bool useSameDocID = (i == 0 && !msg.WithMergeDoc) || msg.WithMergeDoc;
           Transact xsact = null;
           //IND
-          if (recpList[i].ContactTypeID == 1)
+          if (recpList[i].ContactTypeID == (int)ContactType.Individual)
           {
             xsact = GetOBTransactObj(recpList[i]);
             this.CreateOBXsact(xsact, overallStatus, msg, sendPerm, ref documentID, ref renderRecpList, recpList[i].NotifyList, useSameDocID, mss, msf, msb, msgDocList);
@@ -676,7 +676,7 @@ namespace BRIRONIX.BP
           else
           {
             //Sent to user group
-            if (recpList[i].AddressType == 11)
+            if (recpList[i].AddressType == (int)AddressType.internaluser)
             {
               List<UserGroupEntry> userList = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetActiveUserListByGroup(Convert.ToInt64(recpList[i].CanonicalAddr));
               string addrGroup = recpList[i].DisplayAddr;
@@ -909,7 +909,7 @@ namespace BRIRONIX.BP
           // address, so 20 takes priority over 28.
           if (xsactObj.Status != 20)
           {
-            if (MsgHelper.IsBlackListed(_IsDelegated ? this._DelegatorID : _UserID, cleansedAddr, _ConnStr, 1))
+            if (MsgHelper.IsBlackListed(_IsDelegated ? this._DelegatorID : _UserID, cleansedAddr, _ConnStr, (int)MsgType.Outbound))
             {
               xsactObj.Status = 28;
             }
@@ -1497,7 +1497,7 @@ namespace BRIRONIX.BP
       _MsgBL.DeleteScheduleTable(xmitID); 
       // A failed notify is closed with status 1 and the given text. When createXmit is false, the
       // ID passed on is 0.
-      UpdateOBResult(xmitID, 0, 1, error, 0);
+      UpdateOBResult(xmitID, 0, (int)MessageStatus.MsgError, error, 0);
     }
 
     private long CreateNotifyXsact(Transact notifyXsact, ref List<RawComponent> compList)
@@ -1758,7 +1758,7 @@ namespace BRIRONIX.BP
               CreateSenderNotification(xsact.TransactID, true);
               continue;
             }
-            else if (xsact.Status == 10 || xsact.Status == 15 || xsact.Status == 19)
+            else if (xsact.Status == (int)MessageStatus.APPROVALREQUIRED || xsact.Status == 15 || xsact.Status == 19)
             {
               continue;
             }
@@ -2063,7 +2063,7 @@ namespace BRIRONIX.BP
           {
             // Status 28 fails again with a notice while the number is still blocklisted. It
             // proceeds only once it is no longer listed.
-            if (MsgHelper.IsBlackListed(this._UserID, xsact.FaxCleansedAddr, _ConnStr, 1)) { CreateSenderNotification(xsact.TransactID, true); return rerender; }
+            if (MsgHelper.IsBlackListed(this._UserID, xsact.FaxCleansedAddr, _ConnStr, (int)MsgType.Outbound)) { CreateSenderNotification(xsact.TransactID, true); return rerender; }
           }
 
           this.AssignDeliveryTemplates(xsact);
@@ -2139,32 +2139,32 @@ namespace BRIRONIX.BP
 
     public QJob GetEmailQueue()
     {
-      return ProviderBL.CreateMsgProvider(2001, _IPAddress, _ConnStr).GetMsgQueue(1);
+      return ProviderBL.CreateMsgProvider(2001, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.email);
     }
 
     public QJob GetHttpQueue() //Get SMS Http Queue
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(3);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.http);
     }
 
     public QJob GetFtpQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(4);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.ftp);
     }
 
     public QJob GetFileQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(5);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.file);
     }
 
     public QJob GetPrintQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(6);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.printer);
     }
 
     public QJob GetInternalQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(11);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.internaluser);
     }
     #endregion
     #region OCR
