@@ -284,21 +284,21 @@ namespace BRIRONIX.BP.Msg
                         EmailParser emailParser = new EmailParser(recpNotifyAddrList[i].Trim());
                         notifyList.Add(new OBNotify
                         {
-                            AddressTypeID = 1,
+                            AddressTypeID = (int)AddressType.email,
                             DisplayAddress = emailParser.DisplayAddr,
                             CanonicalAddress = emailParser.CanonicalAddr
                         });
                     }
 
-                    int addressType = recpEmailList[i] ? 1 : recpRawFaxList[i] ? 9 : 2;
+                    int addressType = recpEmailList[i] ? (int)AddressType.email : recpRawFaxList[i] ? (int)AddressType.faxraw : (int)AddressType.fax;
                     string displayAddr = recpAddressList[i].Trim();
                     string canonicalAddr = recpAddressList[i].Trim();
 
-                    if (addressType == 1 || addressType == 2)
+                    if (addressType == (int)AddressType.email || addressType == (int)AddressType.fax)
                     {
                         AddrParser p;
 
-                        if (addressType == 1)
+                        if (addressType == (int)AddressType.email)
                         {
                             p = new EmailParser(recpAddressList[i].Trim());
                         }
