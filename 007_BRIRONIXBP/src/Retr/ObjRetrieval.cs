@@ -762,7 +762,7 @@ namespace BRIRONIX.BP.Retr
                 {
                     usrParam.UserContact = abModel.GetSelfContactByUser(userID);
 
-                    if (usrParam.UserType == 1)
+                    if (usrParam.UserType == (int)UserGroupType.USER)
                     {
                         usrParam.UserContact = abModel.GetSelfContactByUser(userID);
                         usrParam.UserContact.AddressList = abModel.GetAddrListByContact(usrParam.UserContact.ContactID);
@@ -1439,7 +1439,7 @@ namespace BRIRONIX.BP.Retr
             try
             {
                 addrBParam = ProviderBL.CreateABRetrProvider(_ConnStr).GetDomainAddrBookByID(addrBookID);
-                if (addrBParam.ConnectionType > 2 && addrBParam.IsAddrBookExt)
+                if (addrBParam.ConnectionType > (int)BRIRONIX.BL.IF.AddressBookRef.ODBC && addrBParam.IsAddrBookExt)
                 {
                     ExchConnStrParser parser = new ExchConnStrParser(addrBParam.ConnectionString);
 
