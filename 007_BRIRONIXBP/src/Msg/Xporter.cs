@@ -254,7 +254,7 @@ namespace BRIRONIX.BP.Msg
 
                         // An adhoc type whose numeric value is 0 parses the template against the
                         // notified user. All other types use the sender.
-                        DataParser parser = new DataParser((int)adhocType == 0 ? Retrieval.GetUserByID(notifyUserID, this._ConnStr) : this._Sender, this._Xsact, this._IsNotify, this._ConnStr);
+                        DataParser parser = new DataParser(adhocType == AdhocType.PASSWORD ? Retrieval.GetUserByID(notifyUserID, this._ConnStr) : this._Sender, this._Xsact, this._IsNotify, this._ConnStr);
                         foreach (RawComponent item in this._ComponentList)
                         {
                             string data = item.Data;
@@ -430,7 +430,7 @@ namespace BRIRONIX.BP.Msg
                     // Normal.
                     if (this._PrioLevel > 2)
                         mailPriority = MailPriority.High;
-                    else if (this._PrioLevel == 1)
+                    else if (this._PrioLevel == (int)FlagPriority.Low)
                         mailPriority = MailPriority.Low;
                 }
                 MailAddress mailFrom = new MailAddress(senderAddr, senderName, Encoding.UTF8);
@@ -561,7 +561,7 @@ namespace BRIRONIX.BP.Msg
             {
                 if (this._PrioLevel > 2)
                     mailPriority = MailPriority.High;
-                else if (this._PrioLevel == 1)
+                else if (this._PrioLevel == (int)FlagPriority.Low)
                     mailPriority = MailPriority.Low;
             }
             log.DebugFormat("[SEND EMAIL]Priority: {0}", mailPriority);
