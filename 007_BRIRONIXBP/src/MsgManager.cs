@@ -159,7 +159,7 @@ namespace BRIRONIX.BP
       bool hasOCR = false;
       // Barcodes are parsed before anything is stored. Malformed XML throws here, outside the try,
       // and nothing is created.
-      List<BarCode> BCList = this.GetBarCodeListObj(job.BarcodeCount, job.BarcodeXML);
+      List<BarCode> bcList = this.GetBarCodeListObj(job.BarcodeCount, job.BarcodeXML);
 
       // The provider is built after the receiving user is chosen, so all inbound records are
       // written as that user.
@@ -173,16 +173,16 @@ namespace BRIRONIX.BP
         _MessageID = msg.MessageID;
         log.DebugFormat("ReceiveMsgProgress: MessageID: {0}", msg.MessageID);
 
-        if (BCList.Count > 0)
+        if (bcList.Count > 0)
         {
-          foreach (BarCode bc in BCList)
+          foreach (BarCode bc in bcList)
           {
             bc.MessageID = _MessageID;
             _MsgBL.CreateBarCode(bc);
           }
         }
 
-        log.DebugFormat("ReceiveMsgProgress: Barcode record progress [{0}]", BCList.Count);
+        log.DebugFormat("ReceiveMsgProgress: Barcode record progress [{0}]", bcList.Count);
 
         xsact = this.GetIBXsactObj(msg.MessageID, job, prevMsgID, addrTypeID);
         _MsgBL.CreateIBXsact(xsact);
@@ -243,7 +243,7 @@ namespace BRIRONIX.BP
         {
           PrevMsgID = prevMsgID,
           Xsact = xsact,
-          BCList = BCList,
+          BCList = bcList,
           IntUserList = intUserList,
           Xmit = xmit,
           DateIn = job.DateIn
@@ -412,24 +412,24 @@ namespace BRIRONIX.BP
           System.Collections.IEnumerator em = doc.DocumentElement.GetElementsByTagName("barcode").GetEnumerator();
           while (em.MoveNext())
           {
-            BarCode i = new BarCode();
+            BarCode barCode = new BarCode();
             System.Xml.XmlNode node = (System.Xml.XmlNode)em.Current;
             // Every barcode element needs a type attribute, or this throws.
-            i.BarCodeType = node.Attributes["type"].Value;
+            barCode.BarCodeType = node.Attributes["type"].Value;
 
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
               if (child.Name.Trim().ToUpperInvariant().Equals("VALUE"))
               {
-                i.BarCodeValue = child.InnerText;
+                barCode.BarCodeValue = child.InnerText;
               }
               else
               {
                 // Any child other than "value" is read as the page number and must be an integer.
-                i.AppearInPage = Convert.ToInt32(child.InnerText);
+                barCode.AppearInPage = Convert.ToInt32(child.InnerText);
               }
             }
-            list.Add(i);
+            list.Add(barCode);
           }
         }
         catch (System.Exception e)
@@ -656,7 +656,7 @@ namespace BRIRONIX.BP
         
         long documentID = 0;
         List<RenderRecp> renderRecpList = new List<RenderRecp>();
-        IABRetrieval abRetrDAL = ProviderBL.CreateABRetrProvider(_ConnStr);
+        IABRetrieval abRetr = ProviderBL.CreateABRetrProvider(_ConnStr);
 
         for (int i = 0; i < recpList.Count; i++)
         {
@@ -711,7 +711,7 @@ namespace BRIRONIX.BP
                 // entries for one contact being adjacent.
                 if (addr.ContactID != contactID)
                 {
-                  cont = abRetrDAL.GetContactByID(addr.ContactID);
+                  cont = abRetr.GetContactByID(addr.ContactID);
                   contactID = addr.ContactID;
                 }
 
@@ -753,27 +753,27 @@ namespace BRIRONIX.BP
               List<UserGroupEntry> list = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetActiveUserListByGroup(userID);
               foreach (UserGroupEntry entry in list)
               {
-                Approval i = new Approval
+                Approval approval = new Approval
                 {
                   FromUserID = _IsDelegated ? _DelegatorID : _UserID,
                   AssignToUserID = entry.UserID,
                   MessageID = msg.MessageID,
                   Desc = ob.ApprovalDesc
                 };
-                apprvlBL.Create(i);
+                apprvlBL.Create(approval);
               }
             }
             else
             {
 
-              Approval i = new Approval
+              Approval approval = new Approval
               {
                 FromUserID = _IsDelegated ? _DelegatorID : _UserID,
                 AssignToUserID = userID,
                 MessageID = msg.MessageID,
                 Desc = ob.ApprovalDesc
               };
-              apprvlBL.Create(i);
+              apprvlBL.Create(approval);
             }
           }
         }
@@ -783,8 +783,8 @@ namespace BRIRONIX.BP
         if (_IsDelegated)
         {
           LoggerManager.LogActionTrail(_ConnStr, (sendType == SendType.Forward || sendType == SendType.ForwardReceive) ? (int)ActionTrailSetting.ActionIDList.MsgForwardByDelg : (int)ActionTrailSetting.ActionIDList.MsgSentByDelg, _UserID, _DelegatorID.ToString(), _MessageID.ToString(), _IPAddress);
-          MsgAction i = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
-          i.CreateDelgHistory(_MessageID, (sendType == SendType.Forward || sendType == SendType.ForwardReceive) ? (int)ActionTrailSetting.ActionIDList.MsgForwardByDelg : (int)ActionTrailSetting.ActionIDList.MsgSentByDelg);
+          MsgAction msgAction = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
+          msgAction.CreateDelgHistory(_MessageID, (sendType == SendType.Forward || sendType == SendType.ForwardReceive) ? (int)ActionTrailSetting.ActionIDList.MsgForwardByDelg : (int)ActionTrailSetting.ActionIDList.MsgSentByDelg);
         }
         #endregion
 
@@ -797,8 +797,8 @@ namespace BRIRONIX.BP
         {
           if (sendType == SendType.Forward || sendType == SendType.ForwardReceive)
           {
-            MsgAction i = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
-            i.UpdateMsgOwner(ob.SourceMessageID, true, (int)ViewType.Sent);
+            MsgAction msgAction = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
+            msgAction.UpdateMsgOwner(ob.SourceMessageID, true, (int)ViewType.Sent);
           }
         }
         #endregion
@@ -1317,11 +1317,11 @@ namespace BRIRONIX.BP
             }
 
             //DROP BYTES
-            using (FileManager outERM = new FileManager(outputStore.LoginName, outputStore.LoginDomain, outputStore.LoginPwd))
+            using (FileManager outputFileMan = new FileManager(outputStore.LoginName, outputStore.LoginDomain, outputStore.LoginPwd))
             {
-              if (!outERM.DropFile(finalPath, fMetaInfo.FileBytes))
+              if (!outputFileMan.DropFile(finalPath, fMetaInfo.FileBytes))
               {
-                throw new System.Exception(outERM.Error);
+                throw new System.Exception(outputFileMan.Error);
               }
             }
           }
@@ -1358,7 +1358,7 @@ namespace BRIRONIX.BP
         string coverPagePath = Helper.Helper.LookupComponent(compList, "faxCoverPage").Data.Trim();
         string noteBody = Helper.Helper.LookupComponent(compList, "faxNote").Data.Trim();
         string header = Helper.Helper.LookupComponent(compList, "faxHeader").Data.Trim();
-        int isRaw = Convert.ToInt32(Helper.Helper.LookupComponent(compList, "faxIsRaw").Data.Trim());
+        int faxAddrTypeID = Convert.ToInt32(Helper.Helper.LookupComponent(compList, "faxIsRaw").Data.Trim());
         bool send2UserProfile = Convert.ToBoolean(int.Parse(Helper.Helper.LookupComponent(compList, "faxUserProfile").Data.Trim()));
         string faxAddress = Helper.Helper.LookupComponent(compList, "faxRecipient").Data.Trim();
 
@@ -1366,10 +1366,10 @@ namespace BRIRONIX.BP
         {
           if (!send2UserProfile)
           {
-            notifyXsact.AddressTypeID = isRaw;
+            notifyXsact.AddressTypeID = faxAddrTypeID;
             string displayAddr = faxAddress;
             string canonicalAddr = faxAddress;
-            if (isRaw == (int)AddressType.fax)
+            if (faxAddrTypeID == (int)AddressType.fax)
             {
               TelcoParser parser = new TelcoParser(faxAddress);
               canonicalAddr = parser.CanonicalAddr;
@@ -1452,7 +1452,7 @@ namespace BRIRONIX.BP
             // addressing together with the new document ID.
             if (!send2UserProfile && !string.IsNullOrWhiteSpace(faxAddress))
             {
-              if (isRaw == (int)AddressType.fax)
+              if (faxAddrTypeID == (int)AddressType.fax)
               {
                 TelcoParser parser = new TelcoParser(faxAddress);
                 notifyXsact.DisplayAddr = parser.DisplayAddr;
@@ -1463,7 +1463,7 @@ namespace BRIRONIX.BP
                 notifyXsact.DisplayAddr = faxAddress;
                 notifyXsact.CanonicalAddr = faxAddress;
               }
-              notifyXsact.AddressTypeID = isRaw;
+              notifyXsact.AddressTypeID = faxAddrTypeID;
             }
 
             _MsgBL.UpdateNotify(notifyXsact);
@@ -1519,7 +1519,7 @@ namespace BRIRONIX.BP
         // The XSACT token resolves to the parent transaction when there is one, so notify
         // templates show the original message's transaction.
         dict.Add(TokenSet.XSACT, notifyXsact.ParentTransactID > 0 ? notifyXsact.ParentTransactID : notifyXsact.TransactID);
-        BRIRONIX.BP.Object.Token tokenForClass = new BRIRONIX.BP.Object.Token("$$", dict, new CultureInfo(this._Culture), TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(notifyXsact.UserID, "CULTURE.TIME.ZONE", _ConnStr)));
+        BRIRONIX.BP.Object.Token token = new BRIRONIX.BP.Object.Token("$$", dict, new CultureInfo(this._Culture), TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(notifyXsact.UserID, "CULTURE.TIME.ZONE", _ConnStr)));
 
         foreach (RawComponent comp in compList)
         {
@@ -1529,7 +1529,7 @@ namespace BRIRONIX.BP
           {
             // If merging fails, the unmerged template text is stored, so the component is still
             // created.
-            merged = Merger.MergeInputs(comp.Data, tokenForClass, FileMergeType.PLAINTEXT, _ConnStr);
+            merged = Merger.MergeInputs(comp.Data, token, FileMergeType.PLAINTEXT, _ConnStr);
             comp.Data = merged;
           }
           catch (System.Exception ex)
@@ -1567,15 +1567,15 @@ namespace BRIRONIX.BP
 
       try
       {
-        IRenderBL msgPickerDAL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
+        IRenderBL renderBL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
         RenderDocJob renMsgJob = null;
         if (isPick)
         {
-          renMsgJob = msgPickerDAL.PickJob(job);
+          renMsgJob = renderBL.PickJob(job);
         }
         else
         {
-          renMsgJob = msgPickerDAL.DropJob(job);
+          renMsgJob = renderBL.DropJob(job);
         }
 
         if (renMsgJob != null)
@@ -1630,8 +1630,8 @@ namespace BRIRONIX.BP
 
       try
       {
-        IMsgRetrieval retrieveDAL = ProviderBL.CreateMsgRetrProvider(_ConnStr);
-        List<WFRenderJob> renderList = retrieveDAL.GetFailedRenderByJob(jobID);
+        IMsgRetrieval msgRetr = ProviderBL.CreateMsgRetrProvider(_ConnStr);
+        List<WFRenderJob> renderList = msgRetr.GetFailedRenderByJob(jobID);
 
         try
         {
@@ -1916,8 +1916,8 @@ namespace BRIRONIX.BP
         // create nothing.
         if (actionXsactList.Count == 1)
         {
-          Transact ibXsact = actionXsactList[0];
-          this.CreateOBTransmission(ibXsact, "RE-ATTEMPT", xmit.StartPageNo, true);
+          Transact nextXsact = actionXsactList[0];
+          this.CreateOBTransmission(nextXsact, "RE-ATTEMPT", xmit.StartPageNo, true);
         }
       }
       else if (xmit.ContinueNotify)
