@@ -137,13 +137,13 @@ namespace BRIRONIX.BP.Msg
                 }
                 else
                 {
-                    foreach (BRIRONIX.Entity.Msg.Component l in list)
+                    foreach (BRIRONIX.Entity.Msg.Component component in list)
                     {
                         BRIRONIX.Entity.Cfg.RawComponent rc = new RawComponent();
-                        rc.AddressTypeID = l.AddressTypeID;
-                        rc.Data = l.Data;
-                        rc.ParsedData = l.Data;
-                        rc.UsageRef = l.UsageRef;
+                        rc.AddressTypeID = component.AddressTypeID;
+                        rc.Data = component.Data;
+                        rc.ParsedData = component.Data;
+                        rc.UsageRef = component.UsageRef;
                         this._ComponentList.Add(rc);
                     }
                 }
@@ -206,26 +206,26 @@ namespace BRIRONIX.BP.Msg
                     this._IsNotify = true;
                     // Attachments are allowed only for message-based ad-hoc mails.
                     this._WithAttach = isMsg;
-                    string tempID = string.Empty;
+                    string templateID = string.Empty;
 
                     // For a message ID, the transaction used is the one at sequence 1 of that
                     // message. Otherwise the ID is already a transaction ID.
-                    long tmpID = (isMsg ? Retrieval.GetXsactIDBySeqMsg(id, 1, this._ConnStr) : id);
-                    this._Xsact = MsgHelper.GetXsactByID(tmpID, this._ConnStr);
+                    long xsactID = (isMsg ? Retrieval.GetXsactIDBySeqMsg(id, 1, this._ConnStr) : id);
+                    this._Xsact = MsgHelper.GetXsactByID(xsactID, this._ConnStr);
 
                     switch (adhocType)
                     {
                         case AdhocType.APPROVALREQUEST:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.AR", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.AR", this._ConnStr);
                             break;
                         case AdhocType.APPROVEDMESSAGE:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARS", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARS", this._ConnStr);
                             break;
                         case AdhocType.DISAPPROVEDMESSAGE:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARF", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARF", this._ConnStr);
                             break;
                         case AdhocType.PASSWORD:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.SP", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.SP", this._ConnStr);
                             // Password mails are treated as non-outbound and flagged, which
                             // selects the password sender address, hides the body in logs and
                             // suppresses Exchange headers.
@@ -233,7 +233,7 @@ namespace BRIRONIX.BP.Msg
                             this._SendPwd = true;
                             break;
                         case AdhocType.RESETPASSWORD:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.RP", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.RP", this._ConnStr);
                             this._IsOutbound = false;
                             this._SendPwd = true;
                             break;
@@ -241,14 +241,14 @@ namespace BRIRONIX.BP.Msg
                             throw new Exception("Invalid adhoc type!");
                     }
 
-                    log.DebugFormat("[SEND ADHOC EMAIL]TemplateID: {0}", tempID);
-                    if (string.IsNullOrWhiteSpace(tempID))
+                    log.DebugFormat("[SEND ADHOC EMAIL]TemplateID: {0}", templateID);
+                    if (string.IsNullOrWhiteSpace(templateID))
                         throw new Exception("No template is setup!");
 
                     ContactAddress address = Retrieval.GetUserPrimaryEmailNotify(notifyUserID, this._ConnStr);
                     if (address != null)
                     {
-                        this._ComponentList = Retrieval.GetRawComponentList(Convert.ToInt64(tempID), (int)AddressType.email, this._ConnStr);
+                        this._ComponentList = Retrieval.GetRawComponentList(Convert.ToInt64(templateID), (int)AddressType.email, this._ConnStr);
                         this._CanonicalAddr = address.CanonicalAddress;
                         this._RecipientName = address.DisplayName;
 
@@ -544,15 +544,15 @@ namespace BRIRONIX.BP.Msg
             bool withAttach = this._WithAttach;
             // The template value must be "True" or "False" in any case. Anything else makes
             // Convert.ToBoolean throw out of this method.
-            bool HTMLbodyFormat = Convert.ToBoolean(Helper.Helper.LookupComponent(this._ComponentList, "emailBodyFormat").ParsedData);
+            bool isHtmlBody = Convert.ToBoolean(Helper.Helper.LookupComponent(this._ComponentList, "emailBodyFormat").ParsedData);
             // Plain-text mails have markup removed so tags do not appear in the body.
-            if (!HTMLbodyFormat)
+            if (!isHtmlBody)
                 bodyText = StripHtml(bodyText);
             log.DebugFormat("[SEND EMAIL]Subject: {0}", subject);
             // Password mails contain credentials in the body, so it is masked in the log.
             log.DebugFormat("[SEND EMAIL]Body: {0}", (this._SendPwd ? "[hidden]" : bodyText));
             log.DebugFormat("[SEND EMAIL]WithAttach: {0}", withAttach);
-            log.DebugFormat("[SEND EMAIL]Body Format: {0}", HTMLbodyFormat);
+            log.DebugFormat("[SEND EMAIL]Body Format: {0}", isHtmlBody);
            
             MailPriority mailPriority = MailPriority.Normal;
             // Notifications always go at Normal priority. Only deliveries use the level mapping
@@ -580,7 +580,7 @@ namespace BRIRONIX.BP.Msg
                     // The configured maximum is multiplied by 1000 before being compared with the
                     // byte count. For example, a MaxSize of 5 gives a limit of 5000, and a MaxSize
                     // of 0 gives 0, which ProceedWithAttach treats as unlimited.
-                    int maxKB = (perm.MaxSize * 1000);     //6.15.2
+                    int maxBytes = (perm.MaxSize * 1000);     //6.15.2
                     // The comparison is against upper-cased names, so "tif", "Pdf" and " PDF " all
                     // qualify.
                     bool isTifOrPdf = parser.FileFormat.Trim().ToUpperInvariant().Equals(DownloadFileType.TIF.ToString().Trim()) || parser.FileFormat.Trim().ToUpperInvariant().Equals(DownloadFileType.PDF.ToString().Trim());
@@ -600,7 +600,7 @@ namespace BRIRONIX.BP.Msg
                             // PDF output requests merging into one document. The rendered page
                             // count is stored for the transmission record.
                             byte[] bytes = MsgBytes.GetMsgFileInBytes(this._ID, this._Sender.UserID, this._IsMsg, attachType, new List<int>(), (attachType == DownloadFileType.PDF), this._BorderTextList, out this._PagesDelivered, _ConnStr);
-                            if (this.ProceedWithAttach(maxKB, bytes.Length))
+                            if (this.ProceedWithAttach(maxBytes, bytes.Length))
                             {
                                 attachmentList = new Attachment[1];
                                 // The template file name wins. Otherwise the transaction file name
@@ -683,7 +683,7 @@ namespace BRIRONIX.BP.Msg
                         // each one. If none could be read, the total is 0.
                         if (tmpFileSize > 0)         //6.17
                         {
-                            if (this.ProceedWithAttach(maxKB, tmpFileSize))
+                            if (this.ProceedWithAttach(maxBytes, tmpFileSize))
                             {
                                 attachmentList = new Attachment[mStreamList.Count];
                                 for (int i = 0; i < mStreamList.Count; i++)
@@ -714,7 +714,7 @@ namespace BRIRONIX.BP.Msg
             // The parsed, trimmed address is used, not the raw canonical address.
             mailTo.Add(new MailAddress(parser.Email.Trim(), this._RecipientName, System.Text.Encoding.UTF8));
             MailAddress mailFrom = new MailAddress(emailFrom, senderName, System.Text.Encoding.UTF8);
-            SendEmail(smtp, mailPriority, mailTo, null, null, mailFrom, subject, bodyText, attachmentList, HTMLbodyFormat);
+            SendEmail(smtp, mailPriority, mailTo, null, null, mailFrom, subject, bodyText, attachmentList, isHtmlBody);
         }
 
         /// <summary>
@@ -1388,10 +1388,10 @@ namespace BRIRONIX.BP.Msg
             IMsgManager msgMgrBP = ProviderBP.CreateMsgManager(this._IPAddress, this._ConnStr);
             // Elapsed milliseconds are the current time of day minus startTime, using the same
             // formula as the constructor. For example 3725504 - 3723004 gives 2500.
-            float rawData = DateTime.UtcNow.Hour * 60 * 60 * 1000 + DateTime.UtcNow.Minute * 60 * 1000 + DateTime.UtcNow.Second * 1000 + DateTime.UtcNow.Millisecond - this.startTime;
+            float elapsedMs = DateTime.UtcNow.Hour * 60 * 60 * 1000 + DateTime.UtcNow.Minute * 60 * 1000 + DateTime.UtcNow.Second * 1000 + DateTime.UtcNow.Millisecond - this.startTime;
             // Converts to seconds, so 2500 ms becomes 2.5. Convert.ToInt32 then rounds half to
             // even, so 2.5 is recorded as 2 and 3.5 as 4.
-            float transmitTime = rawData / 1000;
+            float transmitTime = elapsedMs / 1000;
             log.DebugFormat("Transmit time: {0}", transmitTime);
             log.DebugFormat("Transmit time (nearest): {0}", Convert.ToInt32(transmitTime));
             // This is the single place where status, error text, pages and duration are written
