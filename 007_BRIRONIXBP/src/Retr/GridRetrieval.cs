@@ -1971,38 +1971,38 @@ namespace BRIRONIX.BP.Retr
 
             try
             {
-                String xRenderEmailAsAttachmentFormat = Retrieval.GetConfigValue(this._UserID, "RENDER.EMAIL.ATTACHMENT.FORMAT", _ConnStr);
-                User xUser = Retrieval.GetUserByID(this._UserID, this._ConnStr);
-                ExtProfile xProfile = ProviderBL.CreateCfgRetrProvider(this._ConnStr).GetExtProfileByID(xUser.DomainID);
-                if (xProfile == null)
+                String emailFmt = Retrieval.GetConfigValue(this._UserID, "RENDER.EMAIL.ATTACHMENT.FORMAT", _ConnStr);
+                User user = Retrieval.GetUserByID(this._UserID, this._ConnStr);
+                ExtProfile extProfile = ProviderBL.CreateCfgRetrProvider(this._ConnStr).GetExtProfileByID(user.DomainID);
+                if (extProfile == null)
                 {
                     throw new System.Exception();
                 }
 
                 List<UserConfig> userConfigList = ProviderBL.CreateUsrRetrProvider(this._ConnStr).GetGeneralSetting(this._UserID);
                 String domainName = UserHelper.LookupUserConfig(userConfigList, "USER.EXCHANGE.DOMAIN");
-                String adminID = UserHelper.LookupUserConfig(userConfigList, "USER.EXCHANGE.USERNAME");
+                String exchUserName = UserHelper.LookupUserConfig(userConfigList, "USER.EXCHANGE.USERNAME");
                 String password = UserHelper.LookupUserConfig(userConfigList, "USER.EXCHANGE.PASSWORD");
 
                 List<ExchContact> ecList = new List<ExchContact>();
-                if (xProfile.ExchangeVersion.Trim().Equals("2003"))
+                if (extProfile.ExchangeVersion.Trim().Equals("2003"))
                 {
-                    ecList = new ExchangeSearch(new WebDAVConnection(xProfile.ExchangeServer, domainName, adminID, password, xProfile.FBAEnabled)).SearchExchByAddrBook(exchFolderID);           // Exchange 2003 
+                    ecList = new ExchangeSearch(new WebDAVConnection(extProfile.ExchangeServer, domainName, exchUserName, password, extProfile.FBAEnabled)).SearchExchByAddrBook(exchFolderID);           // Exchange 2003 
                 }
-                else if (xProfile.ExchangeVersion.Trim().Equals("2007"))
+                else if (extProfile.ExchangeVersion.Trim().Equals("2007"))
                 {
-                    ecList = new BRIRONIX.EA.Exch._2007.Exch2007WS(xProfile.ExchangeServer, domainName, adminID, password).GetExchContactListByFolder(exchFolderID);  // Exchange 2007
+                    ecList = new BRIRONIX.EA.Exch._2007.Exch2007WS(extProfile.ExchangeServer, domainName, exchUserName, password).GetExchContactListByFolder(exchFolderID);  // Exchange 2007
                 }
-                else if (xProfile.ExchangeVersion.Trim().Equals("2007SP1"))
+                else if (extProfile.ExchangeVersion.Trim().Equals("2007SP1"))
                 {
-                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(xProfile.ExchangeServer, domainName, adminID, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exchange2007_SP1).GetExchContactListByFolder(exchFolderID); // Exchange 2007 SP1
+                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(extProfile.ExchangeServer, domainName, exchUserName, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exchange2007_SP1).GetExchContactListByFolder(exchFolderID); // Exchange 2007 SP1
                 }
                 else
                 {
-                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(xProfile.ExchangeServer, domainName, adminID, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exchange2010).GetExchContactListByFolder(exchFolderID); // Exchange 2010
+                    ecList = new BRIRONIX.EA.ExtSource.Exch._2010.ExchWS(extProfile.ExchangeServer, domainName, exchUserName, password, BRIRONIX.EA.ExtSource.Exch._2010.ExchVersion.Exchange2010).GetExchContactListByFolder(exchFolderID); // Exchange 2010
                 }
 
-                dt = UserHelper.BindECListToDt(dt, ecList, xRenderEmailAsAttachmentFormat, getFaxAddrOnly, filterAddrType);
+                dt = UserHelper.BindECListToDt(dt, ecList, emailFmt, getFaxAddrOnly, filterAddrType);
 
             }
             catch (GARTEVIOException ex)
