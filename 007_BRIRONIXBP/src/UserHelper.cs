@@ -39,8 +39,8 @@ namespace BRIRONIX.BP
         {
             // The print template ID is a per-user config value. A blank value stops here with the
             // user ID in the message.
-            string tmpID = Convert.ToString(Retrieval.GetConfigValue(userID, "TEMPLATE.PRINT.MSG", connStr));
-            if (string.IsNullOrWhiteSpace(tmpID))
+            string templateID = Convert.ToString(Retrieval.GetConfigValue(userID, "TEMPLATE.PRINT.MSG", connStr));
+            if (string.IsNullOrWhiteSpace(templateID))
             {
                 throw new Exception(string.Format("Print template is not configured for user [{0}]", userID.ToString()));
             }
@@ -48,7 +48,7 @@ namespace BRIRONIX.BP
             BL.IF.Data.IMsgRetrieval msgRetr = BL.ProviderBL.CreateMsgRetrProvider(connStr);
             // Only components for the printer address type are loaded. The template ID must be
             // numeric, or Convert.ToInt64 throws.
-            System.Collections.Generic.List<Entity.Cfg.RawComponent> reportComp = Retrieval.GetRawComponentList(Convert.ToInt64(tmpID), (int)AddressType.printer, connStr);
+            System.Collections.Generic.List<Entity.Cfg.RawComponent> reportComp = Retrieval.GetRawComponentList(Convert.ToInt64(templateID), (int)AddressType.printer, connStr);
 
             // As in IsTifError, a message ID resolves to its first transaction.
             Int64 xsactID = (isMsg ? msgRetr.GetXsactIDByMsgAndSeq(id, 1) : id);
@@ -183,21 +183,21 @@ namespace BRIRONIX.BP
                 {
                     // The chosen culture's own short date and long time patterns are the fallback.
                     // A user format replaces the whole list with that single pattern.
-                    string[] all_shortDate = ci.DateTimeFormat.GetAllDateTimePatterns('d');
-                    string[] all_shortTime = ci.DateTimeFormat.GetAllDateTimePatterns('T');
+                    string[] shortDatePatterns = ci.DateTimeFormat.GetAllDateTimePatterns('d');
+                    string[] longTimePatterns = ci.DateTimeFormat.GetAllDateTimePatterns('T');
                     if (!string.IsNullOrWhiteSpace(dateFormat))
                     {
-                        all_shortDate = new string[] { dateFormat };
+                        shortDatePatterns = new string[] { dateFormat };
                     }
                     if (!string.IsNullOrWhiteSpace(timeFormat))
                     {
-                        all_shortTime = new string[] { timeFormat };
+                        longTimePatterns = new string[] { timeFormat };
                     }
 
                     // SetAllDateTimePatterns throws on an empty array or a null entry. The catch
                     // then logs the error and keeps the culture's original formats.
-                    dtfi.SetAllDateTimePatterns(all_shortDate, 'd');
-                    dtfi.SetAllDateTimePatterns(all_shortTime, 'T');
+                    dtfi.SetAllDateTimePatterns(shortDatePatterns, 'd');
+                    dtfi.SetAllDateTimePatterns(longTimePatterns, 'T');
                     if (dtfi != null)
                     {
                         // This assignment works only because the culture was created with new
@@ -378,24 +378,24 @@ namespace BRIRONIX.BP
                         }
 
                         bool isInvalid = false;
-                        BL.UT.Parser.AddrParser drItem = null;
+                        BL.UT.Parser.AddrParser addrParser = null;
                         // A blank or non-numeric type throws here. Rows reaching this point have
                         // already passed the text filters above.
                         int currentAddrTypeID = Convert.ToInt32(dr["xAddressTypeID"].ToString().Trim());
                         switch (currentAddrTypeID)
                         {
                             case (Int32)AddressType.email:
-                                drItem = new BL.UT.Parser.EmailParser(dr["xAddress"].ToString().Trim());
+                                addrParser = new BL.UT.Parser.EmailParser(dr["xAddress"].ToString().Trim());
                                 break;
                             case (Int32)AddressType.fax:
-                                drItem = new BL.UT.Parser.TelcoParser(dr["xAddress"].ToString().Trim());
+                                addrParser = new BL.UT.Parser.TelcoParser(dr["xAddress"].ToString().Trim());
                                 break;
                             case (Int32)AddressType.http:
                             case (Int32)AddressType.ftp:
-                                drItem = new BL.UT.Parser.UrlParser(dr["xAddress"].ToString().Trim());
+                                addrParser = new BL.UT.Parser.UrlParser(dr["xAddress"].ToString().Trim());
                                 break;
                             case (Int32)AddressType.file:
-                                drItem = new BL.UT.Parser.FileParser(dr["xAddress"].ToString().Trim());
+                                addrParser = new BL.UT.Parser.FileParser(dr["xAddress"].ToString().Trim());
                                 break;
                             // Printer and physical fax addresses have no parser. Their raw text is
                             // used below for both the display and canonical forms.
@@ -415,14 +415,14 @@ namespace BRIRONIX.BP
                         }
                         else
                         {
-                            // drItem is null for printer and physical fax, which is why those two
-                            // types take the trimmed raw address instead.
+                            // addrParser is null for printer and physical fax, which is why those
+                            // two types take the trimmed raw address instead.
                             dr["xDisplayAddress"] = (new int[] { (Int32)AddressType.printer,
                                                                                     (Int32)AddressType.faxraw}).Contains(currentAddrTypeID) ?
-                                                                dr["xAddress"].ToString().Trim() : drItem.DisplayAddr;
+                                                                dr["xAddress"].ToString().Trim() : addrParser.DisplayAddr;
                             dr["xCanonicalAddress"] = (new int[] { (Int32)AddressType.printer,
                                                                                     (Int32)AddressType.faxraw}).Contains(currentAddrTypeID) ?
-                                                                dr["xAddress"].ToString().Trim() : drItem.CanonicalAddr;
+                                                                dr["xAddress"].ToString().Trim() : addrParser.CanonicalAddr;
                             dr["xSeq"] = seq;
                             seq++;
                         }
