@@ -39,7 +39,7 @@ namespace BRIRONIX.BP
         {
             // The print template ID is a per-user config value. A blank value stops here with the
             // user ID in the message.
-            string templateID = Convert.ToString(Retrieval.GetConfigValue(userID, "TEMPLATE.PRINT.MSG", connStr));
+            string templateID = Retrieval.GetConfigValue(userID, "TEMPLATE.PRINT.MSG", connStr);
             if (string.IsNullOrWhiteSpace(templateID))
             {
                 throw new Exception(string.Format("Print template is not configured for user [{0}]", userID.ToString()));
@@ -93,9 +93,7 @@ namespace BRIRONIX.BP
         {
             BL.IF.Data.ICfgRetrieval cfgRetr = BL.ProviderBL.CreateCfgRetrProvider(connStr);
             // Each call draws a new value from the system sequence and returns it unchanged.
-            Int64 seqBase = cfgRetr.GetSysSeqValue(8, 1);
-
-            return seqBase;
+            return cfgRetr.GetSysSeqValue(8, 1);
         }
 
         /// <summary>
