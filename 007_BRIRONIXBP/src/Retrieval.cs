@@ -269,8 +269,8 @@ namespace BRIRONIX.BP
         /// <returns>the inbound route entity object</returns>
         public static Entity.Fax.IBRoute GetIBRouteBySyncObjID(string syncObjectID, DL.DC.DbConnectionString connStr)
         {
-            BL.IF.Data.IFaxRetrieval snrRetr = BL.ProviderBL.CreateFaxRetrProvider(connStr);
-            return snrRetr.GetInboundRouteBySyncObj(syncObjectID);
+            BL.IF.Data.IFaxRetrieval faxRetr = BL.ProviderBL.CreateFaxRetrProvider(connStr);
+            return faxRetr.GetInboundRouteBySyncObj(syncObjectID);
         }
 
         /// <summary>

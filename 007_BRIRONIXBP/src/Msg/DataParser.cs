@@ -149,11 +149,11 @@ namespace BRIRONIX.BP.Msg
             if (_FileMergeType == FileMergeType.PDF)
             {
                 List<KeyValuePair<string, string>> editedList = new List<KeyValuePair<string, string>>();
-                foreach (var i in fixedList)
+                foreach (var entry in fixedList)
                 {
                     // PDF covers match placeholders with the $$ delimiters around them, while Word
                     // covers receive the bare keys.
-                    editedList.Add(new KeyValuePair<string, string>(string.Format("$${0}$$" , i.Key.Trim()) , i.Value.Trim()));
+                    editedList.Add(new KeyValuePair<string, string>(string.Format("$${0}$$" , entry.Key.Trim()) , entry.Value.Trim()));
                 }
                 outputBytes = helper.PDFCoverPage(inputBytes, editedList, ref fileError);
             }

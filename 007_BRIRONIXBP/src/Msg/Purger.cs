@@ -33,8 +33,8 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
-                DataTable purgedTable = msgMgr.ExePurge(id, debug);
+                BL.IF.Cfg.IPurgeBL purgeBL = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                DataTable purgedTable = purgeBL.ExePurge(id, debug);
 
                 foreach (DataRow row in purgedTable.Rows)
                 {
@@ -61,8 +61,8 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
-                isPurged = Convert.ToBoolean(msgMgr.PurgeErrLogs());
+                BL.IF.Cfg.IPurgeBL purgeBL = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                isPurged = Convert.ToBoolean(purgeBL.PurgeErrLogs());
             }
             catch (GARTEVIOException ex)
             {
@@ -83,8 +83,8 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
-                isPurged = Convert.ToBoolean(msgMgr.PurgeActionTrail());
+                BL.IF.Cfg.IPurgeBL purgeBL = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                isPurged = Convert.ToBoolean(purgeBL.PurgeActionTrail());
             }
             catch (GARTEVIOException ex)
             {

@@ -22,9 +22,9 @@ namespace BRIRONIX.BP.Object
                 if (disposing)
                 {
                     // A null element would throw here and leave the items after it undisposed.
-                    foreach (T i in this)
+                    foreach (T item in this)
                     {
-                        i.Dispose();
+                        item.Dispose();
                     }
                 }
 

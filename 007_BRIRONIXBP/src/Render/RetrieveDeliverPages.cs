@@ -59,11 +59,11 @@ namespace BRIRONIX.BP.Render
                 i++;
             }
 
-            using (Stream test = (new ImgSelection()).JoinTiffFrames(input, (EncoderValue)encoder))
+            using (Stream joinedStream = (new ImgSelection()).JoinTiffFrames(input, (EncoderValue)encoder))
             {
                 // The joined stream is cast to MemoryStream when TIFF is asked for, so
                 // JoinTiffFrames must return a MemoryStream here or the cast yields null.
-                bytesInDoc = fileType == DownloadFileType.PDF ? ConvertIntoPdf(test) : (test as MemoryStream).ToArray();
+                bytesInDoc = fileType == DownloadFileType.PDF ? ConvertIntoPdf(joinedStream) : (joinedStream as MemoryStream).ToArray();
             }
 
             // The per-message input streams stay open until after joining, because the joiner
@@ -212,9 +212,9 @@ namespace BRIRONIX.BP.Render
                         {
                             using (Stream temp = stream)
                             {
-                                using (ImgSelection Img = new ImgSelection(temp))
+                                using (ImgSelection img = new ImgSelection(temp))
                                 {
-                                    stream = Img.RemovePage(deselectPages, (EncoderValue)encoder);
+                                    stream = img.RemovePage(deselectPages, (EncoderValue)encoder);
                                 }
                             }
                         }
