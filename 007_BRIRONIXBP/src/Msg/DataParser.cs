@@ -68,11 +68,9 @@ namespace BRIRONIX.BP.Msg
 
             _Culture = UserHelper.GetUserCulture(usr.UserID, _ConnStr);
 
-            string[] _excludedTokens = excludedTokens;
-
             // FindSystemTimeZoneById throws when the configured zone id is missing or unknown, so
             // a bad user setting stops construction.
-            _Token = new Token("$$", _TokenSetValues, _Culture, _excludedTokens, TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(usr.UserID, "CULTURE.TIME.ZONE", connStr)));
+            _Token = new Token("$$", _TokenSetValues, _Culture, excludedTokens, TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(usr.UserID, "CULTURE.TIME.ZONE", connStr)));
 
         }
 
