@@ -1192,7 +1192,7 @@ namespace BRIRONIX.BP.Msg
             Xporter.DelgPrint delg = new Xporter.DelgPrint(DoSendPrint);
             // No callback is passed and the IAsyncResult is not awaited, so any exception is
             // handled only inside DoSendPrint.
-            IAsyncResult ir = delg.BeginInvoke(canonicalAddr, null, null);
+            delg.BeginInvoke(canonicalAddr, null, null);
         }
 
         /// <summary>
