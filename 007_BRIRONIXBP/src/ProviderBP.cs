@@ -34,8 +34,6 @@ namespace BRIRONIX.BP
         #region UserManager
         public static IF.Dir.IUserManager CreateUserManager(long userID, string ipAddr, DbConnectionString connStr)
         {
-            string culture = string.Empty;
-
             return CreateProvider<IF.Dir.IUserManager, UserManager>(new object[] { userID, ipAddr, 0, connStr });
         }
         #endregion		
@@ -61,8 +59,6 @@ namespace BRIRONIX.BP
         #region ObjRetrieval
         public static IF.Retr.IObjRetrieval CreateObjRetrieval(long userID, bool basic, DbConnectionString connStr)
         {
-            string culture = string.Empty;
-
             return CreateProvider<IF.Retr.IObjRetrieval, Retr.ObjRetrieval>(new object[] { userID, basic, connStr });
         }
         #endregion
@@ -79,8 +75,6 @@ namespace BRIRONIX.BP
         #region XmlRetrieval
         public static IF.Retr.IXmlRetrieval CreateXmlRetrieval(long userID, int delgProID)
         {
-            string culture = string.Empty;
-
             return CreateProvider<IF.Retr.IXmlRetrieval, Retr.XmlRetrieval>(new object[] { userID, delgProID });
         }
         #endregion
