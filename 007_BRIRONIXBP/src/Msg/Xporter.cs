@@ -525,10 +525,10 @@ namespace BRIRONIX.BP.Msg
             // Notifications always take the sender from user config, whether for password mail or
             // ordinary notifications, ignoring the template. Deliveries use the template value and
             // fall back to the delivery config only when it is blank.
-            if (this._IsNotify)      //6.9
+            if (this._IsNotify)
                 emailFrom =
                     (this._SendPwd ? UserHelper.LookupUserConfig(userConfigList, "GENERAL.PWD.SENDER.FROM") : UserHelper.LookupUserConfig(userConfigList, "GENERAL.NOTIFICATION.FROM"));
-            else if (string.IsNullOrWhiteSpace(emailFrom))      //6.7
+            else if (string.IsNullOrWhiteSpace(emailFrom))
                 emailFrom = UserHelper.LookupUserConfig(userConfigList, "GENERAL.DELIVERY.FROM");
 
             log.DebugFormat("[SEND EMAIL]EmailFrom: {0}", emailFrom);
@@ -557,7 +557,7 @@ namespace BRIRONIX.BP.Msg
             MailPriority mailPriority = MailPriority.Normal;
             // Notifications always go at Normal priority. Only deliveries use the level mapping
             // below.
-            if (!this._IsNotify)      //6.12
+            if (!this._IsNotify)
             {
                 if (this._PrioLevel > 2)
                     mailPriority = MailPriority.High;
@@ -567,10 +567,10 @@ namespace BRIRONIX.BP.Msg
             log.DebugFormat("[SEND EMAIL]Priority: {0}", mailPriority);
 
             Attachment[] attachmentList = null;
-            if (this._WithAttach)   //6.3-6.4
+            if (this._WithAttach)
             {
                 IMsgRetrieval msgRetrEngine = ProviderBL.CreateMsgRetrProvider(this._ConnStr);
-                Message recentMsg = msgRetrEngine.GetMessageByXsact(this._ID);  //6.14.7
+                Message recentMsg = msgRetrEngine.GetMessageByXsact(this._ID);
                 AttachPermission perm = MsgHelper.GetUserAttachPermission(
                     userConfigList, this._Sender.UserID, this._IsOutbound, this._IsNotify, recentMsg == null ? false : (recentMsg.SourceMessageID > 0 ? true : false));    
                 log.DebugFormat("[SEND EMAIL]AllowAttach: {0}", perm.AllowAttachment);
@@ -580,14 +580,14 @@ namespace BRIRONIX.BP.Msg
                     // The configured maximum is multiplied by 1000 before being compared with the
                     // byte count. For example, a MaxSize of 5 gives a limit of 5000, and a MaxSize
                     // of 0 gives 0, which ProceedWithAttach treats as unlimited.
-                    int maxBytes = (perm.MaxSize * 1000);     //6.15.2
+                    int maxBytes = (perm.MaxSize * 1000);
                     // The comparison is against upper-cased names, so "tif", "Pdf" and " PDF " all
                     // qualify.
                     bool isTifOrPdf = parser.FileFormat.Trim().ToUpperInvariant().Equals(DownloadFileType.TIF.ToString().Trim()) || parser.FileFormat.Trim().ToUpperInvariant().Equals(DownloadFileType.PDF.ToString().Trim());
 
                     // TIF or PDF addresses and all notifications get a freshly rendered single
                     // file. Other deliveries attach the stored documents as they are.
-                    if (isTifOrPdf || this._IsNotify)     //6.15.4
+                    if (isTifOrPdf || this._IsNotify)
                     {
                         // For notifications to non-TIF/PDF addresses, the format comes from the
                         // user's attachment-format config. It must be a valid DownloadFileType
@@ -609,32 +609,32 @@ namespace BRIRONIX.BP.Msg
                                 string fileName = string.Format("{0}.{1}", (string.IsNullOrWhiteSpace(attachFileName) ? Path.GetFileNameWithoutExtension(this._FileName) : attachFileName), attachType.ToString().ToLowerInvariant());
                                 attachmentList[0] = new Attachment(new MemoryStream(bytes), fileName, (attachType == DownloadFileType.PDF ? "application/pdf" : "image/tiff"));
                             }
-                            else        //6.15.3
+                            else
                             {
                                 this._PagesDelivered = 0;
                                 // A rejected result longer than one byte means the limit was
                                 // exceeded. A length of 0 or 1 is reported as a failed attachment
                                 // instead.
-                                if (bytes.Length > 1)       //6.15.3.a
+                                if (bytes.Length > 1)
                                 {
                                     subject = string.Format("[Attachment Size Exceeded] {0}", subject);
                                     log.Debug("[SEND EMAIL]Attachment size exceeded");
                                 }
-                                else        //6.15.3.b
+                                else
                                 {
                                     subject = string.Format("[Attachment Failed] {0}", subject);
                                     log.DebugFormat("[SEND EMAIL]Attachment failed: {0}", bytes.Length.ToString());
                                 }
                             }
                         }
-                        catch (Exception ex)     //6.15.3.c
+                        catch (Exception ex)
                         {
                             subject = string.Format("[Attachment Failed] {0}", subject);
                             this._ErrorInfo = string.Format("Attachment failed! {0}", ex.Message);
                             log.DebugFormat("[SEND EMAIL]Attachment failed: {0}", ex.Message);
                         }
                     }
-                    else        //6.15.5b
+                    else
                     {
                         int tmpFileSize = 0;
                         List<OBDocument> docList = MsgHelper.GetMsgDocList(this._Xsact.MessageID, this._ConnStr);
@@ -642,13 +642,13 @@ namespace BRIRONIX.BP.Msg
                         List<string> mFileNameList = new List<string>();
                         bool hasError = false;
                         IDocRetrieval docRetrEngine = ProviderBL.CreateDocRetrProvider(this._ConnStr);
-                        foreach (OBDocument item in docList)        //6.15.5b 1-6
+                        foreach (OBDocument item in docList)
                         {
                             // Merged documents live in the message's store. The others live in
                             // their own store.
-                            DocStore ds = docRetrEngine.GetDocStoreByID((item.IsMerge ? recentMsg.StorageID : item.StorageID));       //6.15.5b.3
+                            DocStore ds = docRetrEngine.GetDocStoreByID((item.IsMerge ? recentMsg.StorageID : item.StorageID));
                             string path = item.AttachSourcePath;
-                            if (item.IsMerge)           //6.15.6
+                            if (item.IsMerge)
                             {
                                 // A merged document's file is "<ID>_<Sequence><extension>" in the
                                 // transaction file's folder, for example "42_3.pdf".
@@ -681,7 +681,7 @@ namespace BRIRONIX.BP.Msg
 
                         // The limit applies to the total size of all readable documents, not to
                         // each one. If none could be read, the total is 0.
-                        if (tmpFileSize > 0)         //6.17
+                        if (tmpFileSize > 0)
                         {
                             if (this.ProceedWithAttach(maxBytes, tmpFileSize))
                             {
