@@ -190,7 +190,7 @@ namespace BRIRONIX.BP.IF.Retr
 
         #region ITF User 03 - Contact
 
-        // 03.1 - Address Book
+        // Address Book
         DataTable GetFaxAddrDt(string addrBookID, string filter, List<byte[]> csvBytes);
 
         DataTable GetAddrBookContactDt(
@@ -203,7 +203,7 @@ namespace BRIRONIX.BP.IF.Retr
 
         DataTable GetGroupContactDt(Int64 grpID);
 
-        // 03.2 - Shared Contact
+        // Shared Contact
         DataTable GetSharedContactDt(
             int pageNum,
             int pageSize,
@@ -211,7 +211,7 @@ namespace BRIRONIX.BP.IF.Retr
             OrderBy orderByType,
             string filter);
 
-        // 03.3 - Select Contact
+        // Select Contact
         DataTable GetExtDmnABContactDt(int addrBookID, string filter, int filterAddrType);
 
         DataTable GetIntDmnABContactDt(
@@ -233,7 +233,7 @@ namespace BRIRONIX.BP.IF.Retr
             int filterAddrType);
         DataTable GetSharedContactAddrDt(int filterAddrType);
 
-        // 03.4 - External Address Book
+        // External Address Book
         DataTable GetExtDmnABContactDt(
             int addrBookID, 
             string filter);
@@ -253,7 +253,7 @@ namespace BRIRONIX.BP.IF.Retr
 
         #region ITF User 04 - Outbound
 
-        // 04.1 - Document
+        // Document
         DataTable GetDocumentDt(
             int pageNum,
             int pageSize,

@@ -192,7 +192,7 @@ namespace BRIRONIX.BP.IF.Retr
         List<Document> GetImageListByFolder(Int32 folderID);
         List<Document> GetSharedImageList();
 
-        // 04.11 - Send From PageSetter
+        // Send From PageSetter
         byte[] GetPDImage(string filePath);
         ImageMetaInfo GetImageMetaInfo(string filePath);
         
@@ -200,10 +200,10 @@ namespace BRIRONIX.BP.IF.Retr
 
         #region ITF User 06 - Preference
 
-        // **06.1 - General Settings
+        // General Settings
         List<UserConfig> GetUserGeneralSetting();
 
-        // ***06.1.1 - Reset Credentials
+        // Reset Credentials
         Contact GetUserContact();
         long CheckResetExpiry(string input, double expSetting);
 
