@@ -2,7 +2,7 @@ using System;
 
 namespace BRIRONIX.BP
 {
-	#region QXIII.5
+	#region Message direction, dial rule and address type
 
 	/// <summary>
 	/// Zero means no direction, so a default value is never read as outbound.
