@@ -159,7 +159,7 @@ namespace BRIRONIX.BP
       bool hasOCR = false;
       // Barcodes are parsed before anything is stored. Malformed XML throws here, outside the try,
       // and nothing is created.
-      List<BarCode> BCList = this.GetBarCodeListObj(job.BarcodeCount, job.BarcodeXML);
+      List<BarCode> bcList = this.GetBarCodeListObj(job.BarcodeCount, job.BarcodeXML);
 
       // The provider is built after the receiving user is chosen, so all inbound records are
       // written as that user.
@@ -173,16 +173,16 @@ namespace BRIRONIX.BP
         _MessageID = msg.MessageID;
         log.DebugFormat("ReceiveMsgProgress: MessageID: {0}", msg.MessageID);
 
-        if (BCList.Count > 0)
+        if (bcList.Count > 0)
         {
-          foreach (BarCode bc in BCList)
+          foreach (BarCode bc in bcList)
           {
             bc.MessageID = _MessageID;
             _MsgBL.CreateBarCode(bc);
           }
         }
 
-        log.DebugFormat("ReceiveMsgProgress: Barcode record progress [{0}]", BCList.Count);
+        log.DebugFormat("ReceiveMsgProgress: Barcode record progress [{0}]", bcList.Count);
 
         xsact = this.GetIBXsactObj(msg.MessageID, job, prevMsgID, addrTypeID);
         _MsgBL.CreateIBXsact(xsact);
@@ -243,7 +243,7 @@ namespace BRIRONIX.BP
         {
           PrevMsgID = prevMsgID,
           Xsact = xsact,
-          BCList = BCList,
+          BCList = bcList,
           IntUserList = intUserList,
           Xmit = xmit,
           DateIn = job.DateIn
@@ -257,10 +257,10 @@ namespace BRIRONIX.BP
 
           foreach (long intUserID in intUserList)
           {
-            Owner owner = this.GetMsgOwnerObj(intUserID, 1, 1001, _UserID);
+            Owner owner = this.GetMsgOwnerObj(intUserID, 1, (int)MsgFolders.Inbox, _UserID);
             // Blocklisted callers are filed in folder 1012 and get no shadow, so no notice is
             // raised for them.
-            if (MsgHelper.IsBlackListed(intUserID, job.CallingNumber, _ConnStr, 2))
+            if (MsgHelper.IsBlackListed(intUserID, job.CallingNumber, _ConnStr, (int)MsgType.Inbound))
             {
               owner.FolderID = 1012;
             }
@@ -282,7 +282,7 @@ namespace BRIRONIX.BP
       catch (System.Exception e)
       {
         LoggerManager.LogError(_ConnStr, e, ErrorGroup.Message, ErrorLevel.High);
-        throw new GARTEVIOException(1002005, "Failed to receive message!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgRecv, "Failed to receive message!", e);
       }
 
       // Routing runs here only when no recognition pass was started. Otherwise OCRCallback calls
@@ -323,8 +323,8 @@ namespace BRIRONIX.BP
           Transact destInfo = xsact;
           destInfo.AdditionalInfo["NotifyType"] = "N";
 
-          Owner owner = this.GetMsgOwnerObj(destID, 1, 1001, _UserID);
-          if (MsgHelper.IsBlackListed(destID, xsact.DisplayAddr, _ConnStr, 2))
+          Owner owner = this.GetMsgOwnerObj(destID, 1, (int)MsgFolders.Inbox, _UserID);
+          if (MsgHelper.IsBlackListed(destID, xsact.DisplayAddr, _ConnStr, (int)MsgType.Inbound))
           {
             owner.FolderID = 1012;
           }
@@ -412,24 +412,24 @@ namespace BRIRONIX.BP
           System.Collections.IEnumerator em = doc.DocumentElement.GetElementsByTagName("barcode").GetEnumerator();
           while (em.MoveNext())
           {
-            BarCode i = new BarCode();
+            BarCode barCode = new BarCode();
             System.Xml.XmlNode node = (System.Xml.XmlNode)em.Current;
             // Every barcode element needs a type attribute, or this throws.
-            i.BarCodeType = node.Attributes["type"].Value;
+            barCode.BarCodeType = node.Attributes["type"].Value;
 
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
               if (child.Name.Trim().ToUpperInvariant().Equals("VALUE"))
               {
-                i.BarCodeValue = child.InnerText;
+                barCode.BarCodeValue = child.InnerText;
               }
               else
               {
                 // Any child other than "value" is read as the page number and must be an integer.
-                i.AppearInPage = Convert.ToInt32(child.InnerText);
+                barCode.AppearInPage = Convert.ToInt32(child.InnerText);
               }
             }
-            list.Add(i);
+            list.Add(barCode);
           }
         }
         catch (System.Exception e)
@@ -552,12 +552,12 @@ namespace BRIRONIX.BP
         log.DebugFormat("[SendMsg]UserID:{0}; IsDelegated:{1}; SendType: {2}; SendFrmType: {3}", _UserID, isDelegated ? delegatorID : 0, sendType, sendFrmType);
         if (recpList.Count == 0)
         {
-          throw new GARTEVIOException(1002001, "No recipient(s) added!");
+          throw new GARTEVIOException(ErrorCodeRef.MsgNoRecp, "No recipient(s) added!");
         }
 
         if (obDocList.Count == 0)
         {
-          throw new GARTEVIOException(1002002, "No document(s) added!");
+          throw new GARTEVIOException(ErrorCodeRef.MsgNoDoc, "No document(s) added!");
         }
 
         _IsDelegated = isDelegated;
@@ -567,7 +567,7 @@ namespace BRIRONIX.BP
 
         if (!sendPerm.On)
         {
-          throw new GARTEVIOException(1001003, "User has no permission to send!");
+          throw new GARTEVIOException(ErrorCodeRef.UserPermSend, "User has no permission to send!");
         }
 
         // Per-message notify choices can only narrow the sender's permission, never widen it.
@@ -603,7 +603,7 @@ namespace BRIRONIX.BP
         }
         else if(sendPerm.Approval)
         {
-          overallStatus = 10;
+          overallStatus = (int)MessageStatus.APPROVALREQUIRED;
         }
         else if(!string.IsNullOrWhiteSpace(ob.ScheduleDate))
         {
@@ -656,7 +656,7 @@ namespace BRIRONIX.BP
         
         long documentID = 0;
         List<RenderRecp> renderRecpList = new List<RenderRecp>();
-        IABRetrieval abRetrDAL = ProviderBL.CreateABRetrProvider(_ConnStr);
+        IABRetrieval abRetr = ProviderBL.CreateABRetrProvider(_ConnStr);
 
         for (int i = 0; i < recpList.Count; i++)
         {
@@ -668,7 +668,7 @@ namespace BRIRONIX.BP
           bool useSameDocID = (i == 0 && !msg.WithMergeDoc) || msg.WithMergeDoc;
           Transact xsact = null;
           //IND
-          if (recpList[i].ContactTypeID == 1)
+          if (recpList[i].ContactTypeID == (int)ContactType.Individual)
           {
             xsact = GetOBTransactObj(recpList[i]);
             this.CreateOBXsact(xsact, overallStatus, msg, sendPerm, ref documentID, ref renderRecpList, recpList[i].NotifyList, useSameDocID, mss, msf, msb, msgDocList);
@@ -676,7 +676,7 @@ namespace BRIRONIX.BP
           else
           {
             //Sent to user group
-            if (recpList[i].AddressType == 11)
+            if (recpList[i].AddressType == (int)AddressType.internaluser)
             {
               List<UserGroupEntry> userList = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetActiveUserListByGroup(Convert.ToInt64(recpList[i].CanonicalAddr));
               string addrGroup = recpList[i].DisplayAddr;
@@ -711,7 +711,7 @@ namespace BRIRONIX.BP
                 // entries for one contact being adjacent.
                 if (addr.ContactID != contactID)
                 {
-                  cont = abRetrDAL.GetContactByID(addr.ContactID);
+                  cont = abRetr.GetContactByID(addr.ContactID);
                   contactID = addr.ContactID;
                 }
 
@@ -753,27 +753,27 @@ namespace BRIRONIX.BP
               List<UserGroupEntry> list = ProviderBL.CreateUsrRetrProvider(_ConnStr).GetActiveUserListByGroup(userID);
               foreach (UserGroupEntry entry in list)
               {
-                Approval i = new Approval
+                Approval approval = new Approval
                 {
                   FromUserID = _IsDelegated ? _DelegatorID : _UserID,
                   AssignToUserID = entry.UserID,
                   MessageID = msg.MessageID,
                   Desc = ob.ApprovalDesc
                 };
-                apprvlBL.Create(i);
+                apprvlBL.Create(approval);
               }
             }
             else
             {
 
-              Approval i = new Approval
+              Approval approval = new Approval
               {
                 FromUserID = _IsDelegated ? _DelegatorID : _UserID,
                 AssignToUserID = userID,
                 MessageID = msg.MessageID,
                 Desc = ob.ApprovalDesc
               };
-              apprvlBL.Create(i);
+              apprvlBL.Create(approval);
             }
           }
         }
@@ -783,8 +783,8 @@ namespace BRIRONIX.BP
         if (_IsDelegated)
         {
           LoggerManager.LogActionTrail(_ConnStr, (sendType == SendType.Forward || sendType == SendType.ForwardReceive) ? (int)ActionTrailSetting.ActionIDList.MsgForwardByDelg : (int)ActionTrailSetting.ActionIDList.MsgSentByDelg, _UserID, _DelegatorID.ToString(), _MessageID.ToString(), _IPAddress);
-          MsgAction i = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
-          i.CreateDelgHistory(_MessageID, (sendType == SendType.Forward || sendType == SendType.ForwardReceive) ? (int)ActionTrailSetting.ActionIDList.MsgForwardByDelg : (int)ActionTrailSetting.ActionIDList.MsgSentByDelg);
+          MsgAction msgAction = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
+          msgAction.CreateDelgHistory(_MessageID, (sendType == SendType.Forward || sendType == SendType.ForwardReceive) ? (int)ActionTrailSetting.ActionIDList.MsgForwardByDelg : (int)ActionTrailSetting.ActionIDList.MsgSentByDelg);
         }
         #endregion
 
@@ -797,8 +797,8 @@ namespace BRIRONIX.BP
         {
           if (sendType == SendType.Forward || sendType == SendType.ForwardReceive)
           {
-            MsgAction i = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
-            i.UpdateMsgOwner(ob.SourceMessageID, true, (int)ViewType.Sent);
+            MsgAction msgAction = new MsgAction(_UserID, this._DelegatorID, this._IsDelegated, _IPAddress, _Culture, _ConnStr);
+            msgAction.UpdateMsgOwner(ob.SourceMessageID, true, (int)ViewType.Sent);
           }
         }
         #endregion
@@ -817,7 +817,7 @@ namespace BRIRONIX.BP
         this.DeleteMessage();
 
         LoggerManager.LogError(_ConnStr, e, ErrorGroup.Message, ErrorLevel.High);
-        throw new GARTEVIOException(1002003, "Failed to send message!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgSend, "Failed to send message!", e);
       }
       return retVal;
     }
@@ -909,7 +909,7 @@ namespace BRIRONIX.BP
           // address, so 20 takes priority over 28.
           if (xsactObj.Status != 20)
           {
-            if (MsgHelper.IsBlackListed(_IsDelegated ? this._DelegatorID : _UserID, cleansedAddr, _ConnStr, 1))
+            if (MsgHelper.IsBlackListed(_IsDelegated ? this._DelegatorID : _UserID, cleansedAddr, _ConnStr, (int)MsgType.Outbound))
             {
               xsactObj.Status = 28;
             }
@@ -1187,18 +1187,18 @@ namespace BRIRONIX.BP
       }
       catch (GARTEVIOException fe)
       {
-        // Only a wrapped send failure (1002003) is rethrown as 1002004. Any other
+        // Only a wrapped send failure (MsgSend) is rethrown as MsgBroadcast. Any other
         // GARTEVIOException ends the loop and is rethrown as it is, so later recipients are not
         // sent.
-        if (fe.ErrorCode == 1002003)
+        if (fe.ErrorCode == ErrorCodeRef.MsgSend)
         {
-          throw new GARTEVIOException(1002004, "Failed to send broadcast message(s)!", fe.ExceptionObj);
+          throw new GARTEVIOException(ErrorCodeRef.MsgBroadcast, "Failed to send broadcast message(s)!", fe.ExceptionObj);
         }
         throw fe;
       }
       catch (System.Exception e)
       {
-        throw new GARTEVIOException(1002004, "Failed to send broadcast message(s)!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgBroadcast, "Failed to send broadcast message(s)!", e);
       }
     }
 
@@ -1317,11 +1317,11 @@ namespace BRIRONIX.BP
             }
 
             //DROP BYTES
-            using (FileManager outERM = new FileManager(outputStore.LoginName, outputStore.LoginDomain, outputStore.LoginPwd))
+            using (FileManager outputFileMan = new FileManager(outputStore.LoginName, outputStore.LoginDomain, outputStore.LoginPwd))
             {
-              if (!outERM.DropFile(finalPath, fMetaInfo.FileBytes))
+              if (!outputFileMan.DropFile(finalPath, fMetaInfo.FileBytes))
               {
-                throw new System.Exception(outERM.Error);
+                throw new System.Exception(outputFileMan.Error);
               }
             }
           }
@@ -1358,7 +1358,7 @@ namespace BRIRONIX.BP
         string coverPagePath = Helper.Helper.LookupComponent(compList, "faxCoverPage").Data.Trim();
         string noteBody = Helper.Helper.LookupComponent(compList, "faxNote").Data.Trim();
         string header = Helper.Helper.LookupComponent(compList, "faxHeader").Data.Trim();
-        int isRaw = Convert.ToInt32(Helper.Helper.LookupComponent(compList, "faxIsRaw").Data.Trim());
+        int faxAddrTypeID = Convert.ToInt32(Helper.Helper.LookupComponent(compList, "faxIsRaw").Data.Trim());
         bool send2UserProfile = Convert.ToBoolean(int.Parse(Helper.Helper.LookupComponent(compList, "faxUserProfile").Data.Trim()));
         string faxAddress = Helper.Helper.LookupComponent(compList, "faxRecipient").Data.Trim();
 
@@ -1366,10 +1366,10 @@ namespace BRIRONIX.BP
         {
           if (!send2UserProfile)
           {
-            notifyXsact.AddressTypeID = isRaw;
+            notifyXsact.AddressTypeID = faxAddrTypeID;
             string displayAddr = faxAddress;
             string canonicalAddr = faxAddress;
-            if (isRaw == (int)AddressType.fax)
+            if (faxAddrTypeID == (int)AddressType.fax)
             {
               TelcoParser parser = new TelcoParser(faxAddress);
               canonicalAddr = parser.CanonicalAddr;
@@ -1452,7 +1452,7 @@ namespace BRIRONIX.BP
             // addressing together with the new document ID.
             if (!send2UserProfile && !string.IsNullOrWhiteSpace(faxAddress))
             {
-              if (isRaw == (int)AddressType.fax)
+              if (faxAddrTypeID == (int)AddressType.fax)
               {
                 TelcoParser parser = new TelcoParser(faxAddress);
                 notifyXsact.DisplayAddr = parser.DisplayAddr;
@@ -1463,7 +1463,7 @@ namespace BRIRONIX.BP
                 notifyXsact.DisplayAddr = faxAddress;
                 notifyXsact.CanonicalAddr = faxAddress;
               }
-              notifyXsact.AddressTypeID = isRaw;
+              notifyXsact.AddressTypeID = faxAddrTypeID;
             }
 
             _MsgBL.UpdateNotify(notifyXsact);
@@ -1497,7 +1497,7 @@ namespace BRIRONIX.BP
       _MsgBL.DeleteScheduleTable(xmitID); 
       // A failed notify is closed with status 1 and the given text. When createXmit is false, the
       // ID passed on is 0.
-      UpdateOBResult(xmitID, 0, 1, error, 0);
+      UpdateOBResult(xmitID, 0, (int)MessageStatus.MsgError, error, 0);
     }
 
     private long CreateNotifyXsact(Transact notifyXsact, ref List<RawComponent> compList)
@@ -1519,7 +1519,7 @@ namespace BRIRONIX.BP
         // The XSACT token resolves to the parent transaction when there is one, so notify
         // templates show the original message's transaction.
         dict.Add(TokenSet.XSACT, notifyXsact.ParentTransactID > 0 ? notifyXsact.ParentTransactID : notifyXsact.TransactID);
-        BRIRONIX.BP.Object.Token tokenForClass = new BRIRONIX.BP.Object.Token("$$", dict, new CultureInfo(this._Culture), TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(notifyXsact.UserID, "CULTURE.TIME.ZONE", _ConnStr)));
+        BRIRONIX.BP.Object.Token token = new BRIRONIX.BP.Object.Token("$$", dict, new CultureInfo(this._Culture), TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(notifyXsact.UserID, "CULTURE.TIME.ZONE", _ConnStr)));
 
         foreach (RawComponent comp in compList)
         {
@@ -1529,7 +1529,7 @@ namespace BRIRONIX.BP
           {
             // If merging fails, the unmerged template text is stored, so the component is still
             // created.
-            merged = Merger.MergeInputs(comp.Data, tokenForClass, FileMergeType.PLAINTEXT, _ConnStr);
+            merged = Merger.MergeInputs(comp.Data, token, FileMergeType.PLAINTEXT, _ConnStr);
             comp.Data = merged;
           }
           catch (System.Exception ex)
@@ -1567,15 +1567,15 @@ namespace BRIRONIX.BP
 
       try
       {
-        IRenderBL msgPickerDAL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
+        IRenderBL renderBL = ProviderBL.CreateRenderProvider(_UserID, _IPAddress, _Culture, _ConnStr);
         RenderDocJob renMsgJob = null;
         if (isPick)
         {
-          renMsgJob = msgPickerDAL.PickJob(job);
+          renMsgJob = renderBL.PickJob(job);
         }
         else
         {
-          renMsgJob = msgPickerDAL.DropJob(job);
+          renMsgJob = renderBL.DropJob(job);
         }
 
         if (renMsgJob != null)
@@ -1619,7 +1619,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception e)
       {
-        throw new GARTEVIOException(isPick ? 1002010 : 1002011, isPick ? "Failed to pick job from rendering!" : "Failed to drop job to rendering!", e);
+        throw new GARTEVIOException(isPick ? ErrorCodeRef.MsgPickJob : ErrorCodeRef.MsgDropJob, isPick ? "Failed to pick job from rendering!" : "Failed to drop job to rendering!", e);
       }
       return retVal;
     }
@@ -1630,8 +1630,8 @@ namespace BRIRONIX.BP
 
       try
       {
-        IMsgRetrieval retrieveDAL = ProviderBL.CreateMsgRetrProvider(_ConnStr);
-        List<WFRenderJob> renderList = retrieveDAL.GetFailedRenderByJob(jobID);
+        IMsgRetrieval msgRetr = ProviderBL.CreateMsgRetrProvider(_ConnStr);
+        List<WFRenderJob> renderList = msgRetr.GetFailedRenderByJob(jobID);
 
         try
         {
@@ -1656,7 +1656,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException(1002012, "Failed to retrieve list of rendering failed!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.FailedRenderList, "Failed to retrieve list of rendering failed!", ex);
       }
       return retVal;
     }
@@ -1735,7 +1735,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception e)
       {
-        throw new GARTEVIOException(1002006, "Failed to update wf rendering!", e);
+        throw new GARTEVIOException(ErrorCodeRef.MsgWFRendering, "Failed to update wf rendering!", e);
       }
     }
 
@@ -1758,7 +1758,7 @@ namespace BRIRONIX.BP
               CreateSenderNotification(xsact.TransactID, true);
               continue;
             }
-            else if (xsact.Status == 10 || xsact.Status == 15 || xsact.Status == 19)
+            else if (xsact.Status == (int)MessageStatus.APPROVALREQUIRED || xsact.Status == 15 || xsact.Status == 19)
             {
               continue;
             }
@@ -1837,7 +1837,7 @@ namespace BRIRONIX.BP
       }
       catch (System.Exception ex)
       {
-        throw new GARTEVIOException(1002007, "Failed to send approval request!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.MsgSendApprReq, "Failed to send approval request!", ex);
       }
     }
 
@@ -1870,7 +1870,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         LoggerManager.LogError(_ConnStr, ex, ErrorGroup.OBResult, ErrorLevel.High);
-        throw new GARTEVIOException(1002008, "Failed to update outbound result returned by fax agent!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.MsgOBResultFA, "Failed to update outbound result returned by fax agent!", ex);
       }
     }
 
@@ -1899,7 +1899,7 @@ namespace BRIRONIX.BP
       catch (System.Exception ex)
       {
         LoggerManager.LogError(_ConnStr, ex, ErrorGroup.OBResult, ErrorLevel.High);
-        throw new GARTEVIOException(1002009, "Failed to update outbound result returned by other address types!", ex);
+        throw new GARTEVIOException(ErrorCodeRef.MsgOBResultOth, "Failed to update outbound result returned by other address types!", ex);
       }
     }
 
@@ -1916,8 +1916,8 @@ namespace BRIRONIX.BP
         // create nothing.
         if (actionXsactList.Count == 1)
         {
-          Transact ibXsact = actionXsactList[0];
-          this.CreateOBTransmission(ibXsact, "RE-ATTEMPT", xmit.StartPageNo, true);
+          Transact nextXsact = actionXsactList[0];
+          this.CreateOBTransmission(nextXsact, "RE-ATTEMPT", xmit.StartPageNo, true);
         }
       }
       else if (xmit.ContinueNotify)
@@ -2063,7 +2063,7 @@ namespace BRIRONIX.BP
           {
             // Status 28 fails again with a notice while the number is still blocklisted. It
             // proceeds only once it is no longer listed.
-            if (MsgHelper.IsBlackListed(this._UserID, xsact.FaxCleansedAddr, _ConnStr, 1)) { CreateSenderNotification(xsact.TransactID, true); return rerender; }
+            if (MsgHelper.IsBlackListed(this._UserID, xsact.FaxCleansedAddr, _ConnStr, (int)MsgType.Outbound)) { CreateSenderNotification(xsact.TransactID, true); return rerender; }
           }
 
           this.AssignDeliveryTemplates(xsact);
@@ -2139,32 +2139,32 @@ namespace BRIRONIX.BP
 
     public QJob GetEmailQueue()
     {
-      return ProviderBL.CreateMsgProvider(2001, _IPAddress, _ConnStr).GetMsgQueue(1);
+      return ProviderBL.CreateMsgProvider(2001, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.email);
     }
 
     public QJob GetHttpQueue() //Get SMS Http Queue
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(3);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.http);
     }
 
     public QJob GetFtpQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(4);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.ftp);
     }
 
     public QJob GetFileQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(5);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.file);
     }
 
     public QJob GetPrintQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(6);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.printer);
     }
 
     public QJob GetInternalQueue()
     {
-      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue(11);
+      return ProviderBL.CreateMsgProvider(0, _IPAddress, _ConnStr).GetMsgQueue((int)AddressType.internaluser);
     }
     #endregion
     #region OCR

@@ -68,11 +68,9 @@ namespace BRIRONIX.BP.Msg
 
             _Culture = UserHelper.GetUserCulture(usr.UserID, _ConnStr);
 
-            string[] _excludedTokens = excludedTokens;
-
             // FindSystemTimeZoneById throws when the configured zone id is missing or unknown, so
             // a bad user setting stops construction.
-            _Token = new Token("$$", _TokenSetValues, _Culture, _excludedTokens, TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(usr.UserID, "CULTURE.TIME.ZONE", connStr)));
+            _Token = new Token("$$", _TokenSetValues, _Culture, excludedTokens, TimeZoneInfo.FindSystemTimeZoneById(Retrieval.GetConfigValue(usr.UserID, "CULTURE.TIME.ZONE", connStr)));
 
         }
 
@@ -149,11 +147,11 @@ namespace BRIRONIX.BP.Msg
             if (_FileMergeType == FileMergeType.PDF)
             {
                 List<KeyValuePair<string, string>> editedList = new List<KeyValuePair<string, string>>();
-                foreach (var i in fixedList)
+                foreach (var entry in fixedList)
                 {
                     // PDF covers match placeholders with the $$ delimiters around them, while Word
                     // covers receive the bare keys.
-                    editedList.Add(new KeyValuePair<string, string>(string.Format("$${0}$$" , i.Key.Trim()) , i.Value.Trim()));
+                    editedList.Add(new KeyValuePair<string, string>(string.Format("$${0}$$" , entry.Key.Trim()) , entry.Value.Trim()));
                 }
                 outputBytes = helper.PDFCoverPage(inputBytes, editedList, ref fileError);
             }

@@ -10,6 +10,7 @@ using BRIRONIX.BL.IF.Data;
 using BRIRONIX.BL.UT;
 using BRIRONIX.BL.UT.Parser;
 using BRIRONIX.BP;
+using BRIRONIX.BP.Helper;
 using BRIRONIX.BP.IF.Msg;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity;
@@ -141,7 +142,7 @@ namespace BRIRONIX.BP.Msg
             catch (System.Exception ex)
             {
                 LoggerManager.LogError(this._ConnStr, ex, ErrorGroup.Authen, ErrorLevel.Error);
-                throw new GARTEVIOException(4001001, "Failed to authenticate user via gateway!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.AuthenticateGateway, "Failed to authenticate user via gateway!", ex);
             }
 
             return userID;
@@ -168,7 +169,7 @@ namespace BRIRONIX.BP.Msg
             catch (System.Exception ex)
             {
                 LoggerManager.LogError(this._ConnStr, ex, ErrorGroup.GwFilter, ErrorLevel.Error);
-                throw new GARTEVIOException(4001002, "Failed to filter gateway!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.FilterGateway, "Failed to filter gateway!", ex);
             }
 
             return isNotEmpty;
@@ -283,21 +284,21 @@ namespace BRIRONIX.BP.Msg
                         EmailParser emailParser = new EmailParser(recpNotifyAddrList[i].Trim());
                         notifyList.Add(new OBNotify
                         {
-                            AddressTypeID = 1,
+                            AddressTypeID = (int)AddressType.email,
                             DisplayAddress = emailParser.DisplayAddr,
                             CanonicalAddress = emailParser.CanonicalAddr
                         });
                     }
 
-                    int addressType = recpEmailList[i] ? 1 : recpRawFaxList[i] ? 9 : 2;
+                    int addressType = recpEmailList[i] ? (int)AddressType.email : recpRawFaxList[i] ? (int)AddressType.faxraw : (int)AddressType.fax;
                     string displayAddr = recpAddressList[i].Trim();
                     string canonicalAddr = recpAddressList[i].Trim();
 
-                    if (addressType == 1 || addressType == 2)
+                    if (addressType == (int)AddressType.email || addressType == (int)AddressType.fax)
                     {
                         AddrParser p;
 
-                        if (addressType == 1)
+                        if (addressType == (int)AddressType.email)
                         {
                             p = new EmailParser(recpAddressList[i].Trim());
                         }

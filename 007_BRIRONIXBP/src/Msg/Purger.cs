@@ -9,6 +9,7 @@ using BRIRONIX.BL.IF.Data;
 using BRIRONIX.DL.DC;
 using BRIRONIX.Entity.Msg;
 using BRIRONIX.BL.UT;
+using BRIRONIX.BP.Helper;
 
 namespace BRIRONIX.BP.Msg
 {
@@ -32,8 +33,8 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
-                DataTable purgedTable = msgMgr.ExePurge(id, debug);
+                BL.IF.Cfg.IPurgeBL purgeBL = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                DataTable purgedTable = purgeBL.ExePurge(id, debug);
 
                 foreach (DataRow row in purgedTable.Rows)
                 {
@@ -48,7 +49,7 @@ namespace BRIRONIX.BP.Msg
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(4002001, "Error during getting purge items!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.PurgeItems, "Error during getting purge items!", ex);
             }
 
             return deletedList;
@@ -60,8 +61,8 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
-                isPurged = Convert.ToBoolean(msgMgr.PurgeErrLogs());
+                BL.IF.Cfg.IPurgeBL purgeBL = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                isPurged = Convert.ToBoolean(purgeBL.PurgeErrLogs());
             }
             catch (GARTEVIOException ex)
             {
@@ -70,7 +71,7 @@ namespace BRIRONIX.BP.Msg
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(4002001, "Error during getting purge items!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.PurgeItems, "Error during getting purge items!", ex);
             }
 
             return isPurged;
@@ -82,8 +83,8 @@ namespace BRIRONIX.BP.Msg
 
             try
             {
-                BL.IF.Cfg.IPurgeBL msgMgr = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
-                isPurged = Convert.ToBoolean(msgMgr.PurgeActionTrail());
+                BL.IF.Cfg.IPurgeBL purgeBL = ProviderBL.CreatePurgeProvider(2001L, _IPAddress, _ConnStr);
+                isPurged = Convert.ToBoolean(purgeBL.PurgeActionTrail());
             }
             catch (GARTEVIOException ex)
             {
@@ -92,7 +93,7 @@ namespace BRIRONIX.BP.Msg
             }
             catch (System.Exception ex)
             {
-                throw new GARTEVIOException(4002001, "Error during getting purge items!", ex);
+                throw new GARTEVIOException(ErrorCodeRef.PurgeItems, "Error during getting purge items!", ex);
             }
 
             return isPurged;

@@ -137,13 +137,13 @@ namespace BRIRONIX.BP.Msg
                 }
                 else
                 {
-                    foreach (BRIRONIX.Entity.Msg.Component l in list)
+                    foreach (BRIRONIX.Entity.Msg.Component component in list)
                     {
                         BRIRONIX.Entity.Cfg.RawComponent rc = new RawComponent();
-                        rc.AddressTypeID = l.AddressTypeID;
-                        rc.Data = l.Data;
-                        rc.ParsedData = l.Data;
-                        rc.UsageRef = l.UsageRef;
+                        rc.AddressTypeID = component.AddressTypeID;
+                        rc.Data = component.Data;
+                        rc.ParsedData = component.Data;
+                        rc.UsageRef = component.UsageRef;
                         this._ComponentList.Add(rc);
                     }
                 }
@@ -206,26 +206,26 @@ namespace BRIRONIX.BP.Msg
                     this._IsNotify = true;
                     // Attachments are allowed only for message-based ad-hoc mails.
                     this._WithAttach = isMsg;
-                    string tempID = string.Empty;
+                    string templateID = string.Empty;
 
                     // For a message ID, the transaction used is the one at sequence 1 of that
                     // message. Otherwise the ID is already a transaction ID.
-                    long tmpID = (isMsg ? Retrieval.GetXsactIDBySeqMsg(id, 1, this._ConnStr) : id);
-                    this._Xsact = MsgHelper.GetXsactByID(tmpID, this._ConnStr);
+                    long xsactID = (isMsg ? Retrieval.GetXsactIDBySeqMsg(id, 1, this._ConnStr) : id);
+                    this._Xsact = MsgHelper.GetXsactByID(xsactID, this._ConnStr);
 
                     switch (adhocType)
                     {
                         case AdhocType.APPROVALREQUEST:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.AR", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.AR", this._ConnStr);
                             break;
                         case AdhocType.APPROVEDMESSAGE:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARS", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARS", this._ConnStr);
                             break;
                         case AdhocType.DISAPPROVEDMESSAGE:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARF", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.ARF", this._ConnStr);
                             break;
                         case AdhocType.PASSWORD:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.SP", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.SP", this._ConnStr);
                             // Password mails are treated as non-outbound and flagged, which
                             // selects the password sender address, hides the body in logs and
                             // suppresses Exchange headers.
@@ -233,7 +233,7 @@ namespace BRIRONIX.BP.Msg
                             this._SendPwd = true;
                             break;
                         case AdhocType.RESETPASSWORD:
-                            tempID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.RP", this._ConnStr);
+                            templateID = Retrieval.GetConfigValue(this._Sender.DomainID, "TEMPLATE.NOTIFY.RP", this._ConnStr);
                             this._IsOutbound = false;
                             this._SendPwd = true;
                             break;
@@ -241,20 +241,20 @@ namespace BRIRONIX.BP.Msg
                             throw new Exception("Invalid adhoc type!");
                     }
 
-                    log.DebugFormat("[SEND ADHOC EMAIL]TemplateID: {0}", tempID);
-                    if (string.IsNullOrWhiteSpace(tempID))
+                    log.DebugFormat("[SEND ADHOC EMAIL]TemplateID: {0}", templateID);
+                    if (string.IsNullOrWhiteSpace(templateID))
                         throw new Exception("No template is setup!");
 
                     ContactAddress address = Retrieval.GetUserPrimaryEmailNotify(notifyUserID, this._ConnStr);
                     if (address != null)
                     {
-                        this._ComponentList = Retrieval.GetRawComponentList(Convert.ToInt64(tempID), (int)AddressType.email, this._ConnStr);
+                        this._ComponentList = Retrieval.GetRawComponentList(Convert.ToInt64(templateID), (int)AddressType.email, this._ConnStr);
                         this._CanonicalAddr = address.CanonicalAddress;
                         this._RecipientName = address.DisplayName;
 
                         // An adhoc type whose numeric value is 0 parses the template against the
                         // notified user. All other types use the sender.
-                        DataParser parser = new DataParser((int)adhocType == 0 ? Retrieval.GetUserByID(notifyUserID, this._ConnStr) : this._Sender, this._Xsact, this._IsNotify, this._ConnStr);
+                        DataParser parser = new DataParser(adhocType == AdhocType.PASSWORD ? Retrieval.GetUserByID(notifyUserID, this._ConnStr) : this._Sender, this._Xsact, this._IsNotify, this._ConnStr);
                         foreach (RawComponent item in this._ComponentList)
                         {
                             string data = item.Data;
@@ -430,7 +430,7 @@ namespace BRIRONIX.BP.Msg
                     // Normal.
                     if (this._PrioLevel > 2)
                         mailPriority = MailPriority.High;
-                    else if (this._PrioLevel == 1)
+                    else if (this._PrioLevel == (int)FlagPriority.Low)
                         mailPriority = MailPriority.Low;
                 }
                 MailAddress mailFrom = new MailAddress(senderAddr, senderName, Encoding.UTF8);
@@ -525,10 +525,10 @@ namespace BRIRONIX.BP.Msg
             // Notifications always take the sender from user config, whether for password mail or
             // ordinary notifications, ignoring the template. Deliveries use the template value and
             // fall back to the delivery config only when it is blank.
-            if (this._IsNotify)      //6.9
+            if (this._IsNotify)
                 emailFrom =
                     (this._SendPwd ? UserHelper.LookupUserConfig(userConfigList, "GENERAL.PWD.SENDER.FROM") : UserHelper.LookupUserConfig(userConfigList, "GENERAL.NOTIFICATION.FROM"));
-            else if (string.IsNullOrWhiteSpace(emailFrom))      //6.7
+            else if (string.IsNullOrWhiteSpace(emailFrom))
                 emailFrom = UserHelper.LookupUserConfig(userConfigList, "GENERAL.DELIVERY.FROM");
 
             log.DebugFormat("[SEND EMAIL]EmailFrom: {0}", emailFrom);
@@ -544,33 +544,33 @@ namespace BRIRONIX.BP.Msg
             bool withAttach = this._WithAttach;
             // The template value must be "True" or "False" in any case. Anything else makes
             // Convert.ToBoolean throw out of this method.
-            bool HTMLbodyFormat = Convert.ToBoolean(Helper.Helper.LookupComponent(this._ComponentList, "emailBodyFormat").ParsedData);
+            bool isHtmlBody = Convert.ToBoolean(Helper.Helper.LookupComponent(this._ComponentList, "emailBodyFormat").ParsedData);
             // Plain-text mails have markup removed so tags do not appear in the body.
-            if (!HTMLbodyFormat)
+            if (!isHtmlBody)
                 bodyText = StripHtml(bodyText);
             log.DebugFormat("[SEND EMAIL]Subject: {0}", subject);
             // Password mails contain credentials in the body, so it is masked in the log.
             log.DebugFormat("[SEND EMAIL]Body: {0}", (this._SendPwd ? "[hidden]" : bodyText));
             log.DebugFormat("[SEND EMAIL]WithAttach: {0}", withAttach);
-            log.DebugFormat("[SEND EMAIL]Body Format: {0}", HTMLbodyFormat);
+            log.DebugFormat("[SEND EMAIL]Body Format: {0}", isHtmlBody);
            
             MailPriority mailPriority = MailPriority.Normal;
             // Notifications always go at Normal priority. Only deliveries use the level mapping
             // below.
-            if (!this._IsNotify)      //6.12
+            if (!this._IsNotify)
             {
                 if (this._PrioLevel > 2)
                     mailPriority = MailPriority.High;
-                else if (this._PrioLevel == 1)
+                else if (this._PrioLevel == (int)FlagPriority.Low)
                     mailPriority = MailPriority.Low;
             }
             log.DebugFormat("[SEND EMAIL]Priority: {0}", mailPriority);
 
             Attachment[] attachmentList = null;
-            if (this._WithAttach)   //6.3-6.4
+            if (this._WithAttach)
             {
                 IMsgRetrieval msgRetrEngine = ProviderBL.CreateMsgRetrProvider(this._ConnStr);
-                Message recentMsg = msgRetrEngine.GetMessageByXsact(this._ID);  //6.14.7
+                Message recentMsg = msgRetrEngine.GetMessageByXsact(this._ID);
                 AttachPermission perm = MsgHelper.GetUserAttachPermission(
                     userConfigList, this._Sender.UserID, this._IsOutbound, this._IsNotify, recentMsg == null ? false : (recentMsg.SourceMessageID > 0 ? true : false));    
                 log.DebugFormat("[SEND EMAIL]AllowAttach: {0}", perm.AllowAttachment);
@@ -580,14 +580,14 @@ namespace BRIRONIX.BP.Msg
                     // The configured maximum is multiplied by 1000 before being compared with the
                     // byte count. For example, a MaxSize of 5 gives a limit of 5000, and a MaxSize
                     // of 0 gives 0, which ProceedWithAttach treats as unlimited.
-                    int maxKB = (perm.MaxSize * 1000);     //6.15.2
+                    int maxBytes = (perm.MaxSize * 1000);
                     // The comparison is against upper-cased names, so "tif", "Pdf" and " PDF " all
                     // qualify.
                     bool isTifOrPdf = parser.FileFormat.Trim().ToUpperInvariant().Equals(DownloadFileType.TIF.ToString().Trim()) || parser.FileFormat.Trim().ToUpperInvariant().Equals(DownloadFileType.PDF.ToString().Trim());
 
                     // TIF or PDF addresses and all notifications get a freshly rendered single
                     // file. Other deliveries attach the stored documents as they are.
-                    if (isTifOrPdf || this._IsNotify)     //6.15.4
+                    if (isTifOrPdf || this._IsNotify)
                     {
                         // For notifications to non-TIF/PDF addresses, the format comes from the
                         // user's attachment-format config. It must be a valid DownloadFileType
@@ -600,7 +600,7 @@ namespace BRIRONIX.BP.Msg
                             // PDF output requests merging into one document. The rendered page
                             // count is stored for the transmission record.
                             byte[] bytes = MsgBytes.GetMsgFileInBytes(this._ID, this._Sender.UserID, this._IsMsg, attachType, new List<int>(), (attachType == DownloadFileType.PDF), this._BorderTextList, out this._PagesDelivered, _ConnStr);
-                            if (this.ProceedWithAttach(maxKB, bytes.Length))
+                            if (this.ProceedWithAttach(maxBytes, bytes.Length))
                             {
                                 attachmentList = new Attachment[1];
                                 // The template file name wins. Otherwise the transaction file name
@@ -609,32 +609,32 @@ namespace BRIRONIX.BP.Msg
                                 string fileName = string.Format("{0}.{1}", (string.IsNullOrWhiteSpace(attachFileName) ? Path.GetFileNameWithoutExtension(this._FileName) : attachFileName), attachType.ToString().ToLowerInvariant());
                                 attachmentList[0] = new Attachment(new MemoryStream(bytes), fileName, (attachType == DownloadFileType.PDF ? "application/pdf" : "image/tiff"));
                             }
-                            else        //6.15.3
+                            else
                             {
                                 this._PagesDelivered = 0;
                                 // A rejected result longer than one byte means the limit was
                                 // exceeded. A length of 0 or 1 is reported as a failed attachment
                                 // instead.
-                                if (bytes.Length > 1)       //6.15.3.a
+                                if (bytes.Length > 1)
                                 {
                                     subject = string.Format("[Attachment Size Exceeded] {0}", subject);
                                     log.Debug("[SEND EMAIL]Attachment size exceeded");
                                 }
-                                else        //6.15.3.b
+                                else
                                 {
                                     subject = string.Format("[Attachment Failed] {0}", subject);
                                     log.DebugFormat("[SEND EMAIL]Attachment failed: {0}", bytes.Length.ToString());
                                 }
                             }
                         }
-                        catch (Exception ex)     //6.15.3.c
+                        catch (Exception ex)
                         {
                             subject = string.Format("[Attachment Failed] {0}", subject);
                             this._ErrorInfo = string.Format("Attachment failed! {0}", ex.Message);
                             log.DebugFormat("[SEND EMAIL]Attachment failed: {0}", ex.Message);
                         }
                     }
-                    else        //6.15.5b
+                    else
                     {
                         int tmpFileSize = 0;
                         List<OBDocument> docList = MsgHelper.GetMsgDocList(this._Xsact.MessageID, this._ConnStr);
@@ -642,13 +642,13 @@ namespace BRIRONIX.BP.Msg
                         List<string> mFileNameList = new List<string>();
                         bool hasError = false;
                         IDocRetrieval docRetrEngine = ProviderBL.CreateDocRetrProvider(this._ConnStr);
-                        foreach (OBDocument item in docList)        //6.15.5b 1-6
+                        foreach (OBDocument item in docList)
                         {
                             // Merged documents live in the message's store. The others live in
                             // their own store.
-                            DocStore ds = docRetrEngine.GetDocStoreByID((item.IsMerge ? recentMsg.StorageID : item.StorageID));       //6.15.5b.3
+                            DocStore ds = docRetrEngine.GetDocStoreByID((item.IsMerge ? recentMsg.StorageID : item.StorageID));
                             string path = item.AttachSourcePath;
-                            if (item.IsMerge)           //6.15.6
+                            if (item.IsMerge)
                             {
                                 // A merged document's file is "<ID>_<Sequence><extension>" in the
                                 // transaction file's folder, for example "42_3.pdf".
@@ -681,9 +681,9 @@ namespace BRIRONIX.BP.Msg
 
                         // The limit applies to the total size of all readable documents, not to
                         // each one. If none could be read, the total is 0.
-                        if (tmpFileSize > 0)         //6.17
+                        if (tmpFileSize > 0)
                         {
-                            if (this.ProceedWithAttach(maxKB, tmpFileSize))
+                            if (this.ProceedWithAttach(maxBytes, tmpFileSize))
                             {
                                 attachmentList = new Attachment[mStreamList.Count];
                                 for (int i = 0; i < mStreamList.Count; i++)
@@ -714,7 +714,7 @@ namespace BRIRONIX.BP.Msg
             // The parsed, trimmed address is used, not the raw canonical address.
             mailTo.Add(new MailAddress(parser.Email.Trim(), this._RecipientName, System.Text.Encoding.UTF8));
             MailAddress mailFrom = new MailAddress(emailFrom, senderName, System.Text.Encoding.UTF8);
-            SendEmail(smtp, mailPriority, mailTo, null, null, mailFrom, subject, bodyText, attachmentList, HTMLbodyFormat);
+            SendEmail(smtp, mailPriority, mailTo, null, null, mailFrom, subject, bodyText, attachmentList, isHtmlBody);
         }
 
         /// <summary>
@@ -1192,7 +1192,7 @@ namespace BRIRONIX.BP.Msg
             Xporter.DelgPrint delg = new Xporter.DelgPrint(DoSendPrint);
             // No callback is passed and the IAsyncResult is not awaited, so any exception is
             // handled only inside DoSendPrint.
-            IAsyncResult ir = delg.BeginInvoke(canonicalAddr, null, null);
+            delg.BeginInvoke(canonicalAddr, null, null);
         }
 
         /// <summary>
@@ -1388,10 +1388,10 @@ namespace BRIRONIX.BP.Msg
             IMsgManager msgMgrBP = ProviderBP.CreateMsgManager(this._IPAddress, this._ConnStr);
             // Elapsed milliseconds are the current time of day minus startTime, using the same
             // formula as the constructor. For example 3725504 - 3723004 gives 2500.
-            float rawData = DateTime.UtcNow.Hour * 60 * 60 * 1000 + DateTime.UtcNow.Minute * 60 * 1000 + DateTime.UtcNow.Second * 1000 + DateTime.UtcNow.Millisecond - this.startTime;
+            float elapsedMs = DateTime.UtcNow.Hour * 60 * 60 * 1000 + DateTime.UtcNow.Minute * 60 * 1000 + DateTime.UtcNow.Second * 1000 + DateTime.UtcNow.Millisecond - this.startTime;
             // Converts to seconds, so 2500 ms becomes 2.5. Convert.ToInt32 then rounds half to
             // even, so 2.5 is recorded as 2 and 3.5 as 4.
-            float transmitTime = rawData / 1000;
+            float transmitTime = elapsedMs / 1000;
             log.DebugFormat("Transmit time: {0}", transmitTime);
             log.DebugFormat("Transmit time (nearest): {0}", Convert.ToInt32(transmitTime));
             // This is the single place where status, error text, pages and duration are written
