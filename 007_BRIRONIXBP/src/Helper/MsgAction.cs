@@ -484,7 +484,7 @@ namespace BRIRONIX.BP.Helper
             IApprovalBL appMan = ProviderBL.CreateApprovalProvider(this._UserID, this._IPAddress,
                 this._Culture, this._ConnStr);
 
-            Approval req = MsgHelper.GetApprovalByReqID(appReqID);
+            Approval req = MsgHelper.GetApprovalByReqID(appReqID, this._ConnStr);
             if (req == null)
                 throw new Exception("Approval required ID does not exist!");
             // not to update status if it's already updated, 

@@ -439,12 +439,10 @@ namespace BRIRONIX.BP.Helper
                 return msgRetr.GetOBNotifyList(xsactID, status);
             }
 
-            /// <summary>
-            /// Relies on the shared message provider having already been created by another method
-            /// in this class.
-            /// </summary>
-            public static Approval GetApprovalByReqID(long reqID)
+            public static Approval GetApprovalByReqID(long reqID, DbConnectionString connStr)
             {
+                if (msgRetr == null)
+                    msgRetr = ProviderBL.CreateMsgRetrProvider(connStr);
                 return msgRetr.GetApprovalByID(reqID);
             }
 
