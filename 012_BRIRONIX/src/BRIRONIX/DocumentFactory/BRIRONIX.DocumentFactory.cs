@@ -40,7 +40,7 @@ namespace BRIRONIX.DocumentFactory
             FieldValue[] compressionFV = new FieldValue[1];
             MemoryStream imgStream = new MemoryStream();
             imgStream.Write(imageBinary, 0, imageBinary.Length);
-            // Rewind so that both the LibTiff reader and SplitTif start reading at the first byte.
+            // Rewind so that the LibTiff reader starts reading at the first byte.
             imgStream.Position = 0;
             int pagesWritten = 0;
 
@@ -53,6 +53,8 @@ namespace BRIRONIX.DocumentFactory
                 compressionFV = image.GetField(TiffTag.COMPRESSION);
                 log.DebugFormat("Compression: {0}", compressionFV[0].ToString());
 
+                // LibTiff has moved the stream to read its directories; SplitTif starts at the top.
+                imgStream.Position = 0;
                 List<Image> splitPages = SplitTif(imgStream);
                 var pageCount = 0;
 
