@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Printing;
 using System.IO;
+using System.Reflection;
 using BitMiracle.LibTiff.Classic;
 using WelsaRix.Common;
 using WelsaRix.FaxServer;
@@ -188,6 +190,21 @@ namespace BackEnd.Tests
             string file = MakeTiff("print.tif", 1, 196f);
             Assert.Equal(-1, new FaxImagePrint().Print(file, "Fax"));
             Assert.Equal(-1, new FaxImagePrint().Print(file, @"\\printserver\Fax"));
+
+            // A page event fits the frame into the margin box, also where 1728/800 and 400/200
+            // both round down to 2.
+            var print = new FaxImagePrint();
+            using (var frame = new Bitmap(file))
+            using (var page = new Bitmap(1000, 300))
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                g.Clear(Color.White);
+                typeof(FaxImagePrint).GetField("image", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(print, frame);
+                typeof(FaxImagePrint).GetMethod("PrintPage", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(PrintPageEventArgs) }, null)
+                    .Invoke(print, new object[] { null, new PrintPageEventArgs(g, new Rectangle(0, 0, 800, 200), new Rectangle(0, 0, 1000, 300), null) });
+                Assert.True(page.GetPixel(400, 150).GetBrightness() < 0.5f);
+                Assert.True(page.GetPixel(830, 150).GetBrightness() > 0.5f);
+            }
         }
     }
 }

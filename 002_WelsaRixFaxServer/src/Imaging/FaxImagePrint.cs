@@ -44,7 +44,7 @@ namespace WelsaRix.FaxServer.Imaging
         /// printer server, or print driver. You can use the returned handle in subsequent calls 
         /// to the print spooler application programming interface (API) functions
 		[DllImport("winspool.drv",EntryPoint="OpenPrinterA",CharSet=CharSet.Ansi,SetLastError=true,ExactSpelling=true,CallingConvention=CallingConvention.StdCall)]
-		public static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPStr)] string szPrinter, out IntPtr hPrinter, long pd);
+		public static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPStr)] string szPrinter, out IntPtr hPrinter, IntPtr pd);
 		
 		/// The ClosePrinter function closes the specified printer object.
 		[DllImport("winspool.drv",SetLastError=true,ExactSpelling=true,CallingConvention=CallingConvention.StdCall)]
@@ -166,7 +166,7 @@ namespace WelsaRix.FaxServer.Imaging
                 int h = image.Height;
                 // Fits the frame to the margin box, keeping its aspect ratio, by fixing either the
                 // width or the height to the box.
-                if ((w / m.Width) > h / m.Height)
+                if ((float)w / m.Width > (float)h / m.Height)
                 {
                     w = m.Width;
                     h = image.Height * m.Width / image.Width;
@@ -261,7 +261,7 @@ namespace WelsaRix.FaxServer.Imaging
             // Converts the frame to printer pixels from its own resolution, so low-resolution fax
             // rows are stretched to the device dpi.
             int h = (int) (image.Height * dpi / image.VerticalResolution);
-            // Height is checked first. A page scaled down to fit the height is not checked again
+            // Height is checked first. A page scaled down to fit the height is then checked again
             // against the width.
             if (h > m.Height)
             {
@@ -269,7 +269,7 @@ namespace WelsaRix.FaxServer.Imaging
                 w = w * m.Height / h;
                 h = m.Height;
             }
-            else if (w > m.Width)
+            if (w > m.Width)
             {
                 // Must be scalable here
                 h = h * m.Width  / w;
@@ -334,8 +334,7 @@ namespace WelsaRix.FaxServer.Imaging
                     WritePrinterString(hPrinter, strCommand);
                     WritePrinter(hPrinter, srcData, monoData.Stride, out w);
                 }
-                // Pointer arithmetic goes through Int32, so it assumes a 32-bit address space.
-                srcData = new System.IntPtr(srcData.ToInt32() + monoData.Stride);
+                srcData = new System.IntPtr(srcData.ToInt64() + monoData.Stride);
             }
 
             // Ends the raster and ejects the page before the spooler page is closed.
@@ -474,7 +473,7 @@ namespace WelsaRix.FaxServer.Imaging
 					IntPtr hPrinter;
 					// If the printer fails to open or the document fails to start, no page is
 					// written and the method returns 0, not -1.
-					if (OpenPrinter(printerPath, out hPrinter, 0))
+					if (OpenPrinter(printerPath, out hPrinter, IntPtr.Zero))
 					{
 						DOCINFOA di = new DOCINFOA();
 						di.pDocName = "WelsaRix: " + imageFile;
