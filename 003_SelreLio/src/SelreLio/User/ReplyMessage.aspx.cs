@@ -124,7 +124,7 @@ namespace SelreLio.User
                             bool IsReceiveReceipt = false; bool IsSendReceipt = false;
                             BRIRONIX.Entity.Sdk.AddressType addrType = this.DefaultFaxFormat; //required because minibrowser is not posting back
 
-                            if (!String.IsNullOrEmpty(dtItem["xContactID"].Text.Trim()) && !dtItem["xContactID"].Text.Trim().Equals("-1"))
+                            if (!String.IsNullOrEmpty(dtItem["xContactID"].Text.Trim(new char[] { '&', 'n', 'b', 's', 'p', ';' })) && !dtItem["xContactID"].Text.Trim().Equals("-1"))
                             {
                                 //get contact information
                                 BRIRONIX.Entity.Dir.Contact c = objRetr.GetContact(Convert.ToInt64(dtItem["xContactID"].Text.Trim()));
