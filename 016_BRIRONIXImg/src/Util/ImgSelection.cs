@@ -207,6 +207,7 @@ namespace BRIRONIX.Img.Util
 						tempImg.SelectActiveFrame(frameDimension, x);
 						writer.AddFrame(tempImg);
 					}
+					tempImg.Dispose();
 				}
 
 			}
