@@ -70,8 +70,6 @@ namespace BRIRONIX.DL.Lib.Query
         {
             get
             {
-                // Despite the name, this query does not restrict to xIsActive = 1; it returns the
-                // same rows as Sql_Get_BLPList_Filter, adding xCrDate.
                 return @"SELECT xBLpID 
 										,xCreatorID
 										,ISNULL(dbo.fxfn_User_UserName_get(xCreatorID),'Unknown') xCrByUserName 
@@ -80,9 +78,9 @@ namespace BRIRONIX.DL.Lib.Query
 										,CASE WHEN xIsActive = 1 THEN 'Yes' ELSE N'No' END xIsActive 
 										,xCrDate 
 										FROM dbo.fxtb_BlackList_Publications WITH (NOLOCK) 
-										WHERE xName LIKE '%' + dbo.fxfn_WildCard_Filter(@xParam) + '%' 
+										WHERE xIsActive = 1 AND (xName LIKE '%' + dbo.fxfn_WildCard_Filter(@xParam) + '%' 
 										OR xDesc LIKE '%' + dbo.fxfn_WildCard_Filter(@xParam) + '%' 
-										OR dbo.fxfn_User_UserName_get(xCreatorID) LIKE '%' + dbo.fxfn_WildCard_Filter(@xParam) + '%'
+										OR dbo.fxfn_User_UserName_get(xCreatorID) LIKE '%' + dbo.fxfn_WildCard_Filter(@xParam) + '%')
 										ORDER BY xName ASC;";
             }
         }
