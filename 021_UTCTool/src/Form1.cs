@@ -527,12 +527,9 @@ namespace UTCTool
 
         private void btnTestConn_Click(object sender, EventArgs e)
         {
-            // This call sits outside the try block, so a missing instance selection is not caught
-            // by the handler below.
-            var dbConnString = GetDbConnString();
-                        
             try
             {
+                var dbConnString = GetDbConnString();
                 progressBar1.Minimum = 0;
                 progressBar1.Maximum = 100;
                 progressBar1.Value = 10;

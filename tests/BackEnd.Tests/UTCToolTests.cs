@@ -65,9 +65,12 @@ namespace BackEnd.Tests
                 Field<TextBox>(form, "txtSqlServer").Text = "localhost";
                 Field<Button>(form, "btnTestConn").PerformClick();
                 Assert.Equal(100, Field<ProgressBar>(form, "progressBar1").Value);
+                // Default Set with no SQL instance found here: the missing selection is reported too.
+                Field<RadioButton>(form, "rbDefault").Checked = true;
+                Field<Button>(form, "btnTestConn").PerformClick();
             });
 
-            Assert.Equal(new[] { "Error Connection" }, boxes);
+            Assert.Equal(new[] { "Error Connection", "Error Connection" }, boxes);
         }
 
         private static T Field<T>(Form1 form, string name)
