@@ -162,7 +162,7 @@ namespace BRIRONIX.Broadcast
             {
                 this.Dispose();
             }
-            catch (Exception e) { throw new Exception("BroadcasterListenerTh", e); }
+            catch (Exception) { this.Dispose(); }
         }
 
         /// <summary>
