@@ -320,7 +320,7 @@ namespace BRIRONIX.BP.Dir
                     };
                     if ((doc.Bytes == null) || (doc.Bytes.Length == 0))
                     {
-                        if (string.IsNullOrWhiteSpace(doc.Path.Trim()))
+                        if (string.IsNullOrWhiteSpace(doc.Path))
                         {
                             Document d = bl_doc.GetDocByNameUser(doc.Name.Trim(), userID);
                             if (d == null)
@@ -535,7 +535,7 @@ namespace BRIRONIX.BP.Dir
         private List<TrackRec> GetTrackRecList(MsgTracking[] tracks)
         {
             List<TrackRec> trackRecList = new List<TrackRec>();
-            foreach (MsgTracking c in tracks)
+            foreach (MsgTracking c in tracks ?? new MsgTracking[0])
             {
                 if (c != null)
                 {
@@ -553,7 +553,7 @@ namespace BRIRONIX.BP.Dir
         private List<TrackRec> GetTrackRecList(string[] trackLabel, string[] trackValue)
         {
             List<TrackRec> trackRecList = new List<TrackRec>();
-            for (int i = 0; i < trackLabel.Length; i++)
+            for (int i = 0; trackLabel != null && i < trackLabel.Length; i++)
             {
                 trackRecList.Add(new TrackRec()
                 {
