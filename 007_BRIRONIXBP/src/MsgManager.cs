@@ -1346,7 +1346,7 @@ namespace BRIRONIX.BP
         if (compList.Count == 0)
         {
           string error = "Fax Error: No template is setup!";
-          UpdateFailedFaxNotify(notifyXsact, error, false);
+          UpdateFailedFaxNotify(notifyXsact, error, true);
           log.ErrorFormat("[Notification] No delivery template is setup! ({0} - {1})",notifyXsact.TransactID, notifyXsact.AddressTypeID);
           return;
         }
@@ -1473,14 +1473,14 @@ namespace BRIRONIX.BP
           else
           {
             string error = "Fax Error: No document to be sent!";
-            UpdateFailedFaxNotify(notifyXsact, error, false);
+            UpdateFailedFaxNotify(notifyXsact, error, true);
             log.ErrorFormat("[Notification] No document to be sent! ({0} - {1})", notifyXsact.TransactID, notifyXsact.AddressTypeID);
           }
         }
         else
         {
           string error = "Fax Error: No Fax Address setup for non user profile in template!";
-          UpdateFailedFaxNotify(notifyXsact, error, false);
+          UpdateFailedFaxNotify(notifyXsact, error, true);
           log.ErrorFormat("[Notification] No Fax Address setup for non user profile in template! ({0} - {1})", notifyXsact.TransactID, notifyXsact.AddressTypeID);
         }
       }
@@ -1495,8 +1495,7 @@ namespace BRIRONIX.BP
     {
       long xmitID = this.CreateOBTransmission(notifyXsact, "SEND", 1, createXmit);
       _MsgBL.DeleteScheduleTable(xmitID); 
-      // A failed notify is closed with status 1 and the given text. When createXmit is false, the
-      // ID passed on is 0.
+      // A failed notify is closed with status 1 and the given text.
       UpdateOBResult(xmitID, 0, (int)MessageStatus.MsgError, error, 0);
     }
 
